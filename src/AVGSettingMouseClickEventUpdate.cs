@@ -1,0 +1,11 @@
+using UnityEngine;
+using static GlobalValues.GAME_PARAMETER;
+using static GlobalValues.GlobalVariableScript;
+
+/// <summary>
+/// Kept as a separate type with no members of its own; behaviour is inherited unchanged.
+/// </summary>
+public class AVGSettingMouseClickEventUpdate : MouseClickEventUpdate
+{
+
+}

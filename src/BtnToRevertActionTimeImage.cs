@@ -1,0 +1,11 @@
+using UnityEngine;
+
+/// <summary>
+/// On click, this restores the action time image.
+/// </summary>
+public class BtnToRevertActionTimeImage : MyMonoBehaviour {
+    public void OnBtn()
+    {
+        GlobalFuncs.GlobalFuncs.RevertActionTimeImage();
+    }
+}

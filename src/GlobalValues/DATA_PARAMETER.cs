@@ -1,0 +1,9 @@
+namespace GlobalValues
+{
+    /// <summary>
+    /// Has no members.
+    /// </summary>
+    public class DATA_PARAMETER
+    {
+    }
+}

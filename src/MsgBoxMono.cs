@@ -1,0 +1,10 @@
+using UnityEngine;
+using UnityEngine.UI;
+using Tool;
+
+/// <summary>
+/// Exposes the message box settings in the inspector.
+/// </summary>
+public class MsgBoxMono : MyMonoBehaviour {
+    public MsgBoxCtrlValues VarMsgBoxCtrlValues;
+}

@@ -1,0 +1,28 @@
+using UnityEngine;
+using UnityEngine.UI;
+using UnityEngine.Networking;
+using UnityEngine.Video;
+using UnityEngine.Events;
+using TMPro;
+using DG.Tweening;
+using HA;
+
+/// <summary>
+/// Player's job entry; ID comes from DataParent, and GoodTime is a unclamped count starting at 0.
+/// </summary>
+public class PlayerHasJobUnit : DataParent
+{
+    private int _GoodTime = 0;
+    public int GoodTime
+    {
+        get
+        {
+            return _GoodTime;
+        }
+
+        set
+        {
+            _GoodTime = value;
+        }
+    }
+}
