@@ -1,6 +1,5 @@
 using Doozy.Engine.UI;
 using GlobalValues;
-using Michsky.MUIP;
 using PixelCrushers.DialogueSystem;
 using System;
 using System.Collections.Generic;
@@ -1340,7 +1339,7 @@ public class AVGManager
 
             // The intro animation follows the scene's Type. A Type with no matching entry only
             // logs an error, and the panel stays shown without an entry clip.
-            if (GlobalValues.AVG_PARAMETER.TYPE_USE_BEFORE_AVG[executeAVGData.Type] == GlobalValues.AVG_PARAMETER.BEFORE_AVG_ANIME_TYPE_ENUM.NONE)
+            if (GlobalValues.AVG_PARAMETER.TYPE_USE_BEFORE_AVG[executeAVGData.Type] == GlobalValues.AVG_PARAMETER.BEFORE_AVG_ANIME_TYPE_ENUM.NOTHING)
             {
                 tmpAnime.Play("BeforeAVG_Entry_Nothing");
             }

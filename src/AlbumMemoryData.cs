@@ -1,11 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using UnityEngine.Video;
 using UnityEngine.Events;
 using TMPro;
 using DG.Tweening;
-using HA;
 
 /// <summary>
 /// Record for one album memory entry; inherits ID, localized name, description and note from

@@ -1,5 +1,4 @@
 using UnityEngine;
-using GlobalFuncs;
 
 /// <summary>
 /// Plays a sound when the animator state is entered; empty fields play nothing.
@@ -10,7 +9,7 @@ public class AnimeNodeAudioPlay : StateMachineBehaviour
     override public void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
     {
         if(Kind != "" && AudioName != ""){
-            GlobalFuncs.GlobalFuncs.PlayAudio(Kind, AudioName, 0.5f, 0.5f);
+            GlobalFuncs.PlayAudio(Kind, AudioName, 0.5f, 0.5f);
         }
     }
 }

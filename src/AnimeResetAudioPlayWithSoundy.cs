@@ -1,5 +1,4 @@
 using UnityEngine;
-using GlobalFuncs;
 
 /// <summary>
 /// Plays the configured sound every time the object is enabled; an empty Kind or AudioName plays
@@ -11,7 +10,7 @@ public class AnimeResetAudioPlayWithSoundy : MonoBehaviour
     protected void OnEnable()
     {
         if(Kind != "" && AudioName != ""){
-            GlobalFuncs.GlobalFuncs.PlayAudio(Kind, AudioName, 0.5f, 0.5f);
+            GlobalFuncs.PlayAudio(Kind, AudioName, 0.5f, 0.5f);
         }
     }
 }

@@ -1,12 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using UnityEngine.Video;
 using UnityEngine.Events;
 using TMPro;
 using System;
 using DG.Tweening;
-using HA;
 
 /// <summary>
 /// Backpack item record; the Set_ properties hold the stat changes this item carries, all zero by

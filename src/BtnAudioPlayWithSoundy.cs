@@ -1,5 +1,4 @@
 using UnityEngine;
-using GlobalFuncs;
 
 /// <summary>
 /// Plays the sound on click and logs an error when either field is empty.
@@ -10,7 +9,7 @@ public class BtnAudioPlayWithSoundy : BtnCtrlParent
     public override void OnBtn()
     {
         if(Kind != "" && AudioName != ""){
-            GlobalFuncs.GlobalFuncs.PlayAudio(Kind, AudioName, 0.5f, 0.5f);
+            GlobalFuncs.PlayAudio(Kind, AudioName, 0.5f, 0.5f);
         }
         else{
             Debug.LogError("Kind與AudioName不能為空字串");

@@ -111,10 +111,10 @@ public class BtnJobUnitCtrl : BtnCtrlParent
             int ClickAreaImageUIAmout = ClickAreaUIImageTrans.childCount;
             // Any PassAttribute other than the four names falls back to index 0 (Strength).
             int thisShowIndex = 0;
-            if (GlobalValues.GameValues.JobDataArr[btnIndex].PassAttribute == GlobalValues.GAME_PARAMETER.PlayerData_ENUM.Strength.ToString()) { thisShowIndex = 0; }
-            else if (GlobalValues.GameValues.JobDataArr[btnIndex].PassAttribute == GlobalValues.GAME_PARAMETER.PlayerData_ENUM.Drive.ToString()) { thisShowIndex = 1; }
-            else if (GlobalValues.GameValues.JobDataArr[btnIndex].PassAttribute == GlobalValues.GAME_PARAMETER.PlayerData_ENUM.Calculation.ToString()) { thisShowIndex = 2; }
-            else if (GlobalValues.GameValues.JobDataArr[btnIndex].PassAttribute == GlobalValues.GAME_PARAMETER.PlayerData_ENUM.Performance.ToString()) { thisShowIndex = 3; }
+            if (GlobalValues.GameValues.JobDataArr[btnIndex].PassAttribute == GlobalValues.JOB_PARAMETER.PASS_ATTRIBUTE_STR_ARR[0]) { thisShowIndex = 0; }
+            else if (GlobalValues.GameValues.JobDataArr[btnIndex].PassAttribute == GlobalValues.JOB_PARAMETER.PASS_ATTRIBUTE_STR_ARR[1]) { thisShowIndex = 1; }
+            else if (GlobalValues.GameValues.JobDataArr[btnIndex].PassAttribute == GlobalValues.JOB_PARAMETER.PASS_ATTRIBUTE_STR_ARR[2]) { thisShowIndex = 2; }
+            else if (GlobalValues.GameValues.JobDataArr[btnIndex].PassAttribute == GlobalValues.JOB_PARAMETER.PASS_ATTRIBUTE_STR_ARR[3]) { thisShowIndex = 3; }
             for (int i = 0; i < ClickAreaImageUIAmout; i++)
             {
                 UIView thisUIview = ClickAreaUIImageTrans.GetChild(i).GetComponentInChildren<UIView>();

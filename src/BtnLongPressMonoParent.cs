@@ -69,7 +69,7 @@ public class BtnLongPressMonoParent : MyMonoBehaviour {
 
         // The string form of StartCoroutine is used so StopCoroutine("pressJudge") can stop it by
         // name.
-        StartCoroutine("pressJudge", GlobalValues.GlobalValues.BtnValues.LONG_PRESSED_SECOND);
+        StartCoroutine("pressJudge", GlobalValues.BtnValues.LONG_PRESSED_SECOND);
     }
 
     public void pointerUp(BaseEventData p)

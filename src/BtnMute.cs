@@ -22,21 +22,21 @@ public class BtnMute : MyMonoBehaviour {
         {
             if (store == "1")
             {
-                GlobalValues.GlobalValues.AudioValues.IsAudioMute = true;
+                GlobalValues.AudioValues.IsAudioMute = true;
             }
             else
             {
-                GlobalValues.GlobalValues.AudioValues.IsAudioMute = false;
+                GlobalValues.AudioValues.IsAudioMute = false;
             }
         }
         else
         {
-            GlobalValues.GlobalValues.AudioValues.IsAudioMute = false;
+            GlobalValues.AudioValues.IsAudioMute = false;
             PlayerPrefs.SetString("IsAudioMute", "0");
             PlayerPrefs.Save();
         }
 
-        if (GlobalValues.GlobalValues.AudioValues.IsAudioMute)
+        if (GlobalValues.AudioValues.IsAudioMute)
         {
             on = false;
         }
@@ -61,7 +61,7 @@ public class BtnMute : MyMonoBehaviour {
             on = true;
             btn.image.sprite = btnImageArr[1];
             //背景音樂
-            GlobalValues.GlobalValues.AudioValues.AudioPlayerObj.GetComponent<AudioPlayer>().setMuteAll(true);
+            GlobalValues.AudioValues.AudioPlayerObj.GetComponent<AudioPlayer>().setMuteAll(true);
             PlayerPrefs.SetString("IsAudioMute", "1");
         }
         else
@@ -69,7 +69,7 @@ public class BtnMute : MyMonoBehaviour {
             on = false;
             btn.image.sprite = btnImageArr[0];
             //背景音樂
-            GlobalValues.GlobalValues.AudioValues.AudioPlayerObj.GetComponent<AudioPlayer>().setMuteAll(false);
+            GlobalValues.AudioValues.AudioPlayerObj.GetComponent<AudioPlayer>().setMuteAll(false);
             PlayerPrefs.SetString("IsAudioMute", "0");
         }
         PlayerPrefs.Save();

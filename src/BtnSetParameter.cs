@@ -7,7 +7,6 @@ using PixelCrushers.DialogueSystem;
 using UnityEngine.UI;
 using GlobalValues;
 using DG.Tweening;
-using LitJson;
 using System.Globalization;
 
 /// <summary>
@@ -34,21 +33,21 @@ public class BtnSetParameter : BtnCtrlParent
         string inputFieldValue = parameterInputField.GetComponent<InputField>().text;
         try
         {
-            int lenOfData = GameValues.VarForGodMode.ClassType.Length;
+            int lenOfData = VarForGodMode.ClassType.Length;
             for (int i = 0; i < lenOfData; i++)
             {
                 object tmpObj = null;
                 // Only PlayerData has an instance here. For any other type the target stays null,
                 // so only static members can be set.
-                if (GameValues.VarForGodMode.ClassType[i] == typeof(PlayerData))
+                if (VarForGodMode.ClassType[i] == typeof(PlayerData))
                 {
                     tmpObj = GameValues.PlayerData;
                 }
                 // Compares Type.ToString(), which is the full type name, with the name listed at
                 // this button's sibling index.
-                if (GameValues.VarForGodMode.ClassType[i].ToString() == classTypeNameList[CachedTransform().GetSiblingIndex()])
+                if (VarForGodMode.ClassType[i].ToString() == classTypeNameList[CachedTransform().GetSiblingIndex()])
                 {
-                    setAllClassValue(GameValues.VarForGodMode.ClassType[i], tmpObj, inputFiledName, inputFieldValue);
+                    setAllClassValue(VarForGodMode.ClassType[i], tmpObj, inputFiledName, inputFieldValue);
                     break;
                 }
             }

@@ -1,7 +1,4 @@
 using UnityEngine;
-using GameEditor;
-using I2.Loc;
-using UIControl;
 
 public class BtnSettingReset : BtnCtrlParent
 {

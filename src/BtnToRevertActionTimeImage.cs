@@ -6,6 +6,6 @@ using UnityEngine;
 public class BtnToRevertActionTimeImage : MyMonoBehaviour {
     public void OnBtn()
     {
-        GlobalFuncs.GlobalFuncs.RevertActionTimeImage();
+        GlobalFuncs.RevertActionTimeImage();
     }
 }

@@ -1,11 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using UnityEngine.Video;
 using UnityEngine.Events;
 using TMPro;
 using DG.Tweening;
-using HA;
 
 /// <summary>
 /// Concept record with three integer slots, Head, Body and Limbs, each defaulting to zero.

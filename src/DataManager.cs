@@ -7,9 +7,8 @@ using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
-using static GlobalValues;
+using GlobalValues;
 using static GlobalValues.SYSTEM_PARAMETER;
-using static GlobalValues.STORY_DIALOG;
 /// <summary>
 /// Holds every table loaded from bundled JSON, the live player record and achievement record, and
 /// writes save slots and achievements through Easy Save 3.

@@ -1,11 +1,9 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using UnityEngine.Video;
 using UnityEngine.Events;
 using TMPro;
 using DG.Tweening;
-using HA;
 
 /// <summary>
 /// Base record shared by every data type here: numeric ID plus localized name, description and a

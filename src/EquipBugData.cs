@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using UnityEngine.Video;
 using UnityEngine.Events;
 using TMPro;
 using DG.Tweening;
-using HA;
 
 /// <summary>
 /// Bug record with a Min and Max pair; nothing here enforces Min not exceeding Max.

@@ -1,12 +1,10 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using UnityEngine.Video;
 using UnityEngine.Events;
 using TMPro;
 using DG.Tweening;
-using HA;
 
 /// <summary>
 /// Equipment template record: quality, four stat bonuses and a skill ID list.

@@ -35,7 +35,7 @@ public class JobExecute : PlayerActionExecuteAbstract
             GlobalValues.GameValues.PlayerData.Bugs += GlobalValues.JOB_PARAMETER.JOB_FAIL_ADD_BUG;
             // The mouse slot's equipment is checked after bugs change, so the check sees the new
             // bug count.
-            GlobalFuncs.CheckEquipBug(GlobalValues.GameValues.PlayerData.EquipNowList[(int)GlobalValues.GAME_PARAMETER.PlayerEquipSlot.PlayerEquipMouseSlot], 0);
+            GlobalFuncs.CheckEquipBug(GlobalValues.GameValues.PlayerData.EquipNowList[(int)GlobalValues.GAME_PARAMETER.EquipmentType_ENUM.BODY], 0);
             GlobalFuncs.SystemMsgAddWords("工作失敗,變化(" + GlobalValues.JOB_PARAMETER.JOB_FAIL_ADD_BUG + ")點bug", GlobalValues.SYSTEM_PARAMETER.SYSYEM_MSG_ENUM.NOTHING);
         }
         else
@@ -97,7 +97,7 @@ public class JobExecute : PlayerActionExecuteAbstract
 
         var getRateSum = attributeRate + thisPassRate + GlobalValues.JOB_PARAMETER.RATE_JOB_CHECK_GOOD_BUFF;
 
-        if (GlobalValues.GameValues.PlayerData.HasDebuffList.Contains(GlobalValues.GAME_PARAMETER.PlayerDebuff_ENUM.Uneasy))
+        if (GlobalValues.GameValues.PlayerData.HasDebuffList.Contains((int)GlobalValues.DEBUFF_PARAMETER.TYPE_ENUM.JOB_FAIL))
         {
             GlobalFuncs.SystemMsgAddWords("玩家因為不穩定所以降低了機率:" + GlobalValues.DEBUFF_PARAMETER.JOB_DOWN_RATE, GlobalValues.SYSTEM_PARAMETER.SYSYEM_MSG_ENUM.NOTHING);
             getRateSum -= GlobalValues.DEBUFF_PARAMETER.JOB_DOWN_RATE;

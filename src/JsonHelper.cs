@@ -1,12 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using UnityEngine.Video;
 using UnityEngine.Events;
 using TMPro;
 using System;
 using DG.Tweening;
-using HA;
 
 /// <summary>
 /// JsonUtility cannot read or write a bare top-level array, so arrays go through a wrapper object

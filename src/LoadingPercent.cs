@@ -5,10 +5,6 @@ using UnityEngine.AddressableAssets;
 using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
-using static GlobalValues.GameValues.GAMING_EVENTENUM;
-using static GlobalValues.GameValues.Performance_PhysiologicalKind;
-using static GlobalValues.GameValues.Performance_PsychologicalKind;
-using static GlobalValues.GameValues.PhysiologicalKind;
 
 /// <summary>
 /// Loads the "InGame" scene additively in progress terms, reporting a combined percentage into

@@ -1,5 +1,4 @@
 using UnityEngine;
-using static GlobalValues.GlobalVariableScript;
 
 /// <summary>
 /// Shows a shared tooltip near the pointer; the tip UIView is static, so all instances drive the

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using static GlobalValues.GAME_PARAMETER;
-using static GlobalValues.GlobalVariableScript;
 
 /// <summary>
 /// Moves this object horizontally to represent a value from 0 to MaxValue, stepping in about 20

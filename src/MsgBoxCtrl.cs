@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Tool;
 
 /// <summary>
 /// This class has no members.

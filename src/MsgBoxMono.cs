@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Tool;
 
 /// <summary>
 /// Exposes the message box settings in the inspector.

@@ -32,7 +32,7 @@ public class MyDialogueEvent : MyMonoBehaviour
                 GlobalValues.GameValues.NowExecuteAVGData =
                     Array.Find(GlobalValues.GameValues.AVGDataArr, x => x.ID.ToString() == nowConverSationTitle);
                 GlobalValues.GameObjs.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.ActScene].SetActive(true);
-                GlobalValues.GameObjs.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.ActScene].GetComponent<UIView>().Show(smoothed: false);
+                GlobalValues.GameObjs.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.ActScene].GetComponent<UIView>().Show(true);
                 GlobalValues.GameObjs.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.Text_Talk].GetComponent<TextMeshProTypewriterEffect>().charactersPerSecond = GlobalFuncs.GetSettingValue<float>(GlobalValues.SETTING_PARAMETER.GET_VALUE_ENUM.TALK_CPS);
                 // Dialogue System speed is the user's characters-per-second setting scaled by a
                 // per-language factor. For example, 30 cps with a factor of 0.5 gives 15. The
@@ -364,13 +364,13 @@ public class MyDialogueEvent : MyMonoBehaviour
                 GlobalValues.GameValues.AVGLogList.Clear();
                 GlobalValues.GameObjs.MainPanelObjsDict[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.BtnSetting].SetActive(false);
                 GlobalFuncs.PlayAudio("BGM", GlobalValues.GAME_PARAMETER.BGM_START_MENU, 0.5f, 0.5f);
-                GlobalValues.GameObjs.StartMenuObj.GetComponent<UIView>().Show(smoothed: false);
+                GlobalValues.GameObjs.StartMenuObj.GetComponent<UIView>().Show(true);
                 GlobalValues.GameObjs.DialogueSystemObj.GetComponent<DialogueSystemEvents>().conversationEvents.onConversationEnd.RemoveAllListeners();
             }
             else
                 GlobalFuncs.CheckEquipBug(GlobalValues.GameValues.PlayerData.EquipNowList[1]);
 
-            GlobalValues.GameObjs.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.ActScene].GetComponent<UIView>().Hide(smoothed: false);
+            GlobalValues.GameObjs.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.ActScene].GetComponent<UIView>().Hide(true);
             GlobalValues.GameValues.BtnFastForwardOn = false;
             GlobalValues.GameObjs.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.ToggleFastForward].GetComponentInChildren<Toggle>().isOn = GlobalValues.GameValues.BtnFastForwardOn;
             // IsInAVG is cleared before the special endings below, so code they trigger sees the

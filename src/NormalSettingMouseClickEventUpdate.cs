@@ -1,6 +1,5 @@
 using UnityEngine;
 using static GlobalValues.GAME_PARAMETER;
-using static GlobalValues.GlobalVariableScript;
 
 /// <summary>
 /// Kept as a separate type with no members of its own; behaviour is inherited unchanged.

@@ -218,7 +218,7 @@ public class PlayerActionFinished
                 // The stability loss is applied here, in the message callback, not at roll time,
                 // so the main equipment's bug check sees the reduced value.
                 GlobalValues.GameValues.PlayerData.Bugs -= GlobalValues.DEBUFF_PARAMETER.JOB_DOWN_BUG;
-                GlobalFuncs.CheckEquipBug(GlobalValues.GameValues.PlayerData.EquipNowList[(int)GlobalValues.EQUIPMENT_PARAMETERS.EquipmentType_Enum.Main], 0);
+                GlobalFuncs.CheckEquipBug(GlobalValues.GameValues.PlayerData.EquipNowList[(int)GlobalValues.GAME_PARAMETER.EquipmentType_ENUM.BODY], 0);
             }
         }
         );

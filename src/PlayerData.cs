@@ -1,13 +1,11 @@
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using UnityEngine.Video;
 using UnityEngine.Events;
 using TMPro;
 using System;
 using DG.Tweening;
-using HA;
 
 /// <summary>
 /// Player save state. Many setters clamp the value and push it to main panel UI objects, so they

@@ -1,12 +1,10 @@
 using UnityEngine;
 using UnityEngine.UI;
-using UnityEngine.Networking;
 using UnityEngine.Video;
 using UnityEngine.Events;
 using TMPro;
 using System;
 using DG.Tweening;
-using HA;
 
 /// <summary>
 /// Quest record pointing to an AVGID, with integer type, colour and icon codes.

@@ -2,7 +2,7 @@ using Doozy.Engine.UI;
 using Doozy.Engine;
 using System.Collections;
 using UnityEngine;
-using static GlobalValues;
+using GlobalValues;
 
 /// <summary>
 /// Save slot list. Unlike the load list, every slot can be clicked, and empty ones show the no-data

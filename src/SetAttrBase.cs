@@ -1,6 +1,6 @@
 using System.Reflection;
 using GlobalValues;
-using GlobalValues.GAME_PARAMETER;
+using static GlobalValues.GAME_PARAMETER;
 
 public class SetAttrBase {
 	public SetAttrBase(ATTR_BASE_ENUM attrBaseType, int value) {

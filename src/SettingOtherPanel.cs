@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using Doozy.Engine.UI;
 using UnityEngine.Events;
-using Michsky.UI.Shift;
-using UnityEngine.Localization.Settings;
 using PixelCrushers.DialogueSystem;
 using System;
 using System.Collections.Generic;

@@ -1,7 +1,6 @@
 using UnityEngine;
 using Steamworks;
 using static GlobalValues.GAME_PARAMETER;
-using static GlobalValues.GlobalVariableScript;
 
 /// <summary>
 /// Maps the store client's language to a localization code, defaulting when the client is not

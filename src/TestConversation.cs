@@ -6,20 +6,11 @@ using UnityEngine.EventSystems;
 using UnityEngine.Events;
 using Doozy.Engine.UI;
 using System.Collections.Generic;
-using UnityEngine.Playables;
-using UnityEngine.Assertions;
 using TMPro;
-using PixelCrushers.LoveHate;
-using LitJson;
 using UnityEngine.UI;
 using System;
 using UnityEngine.SceneManagement;
-using UnityEngine.Rendering.Universal;
-using PixelCrushers.DialogueSystem.UnityGUI;
 using PixelCrushers;
-using PixelCrushers.DialogueSystem.SequencerCommands;
-using Coffee.UIEffects;
-using UnityEngine.Rendering;
 
 /// <summary>
 /// Test launcher. It copies inspector flags into GameValues and can start one conversation, or one

@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 using static GlobalValues.GAME_PARAMETER;
-using static GlobalValues.GlobalVariableScript;
 
 /// <summary>
 /// Tooltip whose text comes from a text table by kind and key, in the current language setting.

@@ -4,7 +4,6 @@ using System.Linq;
 using Doozy.Engine.UI;
 
 using GlobalValues;
-using GlobalFuncs;
 
 /// <summary>
 /// Runs on animator state entry and dispatches on the entered state's name; several branches touch
@@ -71,13 +70,13 @@ public class TimeAnimeStateMachine : StateMachineBehaviour
             // The player data is refreshed before the time event is handled, so the event sees the
             // updated week and stock.
             GlobalFuncs.ShowAllPlayerData();
-            GameValues.GameValues.stateController.HandleTimeEvent();
+            GameValues.stateController.HandleTimeEvent();
         }
 
         //處理LoadAnimeText文字
-        if (GameValues.GameValues.JobAllGoodStrArr != null && GameValues.GameValues.JobAllBadStrArr != null){
-            for (int i =0; i < GameValues.GameValues.JobAllGoodStrArr.Length; i++){
-                if (stateInfo.IsName(GameValues.GameValues.JobAllGoodStrArr[i])){
+        if (GameValues.JobAllGoodStrArr != null && GameValues.JobAllBadStrArr != null){
+            for (int i =0; i < GameValues.JobAllGoodStrArr.Length; i++){
+                if (stateInfo.IsName(GameValues.JobAllGoodStrArr[i])){
                     // Kind and AudioName are set before the audio object is re-enabled, because
                     // its OnEnable plays whatever is set at that moment.
                     GameObjs.TimeAnimeDict[GameObjs.TimeAnimeDict_ENUM.AudioObj].GetComponent<AnimeResetAudioPlayWithSoundy>().Kind = "Sound";
@@ -90,24 +89,24 @@ public class TimeAnimeStateMachine : StateMachineBehaviour
 
                     // The pre-bonus total is stored only so the message below can show the earlier
                     // sum.
-                    var _store = GameValues.GameValues.GotJobMoneyNow;
+                    var _store = GameValues.GotJobMoneyNow;
                     // Bonus is GiveMoney * BonusPercentage * HelpMultiple, rounded; for example
                     // 100 * 0.25 * 2 = 50. A multiple of 0 gives 0.
-                    GameValues.GameValues.AllGoodBonusMoney = System.Convert.ToInt32(
-                                                                System.Math.Round(GameValues.GameValues.JobDataArr[GameValues.GameValues.PlayerJobIndex].GiveMoney * BonusPercentage * HelpMultiple));
-                    GameValues.GameValues.GotJobMoneyNow += GameValues.GameValues.AllGoodBonusMoney;
-                    GlobalFuncs.SystemMsgAddWords("因為全部成功有Bonus總共獲得了" + GameValues.GameValues.GotJobMoneyNow + 
-                                         "金錢" + "(全部成功報酬[" + _store + "]" + "+Bonus" + "[" + GameValues.GameValues.JobDataArr[GameValues.GameValues.PlayerJobIndex].GiveMoney + 
-                                         "*" + BonusPercentage + "*" + HelpMultiple + "=" + GameValues.GameValues.AllGoodBonusMoney + "]", SYSTEM_PARAMETER.SYSYEM_MSG_ENUM.NOTHING);
+                    GameValues.AllGoodBonusMoney = System.Convert.ToInt32(
+                                                                System.Math.Round(GameValues.JobDataArr[GameValues.PlayerJobIndex].GiveMoney * BonusPercentage * HelpMultiple));
+                    GameValues.GotJobMoneyNow += GameValues.AllGoodBonusMoney;
+                    GlobalFuncs.SystemMsgAddWords("因為全部成功有Bonus總共獲得了" + GameValues.GotJobMoneyNow + 
+                                         "金錢" + "(全部成功報酬[" + _store + "]" + "+Bonus" + "[" + GameValues.JobDataArr[GameValues.PlayerJobIndex].GiveMoney + 
+                                         "*" + BonusPercentage + "*" + HelpMultiple + "=" + GameValues.AllGoodBonusMoney + "]", SYSTEM_PARAMETER.SYSYEM_MSG_ENUM.NOTHING);
 
                     // With no helping skill the bonus is 0, so the text is cleared instead of
                     // showing a zero bonus.
                     if(HelpMultiple != 0){
                         GlobalFuncs.SetText(
-                            GameValues.GameObjs.AnimePanelObjsDict[GameObjs.AnimePanelObjsDict_ENUM.TimeActionAnimeText],
+                            GameObjs.AnimePanelObjsDict[GameObjs.AnimePanelObjsDict_ENUM.TimeActionAnimeText],
                             string.Format(
-                                GameValues.GameObjs.TextTableResLoadDic["resultmessage"].GetFieldTextForLanguage("JobBonus", GlobalFuncs.GetSettingValue<string>(SETTING_PARAMETER.GET_VALUE_ENUM.LANGUAGE)),
-                                "\n<color=#c770ff>" + GameValues.GameValues.AllGoodBonusMoney + "</color>"
+                                GameObjs.TextTableResLoadDic["resultmessage"].GetFieldTextForLanguage("JobBonus", GlobalFuncs.GetSettingValue<string>(SETTING_PARAMETER.GET_VALUE_ENUM.LANGUAGE)),
+                                "\n<color=#c770ff>" + GameValues.AllGoodBonusMoney + "</color>"
                             )
                         );
                     }
@@ -117,20 +116,20 @@ public class TimeAnimeStateMachine : StateMachineBehaviour
                 }
             }
 
-            for (int i = 0; i < GameValues.GameValues.JobAllBadStrArr.Length; i++){
-                if (stateInfo.IsName(GameValues.GameValues.JobAllBadStrArr[i])){
+            for (int i = 0; i < GameValues.JobAllBadStrArr.Length; i++){
+                if (stateInfo.IsName(GameValues.JobAllBadStrArr[i])){
                     GameObjs.TimeAnimeDict[GameObjs.TimeAnimeDict_ENUM.AudioObj].GetComponent<AnimeResetAudioPlayWithSoundy>().Kind = "Sound";
                     GameObjs.TimeAnimeDict[GameObjs.TimeAnimeDict_ENUM.AudioObj].GetComponent<AnimeResetAudioPlayWithSoundy>().AudioName = "Sound_Fail";
 
                     // Failure money is GiveMoney times the fail rate, rounded; for example 100 *
                     // 0.3 = 30.
-                    GameValues.GameValues.AllBadMoney = Mathf.RoundToInt(GameValues.GameValues.JobDataArr[GameValues.GameValues.PlayerJobIndex].GiveMoney * GameValues.JOB_PARAMETER.RATE_ALL_FAIL_ONCE_GET_MONEY);
+                    GameValues.AllBadMoney = Mathf.RoundToInt(GameValues.JobDataArr[GameValues.PlayerJobIndex].GiveMoney * JOB_PARAMETER.RATE_ALL_FAIL_ONCE_GET_MONEY);
 
                     GlobalFuncs.SetText(
-                        GameValues.GameObjs.AnimePanelObjsDict[GameObjs.AnimePanelObjsDict_ENUM.TimeActionAnimeText],
+                        GameObjs.AnimePanelObjsDict[GameObjs.AnimePanelObjsDict_ENUM.TimeActionAnimeText],
                         string.Format(
-                            GameValues.GameObjs.TextTableResLoadDic["resultmessage"].GetFieldTextForLanguage("JobAllBad", GlobalFuncs.GetSettingValue<string>(SETTING_PARAMETER.GET_VALUE_ENUM.LANGUAGE)),
-                            "<color=#c770ff>" + GameValues.GameValues.AllBadMoney + "</color>"
+                            GameObjs.TextTableResLoadDic["resultmessage"].GetFieldTextForLanguage("JobAllBad", GlobalFuncs.GetSettingValue<string>(SETTING_PARAMETER.GET_VALUE_ENUM.LANGUAGE)),
+                            "<color=#c770ff>" + GameValues.AllBadMoney + "</color>"
                         )
                     );
                 }

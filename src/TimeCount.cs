@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using static GlobalValues.GAME_PARAMETER;
-using static GlobalValues.GlobalVariableScript;
 
 /// <summary>
 /// Counts down the given seconds and calls timeUp once; a new start restarts the count.

@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.Events;
 using RichTextSubstringHelper;
 using static GlobalValues.GAME_PARAMETER;
-using static GlobalValues.GlobalVariableScript;
 
 /// <summary>
 /// Reveals rich text one visible character at a time, then runs the finish actions.

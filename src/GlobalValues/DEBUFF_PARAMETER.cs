@@ -1,4 +1,5 @@
 using Language.Lua;
+using System;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,4 +1,5 @@
 using Language.Lua;
+using System;
 using System.Collections.Generic;
 
 namespace GlobalValues
@@ -24,5 +25,9 @@ namespace GlobalValues
         /// Five values, indexed from 0 with 0 as the first entry.
         /// </summary>
         public static int[] INVENTION_FINISH_ASSESSMENT = new int[] { 0, 5, 10, 20, 50 };
+        /// <summary>
+        /// The second digit of an equipment ID gives its type; "2" is limbs.
+        /// </summary>
+        public static string STRING_FOR_EQUIPMENTTYPE_CENTENS_VAL_OF_LIMBS = ((int)GAME_PARAMETER.EquipmentType_ENUM.LIMBS).ToString();
     }
 }

@@ -1,4 +1,3 @@
-using Tools;
 using Language.Lua;
 using static GlobalValues.SETTING_PARAMETER;
 namespace GlobalValues
@@ -112,6 +111,28 @@ namespace GlobalValues
         {
             EQUIPMENT_DATAS,
             BACKPACKITEM
+        }
+        #endregion
+
+        #region TextTable
+        /// <summary>
+        /// 裝備文字表名稱
+        /// </summary>
+        public const string EQUIP_TABLE_NAME = "EquipmentInfo";
+
+        /// <summary>
+        /// 文字表名稱列表
+        /// </summary>
+        public enum TEXT_TABLE_RES
+        {
+            UIText,
+            ResultMessage,
+            JobInfo,
+            EquipmentInfo,
+            SkillInfo,
+            BackpackItemInfo,
+            QuestInfo,
+            AdventureInfo
         }
         #endregion
 

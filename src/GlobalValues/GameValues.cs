@@ -9,7 +9,6 @@ using Doozy.Engine;
 using Doozy.Engine.Nody;
 using Doozy.Engine.UI;
 using SimpleJSON;
-using ES3Internal;
 using static GlobalValues.GAME_PARAMETER;
 using static GlobalValues.SETTING_PARAMETER;
 using static GlobalValues.ADVENTURE_PARAMETER;
@@ -259,7 +258,7 @@ namespace GlobalValues
 
         #region Easy Save3 File
         public static AVGRoleIDWithFileData[] AVGRoleIDWithFileDataArr;
-        public static ES3Settings ESSettings = new ES3Settings(ES3.EncryptionType.Aes, "ES3_PASSWORD_PLACEHOLDER");
+        public static ES3Settings ESSettings = new ES3Settings(ES3.EncryptionType.AES, "ES3_PASSWORD_PLACEHOLDER");
         public static bool IsCheckFile = false;
         #endregion
 

@@ -21,7 +21,7 @@ namespace GlobalValues {
             "LinnerTimeState",
             "DuskTimeState",
             "NightTimeState",
-            " MidnightTimeState"
+            "MidnightTimeState"
         };
 
         public static string[] TIME_STATE_AVG_CLASS_NAME_ARR = {

@@ -1,5 +1,3 @@
-namespace PixelCrushers.DialogueSystem
-{
     /// <summary>
     /// 傍晚行動結束 AVG
     /// </summary>
@@ -25,4 +23,3 @@ namespace PixelCrushers.DialogueSystem
             handle.ActionTimeEndAVGHandle(this_controller);
         }
     }
-}

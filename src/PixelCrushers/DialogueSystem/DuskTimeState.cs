@@ -1,7 +1,5 @@
 using UnityEngine;
 
-namespace PixelCrushers.DialogueSystem
-{
     /// <summary>
     /// 傍晚
     /// </summary>
@@ -36,4 +34,3 @@ namespace PixelCrushers.DialogueSystem
             handle.ActionTimeHandle(this_controller);
         }
     }
-}

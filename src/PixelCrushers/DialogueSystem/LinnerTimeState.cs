@@ -1,7 +1,5 @@
 using UnityEngine;
 
-namespace PixelCrushers.DialogueSystem
-{
     /// <summary>
     /// 夜晚
     /// </summary>
@@ -31,4 +29,3 @@ namespace PixelCrushers.DialogueSystem
             handle.CheckAVGTimeHandle(this_controller);
         }
     }
-}

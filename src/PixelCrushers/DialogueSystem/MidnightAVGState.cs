@@ -1,5 +1,3 @@
-namespace PixelCrushers.DialogueSystem
-{
     /// <summary>
     /// 晚上→切到白天 結果
     /// </summary>
@@ -24,4 +22,3 @@ namespace PixelCrushers.DialogueSystem
             handle.TimeAVGHandle(this_controller);
         }
     }
-}

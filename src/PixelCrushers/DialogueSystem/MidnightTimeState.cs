@@ -1,7 +1,5 @@
 using UnityEngine;
 
-namespace PixelCrushers.DialogueSystem
-{
     /// <summary>
     /// 晚上→切到白天 结果
     /// </summary>
@@ -31,4 +29,3 @@ namespace PixelCrushers.DialogueSystem
             handle.CheckAVGTimeHandle(this_controller);
         }
     }
-}

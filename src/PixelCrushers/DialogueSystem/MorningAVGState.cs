@@ -1,5 +1,3 @@
-namespace PixelCrushers.DialogueSystem
-{
     /// <summary>
     /// 早上 AVG
     /// </summary>
@@ -24,4 +22,3 @@ namespace PixelCrushers.DialogueSystem
             handle.TimeAVGHandle(this_controller);
         }
     }
-}

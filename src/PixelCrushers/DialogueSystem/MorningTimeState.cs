@@ -1,7 +1,5 @@
 using UnityEngine;
 
-namespace PixelCrushers.DialogueSystem
-{
     /// <summary>
     /// 早上
     /// </summary>
@@ -26,4 +24,3 @@ namespace PixelCrushers.DialogueSystem
             handle.CheckAVGTimeHandle(this_controller);
         }
     }
-}

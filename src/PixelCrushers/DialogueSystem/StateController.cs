@@ -1,7 +1,5 @@
 using System;
 
-namespace PixelCrushers.DialogueSystem
-{
     /// <summary>
     /// State Controller
     /// </summary>
@@ -89,4 +87,3 @@ namespace PixelCrushers.DialogueSystem
             _timeState.HandleEvent();
         }
     }
-}

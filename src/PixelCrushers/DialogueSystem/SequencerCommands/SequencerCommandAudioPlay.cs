@@ -1,6 +1,5 @@
 using UnityEngine;
 using GlobalValues;
-using Doozy.Engine.Utils;
 using Doozy.Engine.Soundy;
 using System.Text.RegularExpressions;
 using PixelCrushers.DialogueSystem;

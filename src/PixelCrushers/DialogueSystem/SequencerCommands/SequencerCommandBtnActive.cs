@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using PixelCrushers.DialogueSystem.Articy;
 using System.Text.RegularExpressions;
 using PixelCrushers.DialogueSystem;
 using PixelCrushers.DialogueSystem.SequencerCommands;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PixelCrushers.DialogueSystem.Articy;
 using System.Text.RegularExpressions;
 using PixelCrushers.DialogueSystem;
 using PixelCrushers.DialogueSystem.SequencerCommands;

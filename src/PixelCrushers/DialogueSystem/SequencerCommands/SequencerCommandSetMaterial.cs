@@ -6,7 +6,6 @@ using UnityEngine.SceneManagement;
 using System.Xml.Serialization;
 using UnityEngine.AddressableAssets;
 using UnityEngine.ResourceManagement.AsyncOperations;
-using UnityEngine.ResourceManagement.ResourceProviders;
 
 namespace PixelCrushers.DialogueSystem.SequencerCommands
 {

@@ -1,0 +1,41 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.SceneManagement;
+
+/// <summary>
+/// The start: plays the Unity player's part. It loads the "Logo" scene, runs frames until the
+/// start menu is ready, then prints what the start menu shows.
+/// </summary>
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        GameScenes.Register();
+        SceneManager.LoadScene("Logo");
+        int frames = 0;
+        while (!GlobalValues.GameValues.IsInitFinish && frames < 3600)
+        {
+            PlayerLoop.RunFrame();
+            frames++;
+        }
+        // A few more frames let the loading panel's fade finish.
+        for (int i = 0; i < 120; i++)
+        {
+            PlayerLoop.RunFrame();
+        }
+        if (!GlobalValues.GameValues.IsInitFinish)
+        {
+            Console.WriteLine("The start menu did not get ready in " + frames + " frames.");
+            return 1;
+        }
+        Console.WriteLine("Start menu ready after " + frames + " frames; loading reached "
+            + GlobalValues.GameObjs.AllSceneLoadingPanel.GetComponent<LoadingPercent>().NumberObj.GetComponent<TMPro.TextMeshProUGUI>().text);
+        Console.WriteLine("Language: " + GlobalFuncs.GetSettingValue<string>(GlobalValues.SETTING_PARAMETER.GET_VALUE_ENUM.LANGUAGE));
+        foreach (KeyValuePair<GlobalValues.GameObjs.StartMenuUITextObjsDict_ENUM, GameObject> kvp in GlobalValues.GameObjs.StartMenuUITextObjsDict)
+        {
+            Console.WriteLine("  " + kvp.Key + ": " + kvp.Value.GetComponent<TMPro.TextMeshProUGUI>().text);
+        }
+        return 0;
+    }
+}

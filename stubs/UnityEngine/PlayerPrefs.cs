@@ -1,0 +1,93 @@
+// Stand-in for Unity's PlayerPrefs. Working replacement: the values are kept in Application.dataPath/PlayerPrefs.json
+// (written on every change), so settings survive a restart.
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+namespace UnityEngine
+{
+    /// <summary>Settings by key, kept in a JSON file next to the game.</summary>
+    public static class PlayerPrefs
+    {
+        sealed class Store
+        {
+            public Dictionary<string, int> ints { get; set; } = new Dictionary<string, int>();
+            public Dictionary<string, float> floats { get; set; } = new Dictionary<string, float>();
+            public Dictionary<string, string> strings { get; set; } = new Dictionary<string, string>();
+        }
+
+        static Store store;
+
+        static string FilePath
+        {
+            get { return Path.Combine(Application.dataPath, "PlayerPrefs.json"); }
+        }
+
+        static Store Data
+        {
+            get
+            {
+                if (store == null)
+                {
+                    store = File.Exists(FilePath) ? JsonSerializer.Deserialize<Store>(File.ReadAllText(FilePath)) ?? new Store() : new Store();
+                }
+                return store;
+            }
+        }
+
+        public static bool HasKey(string key)
+        {
+            return Data.ints.ContainsKey(key) || Data.floats.ContainsKey(key) || Data.strings.ContainsKey(key);
+        }
+
+        public static int GetInt(string key, int defaultValue = 0)
+        {
+            return Data.ints.TryGetValue(key, out int v) ? v : defaultValue;
+        }
+
+        public static float GetFloat(string key, float defaultValue = 0f)
+        {
+            return Data.floats.TryGetValue(key, out float v) ? v : defaultValue;
+        }
+
+        public static string GetString(string key, string defaultValue = "")
+        {
+            return Data.strings.TryGetValue(key, out string v) ? v : defaultValue;
+        }
+
+        public static void SetInt(string key, int value)
+        {
+            Remove(key);
+            Data.ints[key] = value;
+            Save();
+        }
+
+        public static void SetFloat(string key, float value)
+        {
+            Remove(key);
+            Data.floats[key] = value;
+            Save();
+        }
+
+        public static void SetString(string key, string value)
+        {
+            Remove(key);
+            Data.strings[key] = value;
+            Save();
+        }
+
+        static void Remove(string key)
+        {
+            Data.ints.Remove(key);
+            Data.floats.Remove(key);
+            Data.strings.Remove(key);
+        }
+
+        /// <summary>Writes the file.</summary>
+        public static void Save()
+        {
+            Directory.CreateDirectory(Path.GetDirectoryName(FilePath));
+            File.WriteAllText(FilePath, JsonSerializer.Serialize(Data, new JsonSerializerOptions { WriteIndented = true }));
+        }
+    }
+}
