@@ -36,6 +36,8 @@ public static class Program
         {
             Console.WriteLine("  " + kvp.Key + ": " + kvp.Value.GetComponent<TMPro.TextMeshProUGUI>().text);
         }
+        Console.WriteLine("Load log:");
+        Console.WriteLine(GlobalValues.GameObjs.SystemMsgScrollViewObj.GetComponent<UnityEngine.UI.ScrollRect>().content.GetComponent<UnityEngine.UI.Text>().text);
         return 0;
     }
 }

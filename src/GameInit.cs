@@ -553,7 +553,7 @@ public class GameInit : MyMonoBehaviour
                     nb[x] = false;
                 }
             }
-            GlobalValues.GameValues.LoadingPercent2 = nb.Count(x => x == true) / nb.Length;
+            GlobalValues.GameValues.LoadingPercent2 = (float)nb.Count(x => x == true) / nb.Length;
             GlobalValues.GameValues.LoadingPercent = GlobalValues.GameValues.LoadingPercent1 * 0.5f + GlobalValues.GameValues.LoadingPercent2 * 0.5f;
             // Completion is reached only when the scan gets to the last element without an earlier
             // break, meaning every entry is true.

@@ -324,7 +324,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
         public static bool Submit(string text)
         {
             var command = waiting;
-            if (command == null)
+            if (command == null || command.stopped)
             {
                 return false;
             }

@@ -52,11 +52,6 @@ namespace UnityEngine
             return go.GetComponent<T>();
         }
 
-        public Component GetComponent(Type type)
-        {
-            return go.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return go.GetComponents<T>();
@@ -67,19 +62,9 @@ namespace UnityEngine
             return go.GetComponentInChildren<T>(false);
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive)
-        {
-            return go.GetComponentInChildren<T>(includeInactive);
-        }
-
         public T[] GetComponentsInChildren<T>()
         {
             return go.GetComponentsInChildren<T>(false);
-        }
-
-        public T[] GetComponentsInChildren<T>(bool includeInactive)
-        {
-            return go.GetComponentsInChildren<T>(includeInactive);
         }
 
         public T GetComponentInParent<T>()
@@ -202,8 +187,16 @@ namespace UnityEngine
             get { return children.Count; }
         }
 
+        /// <summary>
+        /// The child at that index. A placeholder stands for a scene object whose children live in the missing scene
+        /// file: asked for a child it lacks, it gets placeholder children up to that index.
+        /// </summary>
         public Transform GetChild(int index)
         {
+            while (go.isPlaceholder && index >= children.Count && !go.destroyed)
+            {
+                GameObject.CreatePlaceholder(go.name + "_" + children.Count).transform.SetParent(this, false);
+            }
             if (index < 0 || index >= children.Count)
             {
                 throw new UnityException("Transform child out of bounds");
@@ -249,11 +242,6 @@ namespace UnityEngine
             List<Transform> list = parentTransform.children;
             list.Remove(this);
             list.Insert(Math.Max(0, Math.Min(index, list.Count)), this);
-        }
-
-        public void SetParent(Transform parent)
-        {
-            SetParent(parent, true);
         }
 
         /// <summary>Moves under the parent (null: a root); keeps the world position if asked. Activity changes run OnEnable/OnDisable.</summary>

@@ -151,12 +151,19 @@ namespace UnityEngine
             return (T)AddComponent(typeof(T));
         }
 
-        /// <summary>Adds a component (and those it requires); Awake/OnEnable run at once if the object is active.</summary>
+        /// <summary>
+        /// Adds a component (and those it requires); Awake/OnEnable run at once if the object is active. While a scene is
+        /// being built, its serialized references are filled at once, so the host can set the scene's initial state.
+        /// </summary>
         public Component AddComponent(Type componentType)
         {
             Component c = AddQuietly(componentType);
             if (c != null && c != tf)
             {
+                if (SceneManagement.SceneManager.building && !asset)
+                {
+                    SceneFill.Fill(c, new HashSet<Type> { c.GetType() });
+                }
                 Lifecycle.WakeIfActive(c);
             }
             return c;

@@ -106,7 +106,7 @@ namespace UnityEngine
                 return;
             }
             Transform parent = go.transform.parent;
-            if (parent != null && parent.gameObject == SceneManagement.SceneManager.placeholderRoot)
+            if (parent != null && go.isPlaceholder)
             {
                 // A placeholder stands for a scene object that may well have been a root.
                 go.transform.SetParent(null, true);

@@ -53,8 +53,6 @@ namespace UnityEngine
         /// <summary>Scaled seconds of the last frame.</summary>
         public static float deltaTime { get; private set; }
 
-        public static float unscaledTime { get; private set; }
-
         public static float unscaledDeltaTime { get; private set; }
 
         public static int frameCount { get; private set; }
@@ -65,7 +63,6 @@ namespace UnityEngine
         {
             frameCount++;
             unscaledDeltaTime = dt;
-            unscaledTime += dt;
             deltaTime = dt * timeScale;
             time += deltaTime;
         }

@@ -178,11 +178,11 @@ namespace UnityEngine
             return null;
         }
 
-        /// <summary>A placeholder for a field: under the scene's hidden root, or, for a template, under the field's owner.</summary>
+        /// <summary>A placeholder for a field, under the field's owner (so it goes where its owner goes, e.g. DontDestroyOnLoad).</summary>
         static GameObject NewPlaceholder(string name, GameObject owner)
         {
             GameObject p = new GameObject(name, true) { placeholder = true };
-            p.tf.SetParent(owner.IsInAsset() ? owner.tf : SceneManagement.SceneManager.PlaceholderRoot().tf, false);
+            p.tf.SetParent(owner.tf, false);
             return p;
         }
     }

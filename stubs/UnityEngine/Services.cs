@@ -106,7 +106,6 @@ namespace UnityEngine
     public static class Input
     {
         static HashSet<KeyCode> held = new HashSet<KeyCode>();
-        static HashSet<KeyCode> down = new HashSet<KeyCode>();
         static HashSet<KeyCode> up = new HashSet<KeyCode>();
         static HashSet<KeyCode> next = new HashSet<KeyCode>();
 
@@ -130,11 +129,6 @@ namespace UnityEngine
             return Enum.TryParse(name.Replace(" ", ""), true, out KeyCode key) && GetKey(key);
         }
 
-        public static bool GetKeyDown(KeyCode key)
-        {
-            return down.Contains(key);
-        }
-
         public static bool GetKeyUp(KeyCode key)
         {
             return up.Contains(key);
@@ -144,8 +138,6 @@ namespace UnityEngine
         {
             up = new HashSet<KeyCode>(held);
             up.ExceptWith(next);
-            down = new HashSet<KeyCode>(next);
-            down.ExceptWith(held);
             held = next;
             next = new HashSet<KeyCode>();
         }

@@ -27,7 +27,6 @@ namespace UnityEngine.SceneManagement
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
         static readonly Queue<(string name, AsyncOperation op)> loads = new Queue<(string name, AsyncOperation op)>();
         static string activeName = "";
-        static GameObject hiddenRoot;
 
         /// <summary>Host API (not Unity's): the callback that builds the named scene's root objects.</summary>
         public static void RegisterScene(string name, Action build)
@@ -64,21 +63,6 @@ namespace UnityEngine.SceneManagement
             return op;
         }
 
-        /// <summary>The hidden root that holds the active scene's placeholders.</summary>
-        internal static GameObject placeholderRoot
-        {
-            get { return hiddenRoot; }
-        }
-
-        internal static GameObject PlaceholderRoot()
-        {
-            if (hiddenRoot == null)
-            {
-                hiddenRoot = new GameObject("(placeholders of " + activeName + ")");
-            }
-            return hiddenRoot;
-        }
-
         internal static void Step()
         {
             if (loads.Count == 0)
@@ -99,6 +83,9 @@ namespace UnityEngine.SceneManagement
             }
         }
 
+        /// <summary>True while a scene's build callback runs.</summary>
+        internal static bool building;
+
         static void Load(string name)
         {
             foreach (GameObject g in Lifecycle.objects.ToArray())
@@ -109,9 +96,9 @@ namespace UnityEngine.SceneManagement
                 }
             }
             activeName = name;
-            hiddenRoot = null;
             int first = Lifecycle.LastSerial;
             Lifecycle.defer++;
+            building = true;
             try
             {
                 scenes[name]();
@@ -120,6 +107,7 @@ namespace UnityEngine.SceneManagement
             {
                 Debug.Exception(e, "building scene " + name);
             }
+            building = false;
             foreach (GameObject g in Lifecycle.objects.ToArray())
             {
                 if (g.serial > first && !g.destroyed && !g.IsInAsset())
