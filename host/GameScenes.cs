@@ -8,13 +8,16 @@ using UnityEngine.SceneManagement;
 /// What the missing scene assets held: the root objects of the "Logo" and "InGame" scenes and the
 /// project settings they carried. The host and the tests register the scenes through this class.
 /// </summary>
-public static class GameScenes
+public static partial class GameScenes
 {
     /// <summary>
     /// Registers both scenes with the engine stand-in.
     /// </summary>
     public static void Register()
     {
+        // The game's data folder, as the installed player has it: the save slots and the logs.
+        Directory.CreateDirectory(GlobalValues.SYSTEM_PARAMETER.FILE_PATH + "SaveFile");
+        Directory.CreateDirectory(GlobalValues.SYSTEM_PARAMETER.FILE_PATH + "Logs");
         // The Soundy database asset: the sounds the code and the dialogue play, by kind.
         AddSounds("BGM", GlobalValues.GAME_PARAMETER.BGM_START_MENU, GlobalValues.GameValues.NowBGMName);
         AddSounds("Sound", "Sound_Normal");
@@ -51,10 +54,28 @@ public static class GameScenes
         startMenuInit.AllSceneLoadingPanel = GlobalValues.GameObjs.AllSceneLoadingPanel;
         HidePanels(gameInit);
         ShowNumbers(gameInit);
+        SetUpStory(gameInit);
+        SetUpActions(gameInit);
+        SetUpSystem(gameInit);
         GameObject.CreatePlaceholder("FontDictInit").AddComponent<FontDictInit>();
         GameObject.CreatePlaceholder("MyLuaFunctions").AddComponent<MyLuaFunctions>();
         GameObject.CreatePlaceholder("StartMenuUpdateManager").AddComponent<StartMenuUpdateManager>();
     }
+
+    /// <summary>
+    /// What the scene held for the story scenes and the day loop (GameScenes.Story.cs).
+    /// </summary>
+    static partial void SetUpStory(GameInit gameInit);
+
+    /// <summary>
+    /// What the scene held for the action panels: jobs, equipment, inventions, shop, adventures... (GameScenes.Actions.cs).
+    /// </summary>
+    static partial void SetUpActions(GameInit gameInit);
+
+    /// <summary>
+    /// What the scene held for saves, settings, albums, endings and the tools (GameScenes.System.cs).
+    /// </summary>
+    static partial void SetUpSystem(GameInit gameInit);
 
     /// <summary>
     /// Adds a Soundy sound database of that kind with those sound names.

@@ -11,6 +11,8 @@ public static class Program
 {
     public static int Main(string[] args)
     {
+        bool earlierRun = System.IO.File.Exists(System.IO.Path.Combine(Application.dataPath, "PlayerPrefs.json"));
+        Console.WriteLine("Data folder: " + Application.dataPath + (earlierRun ? " (settings and saves from an earlier run)" : " (first run)"));
         GameScenes.Register();
         SceneManager.LoadScene("Logo");
         int frames = 0;
