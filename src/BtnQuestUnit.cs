@@ -29,8 +29,6 @@ public class BtnQuestUnit : BtnCtrlParent
     /// </summary>
     public void OnMouseOver()
     {
-        if (ctrlPanel == null)
-            Start();
         int thisBtnIndex;
         // On paged custom lists the data index adds the earlier pages.
         if (ctrlPanel.is_custom && ctrlPanel.is_page)
