@@ -45,7 +45,6 @@ public static partial class GameScenes
     {
         GameObject.CreatePlaceholder("AwakeActiveSetting").AddComponent<AwakeActiveSetting>();
         var dialogueSystem = GameObject.CreatePlaceholder("DialogueManager");
-        dialogueSystem.AddComponent<MyDialogueEvent>();
         var gameInit = GameObject.CreatePlaceholder("GameInit").AddComponent<GameInit>();
         gameInit.DialogueSystemObj = dialogueSystem;
         gameInit.dataManager = gameInit.gameObject.AddComponent<DataManager>();

@@ -14,7 +14,7 @@ public class BtnLoadExecute : BtnCtrlParent
     {
 
         //讀取選取的檔案
-        string saveJson = DataManager.ReadFromFile("SaveFile/Save_" + GlobalValues.GameValues.BtnLoadIndex + ".json");
+        string saveJson = DataManager.MyLoadFile("SaveFile/Save_" + GlobalValues.GameValues.BtnLoadIndex);
         PlayerData[] playerDataArr = null;
         DataManager.MySetValueFromSimpleJSON<PlayerData>(typeof(PlayerData), ref playerDataArr, saveJson);
         // Only the first element of the parsed array is used as the player's data.

@@ -127,7 +127,7 @@ public class InventionPanel : CreateListParent {
                         dataInfor.Add("btnImageChangeSelected", GlobalValues.GameObjs.SprResLoadDic["Btn_EquipmentV_Choose".ToLower()]);
                         dataInfor.Add("btnImageChangeDisabled", GlobalValues.GameObjs.SprResLoadDic["Btn_EquipmentV_Choose".ToLower()]);
 
-                        dataInfor.Add("image_ATTR", GlobalValues.GameObjs.SprResLoadDic["ATTR_" + GlobalFuncs.GetEqAttrMaxStr(thisEq).ToLower()]);
+                        dataInfor.Add("image_ATTR", GlobalValues.GameObjs.SprResLoadDic[("ATTR_" + GlobalFuncs.GetEqAttrMaxStr(thisEq)).ToLower()]);
                     }
                     else {
                         // Only buildable entries get the spot marker and a NeedMoney key; the sort
@@ -140,7 +140,7 @@ public class InventionPanel : CreateListParent {
                         dataInfor.Add("btnImageChangeSelected", GlobalValues.GameObjs.SprResLoadDic["Btn_Equipment_Choose".ToLower()]);
                         dataInfor.Add("btnImageChangeDisabled", GlobalValues.GameObjs.SprResLoadDic["Btn_Equipment_Choose".ToLower()]);
 
-                        dataInfor.Add("image_ATTR", GlobalValues.GameObjs.SprResLoadDic["ATTR_" + GlobalFuncs.GetEqAttrMaxStr(thisEq).ToLower()]);
+                        dataInfor.Add("image_ATTR", GlobalValues.GameObjs.SprResLoadDic[("ATTR_" + GlobalFuncs.GetEqAttrMaxStr(thisEq)).ToLower()]);
                         dataInfor.Add("NeedMoney", GlobalValues.GameValues.InventionDataArr[j].NeedMoney);
                     }
                 }
@@ -153,7 +153,7 @@ public class InventionPanel : CreateListParent {
                     dataInfor.Add("btnImageChangeSelected", GlobalValues.GameObjs.SprResLoadDic["Btn_Equipment_Choose".ToLower()]);
                     dataInfor.Add("btnImageChangeDisabled", GlobalValues.GameObjs.SprResLoadDic["Btn_Equipment_Choose".ToLower()]);
                     
-                    dataInfor.Add("image_ATTR", GlobalValues.GameObjs.SprResLoadDic["ATTR_" + GlobalFuncs.GetEqAttrMaxStr(thisEq).ToLower()]);
+                    dataInfor.Add("image_ATTR", GlobalValues.GameObjs.SprResLoadDic[("ATTR_" + GlobalFuncs.GetEqAttrMaxStr(thisEq)).ToLower()]);
                 }
             }
         }

@@ -61,7 +61,6 @@ public class LoadPanel : CreateListParent
         }
 
         unit_date.Add("TextmeshNotChangeFont_number", "No." + saveStr);
-        unit_date.Add("unitInteractable", true);
 
         unit_lists_data.Add(unit_date);
     }

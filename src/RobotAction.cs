@@ -86,6 +86,8 @@ public class RobotAction
 
         //指派機器人對話UI
         DialogueManager.dialogueUI = GlobalValues.GameObjs.RobotObjsDict[GlobalValues.GameObjs.RobotObjsDict_ENUM.AinoTalkDialogueUI].GetComponent<StandardDialogueUI>();
+        // The last story scene's end actions must not run again when the talk ends.
+        GlobalValues.GameObjs.DialogueSystemObj.GetComponent<DialogueSystemEvents>().conversationEvents.onConversationEnd.RemoveAllListeners();
         GlobalValues.GameValues.IsInAinoTalk = true;
         if (!GlobalValues.GameValues.PlayerData.HasAinoTalkList.Contains(data.ID))
         {

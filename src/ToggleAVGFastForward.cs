@@ -14,6 +14,7 @@ public class ToggleAVGFastForward : MyMonoBehaviour
         }else{
             GlobalValues.GameValues.BtnFastForwardOn = false;
         }
+        GlobalValues.GameValues.KeyCtrlFastForwardOn = isOn;
         
 
     }

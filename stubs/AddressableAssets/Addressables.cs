@@ -1,8 +1,8 @@
 // Stands in for Unity Addressables (UnityEngine.AddressableAssets.Addressables, ResourceLocations.IResourceLocation).
 // Working replacement: a label names the folder Assets/<label>/ next to the program; each file in it (hidden
 // dot-files skipped) is one asset named after the file without its extension. TextAsset gets the file text,
-// PixelCrushers.TextTable the parsed table, GameObject a placeholder prefab (in no scene), other types a new object of
-// the type.
+// PixelCrushers.TextTable the parsed table, GameObject a placeholder prefab (in no scene) with the objects and
+// components its file lists, other types a new object of the type.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -85,11 +85,39 @@ namespace UnityEngine.AddressableAssets
             }
             if (type == typeof(GameObject))
             {
-                return GameObject.CreatePlaceholderAsset(name);
+                return Prefab(name, path);
             }
             Object asset = (Object)Activator.CreateInstance(type);
             asset.name = name;
             return asset;
+        }
+
+        /// <summary>
+        /// A placeholder prefab; its file may list the prefab's objects, one a line: "Child/Grandchild: Component, ...".
+        /// </summary>
+        private static GameObject Prefab(string name, string path)
+        {
+            GameObject prefab = GameObject.CreatePlaceholderAsset(name);
+            foreach (string line in File.ReadAllLines(path))
+            {
+                string[] parts = line.Split(':');
+                Transform obj = prefab.transform;
+                foreach (string step in parts[0].Trim().Split('/', StringSplitOptions.RemoveEmptyEntries))
+                {
+                    Transform child = obj.Find(step);
+                    if (child == null)
+                    {
+                        child = GameObject.CreatePlaceholder(step).transform;
+                        child.SetParent(obj, false);
+                    }
+                    obj = child;
+                }
+                foreach (string component in parts.Length > 1 ? parts[1].Split(',', StringSplitOptions.RemoveEmptyEntries) : new string[0])
+                {
+                    obj.gameObject.AddComponent(GameObject.TypeByName(component.Trim()));
+                }
+            }
+            return prefab;
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stands in for DoozyUI 3 views (Doozy.Engine.UI: UIView, UIViewBehavior, UIAction, UIViewStartBehavior). Plain
-// stand-in: Show activates the GameObject and Hide deactivates it; each runs its behaviour's OnStart action at once
+// stand-in: Show activates the GameObject and Hide deactivates it (unless the scene cleared DisableGameObjectWhenHidden
+// for that view); each runs its behaviour's OnStart action at once
 // and its OnFinished action when the animation time (the longest enabled StartDelay + Duration) has passed in frames,
 // or at once with instantAction. Nothing is animated; loop animations are not played.
 using System.Collections.Generic;
@@ -74,6 +75,9 @@ namespace Doozy.Engine.UI
 
         /// <summary>Seconds between the end of the show and the automatic hide.</summary>
         public float AutoHideAfterShowDelay;
+
+        /// <summary>Deactivate the GameObject when a hide finishes (a scene setting of the view; here on unless the host clears it).</summary>
+        public bool DisableGameObjectWhenHidden = true;
 
         private enum State
         {
@@ -204,7 +208,10 @@ namespace Doozy.Engine.UI
             else if (state == State.Hiding)
             {
                 state = State.Hidden;
-                gameObject.SetActive(false);
+                if (DisableGameObjectWhenHidden)
+                {
+                    gameObject.SetActive(false);
+                }
                 HideBehavior.OnFinished.Invoke(gameObject);
             }
             else if (state == State.WaitingToHide)

@@ -305,7 +305,7 @@ namespace UnityEngine
 
         static readonly Dictionary<string, Type> typesByName = new Dictionary<string, Type>();
 
-        static Type TypeByName(string name)
+        internal static Type TypeByName(string name)
         {
             if (typesByName.TryGetValue(name, out Type found))
             {

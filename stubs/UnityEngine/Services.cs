@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine core: Debug, Application, Screen, Input, JsonUtility, GUILayout and small enums.
-// Plain stand-in: logs go to the console; nothing is pressed unless the host or a test presses it.
+// Plain stand-in: logs go to the console; the screen mode is kept in PlayerPrefs; nothing is pressed unless the host or a test presses it.
 using System;
 using System.Collections.Generic;
 using System.Text.Json;
@@ -92,7 +92,12 @@ namespace UnityEngine
 
         public static int height { get; private set; } = 1080;
 
-        public static bool fullScreen { get; set; } = true;
+        /// <summary>Full screen (else windowed); the player keeps the mode in PlayerPrefs, so it is back after a restart.</summary>
+        public static bool fullScreen
+        {
+            get { return PlayerPrefs.GetInt("Screenmanager Fullscreen mode", 1) != 3; }
+            set { PlayerPrefs.SetInt("Screenmanager Fullscreen mode", value ? 1 : 3); }
+        }
 
         public static void SetResolution(int width, int height, bool fullscreen)
         {
