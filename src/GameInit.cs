@@ -659,7 +659,7 @@ public class GameInit : MyMonoBehaviour
                         // waiting.
                         UnityAction TmpActionListenerNext = delegate
                         {
-                            if ((GlobalValues.GameValues.IsInAVG && GlobalValues.GameValues.IsAutoPlay) || (GlobalValues.GameValues.KeyCtrlFastForwardOn && GlobalValues.GameValues.PlayerHasThisAVG))
+                            if ((GlobalValues.GameValues.IsInAVG && GlobalValues.GameValues.IsAutoPlay) || (GlobalValues.GameValues.KeyCtrlFastForwardOn && GlobalValues.GameValues.CouldFastForward))
                             {
                                 GlobalValues.GameObjs.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.StandStandardDialogueUI].GetComponent<StandardDialogueUI>().OnContinueConversation();
                             }
@@ -671,7 +671,7 @@ public class GameInit : MyMonoBehaviour
                         // Fast-forward uses its fixed short wait only for an AVG the player
                         // already has. Auto-play uses the wait-speed setting, mapped through the
                         // three-value range in AUTO_WAIT_SPEED_RANGE_ARR.
-                        if (GlobalValues.GameValues.KeyCtrlFastForwardOn && GlobalValues.GameValues.PlayerHasThisAVG)
+                        if (GlobalValues.GameValues.KeyCtrlFastForwardOn && GlobalValues.GameValues.CouldFastForward)
                         {
                             tmpWaitTime = AVG_PARAMETER.AVG_FASTFORWARD_WAIT_Time;
                         }

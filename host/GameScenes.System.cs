@@ -1,0 +1,138 @@
+using Doozy.Engine.UI;
+using UnityEngine;
+using UnityEngine.UI;
+using static GlobalValues.GameObjs;
+
+/// <summary>
+/// What the "InGame" scene held for saves, loads, settings, albums, the backlog, the ending and the developer tools
+/// (Child, Template and Wire are in GameScenes.Actions.cs).
+/// </summary>
+public static partial class GameScenes
+{
+    /// <summary>
+    /// The list panels with their unit prefabs, the Yes/No boxes, the setting panel's controls and the scene buttons.
+    /// </summary>
+    static partial void SetUpSystem(GameInit gameInit)
+    {
+        var startMenu = GameObject.Find("StartMenuInit").GetComponent<StartMenuInit>();
+        // Save and load slots, in game and on the start menu: a slot shows its number and its save date.
+        string[] slotTexts = { "TextmeshNotChangeFont_name", "textmesh_noData", "TextmeshNotChangeFont_number" };
+        ListPanel<SavePanel, BtnSaveUnit>(gameInit.SavePanelObjsDict[SavePanelObjsDict_ENUM.SavePanel], slotTexts);
+        ListPanel<LoadPanel, BtnLoadUnit>(gameInit.LoadPanelObjsDict[LoadPanelObjsDict_ENUM.LoadPanel], slotTexts);
+        startMenu.LoadPanelObj.SetActive(false);
+        ListPanel<LoadPanel, BtnLoadUnit>(startMenu.LoadPanelObj, slotTexts).isFromStartMenu = true;
+        Wire<BtnSaveExecute>(gameInit.SavePanelObjsDict[SavePanelObjsDict_ENUM.SaveBtnExecute], null);
+        Wire<BtnLoadExecute>(gameInit.LoadPanelObjsDict[LoadPanelObjsDict_ENUM.LoadBtnExecute], null);
+        foreach (GameObject box in new[] { gameInit.MsgBoxObjsDict[MsgBoxObjsDict_ENUM.SettingYesOrNo], startMenu.LoadConfirmPanelObj })
+        {
+            box.SetActive(false);
+            box.GetComponent<MsgBoxGetButton>().BtnArr = new[] { Child(box, "BtnYes").GetComponent<Button>(), Child(box, "BtnNo").GetComponent<Button>() };
+        }
+
+        // The system panel: the settings buttons (in game, in a story) open it, its tab buttons show the settings, save or
+        // load tab, a right click closes it.
+        GameObject group = gameInit.SettingPanelObjsDict[SettingPanelObjsDict_ENUM.GroupPanelSetting];
+        group.SetActive(false);
+        group.AddComponent<SettingPanel>();
+        group.AddComponent<NormalSettingMouseClickEventUpdate>().rightClick.AddListener(() => SettingToggle(gameInit, MainPanelObjsDict_ENUM.BtnSetting).isOn = false);
+        group.AddComponent<AVGSettingMouseClickEventUpdate>().rightClick.AddListener(() => SettingToggle(gameInit, MainPanelObjsDict_ENUM.BtnSettingAVG).isOn = false);
+        Toggle setting = SettingToggle(gameInit, MainPanelObjsDict_ENUM.BtnSetting);
+        setting.onValueChanged.AddListener(setting.gameObject.AddComponent<ToggleSetting>().OnBtn);
+        setting.onValueChanged.AddListener(group.SetActive);
+        Toggle avgSetting = SettingToggle(gameInit, MainPanelObjsDict_ENUM.BtnSettingAVG);
+        avgSetting.onValueChanged.AddListener(avgSetting.gameObject.AddComponent<ToggleAVGSetting>().OnBtn);
+        avgSetting.onValueChanged.AddListener(group.SetActive);
+        GameObject[] tabs = { gameInit.SettingPanelObjsDict[SettingPanelObjsDict_ENUM.SettingPanel], gameInit.SavePanelObjsDict[SavePanelObjsDict_ENUM.SavePanel], gameInit.LoadPanelObjsDict[LoadPanelObjsDict_ENUM.LoadPanel] };
+        SettingPanelObjsDict_ENUM[] tabButtons = { SettingPanelObjsDict_ENUM.BtnSetting, SettingPanelObjsDict_ENUM.BtnSave, SettingPanelObjsDict_ENUM.BtnLoad };
+        for (int i = 0; i < tabs.Length; i++)
+        {
+            tabs[i].transform.SetParent(group.transform, false);
+            GameObject shown = tabs[i];
+            gameInit.SettingPanelObjsDict[tabButtons[i]].GetComponent<Button>().onClick.AddListener(() => System.Array.ForEach(tabs, tab => tab.SetActive(tab == shown)));
+        }
+        var other = Child(tabs[0], "SettingOtherPanel").AddComponent<SettingOtherPanel>();
+        other.BtnLanguageLeft.onClick.AddListener(other.OnBtnLanguageLeft);
+        other.BtnLanguageRight.onClick.AddListener(other.OnBtnLanguageRight);
+        other.BtnScreenLeft.onClick.AddListener(other.OnBtnScreenLeft);
+        other.BtnScreenRight.onClick.AddListener(other.OnBtnScreenRight);
+        other.BtnResolutionLeft.onClick.AddListener(other.OnBtnResolutionLeft);
+        other.BtnResolutionRight.onClick.AddListener(other.OnBtnResolutionRight);
+        other.SliderVolume.onValueChanged.AddListener(other.SliderVolume.gameObject.AddComponent<SettingSliderVolumeAll>().OnSliderValueChanged);
+        other.SliderBGM.onValueChanged.AddListener(other.SliderBGM.gameObject.AddComponent<SettingSliderVolumeBGM>().OnSliderValueChanged);
+        other.SliderSound.onValueChanged.AddListener(other.SliderSound.gameObject.AddComponent<SettingSliderVolumeSound>().OnSliderValueChanged);
+        other.SliderSpeed.onValueChanged.AddListener(other.TalkSpeedOnSliderValueChanged);
+        other.SliderDialogue.onValueChanged.AddListener(other.TalkFrameOnSliderValueChanged);
+        other.SliderAutoWait.onValueChanged.AddListener(other.AutoWaitOnSliderValueChanged);
+        Wire<BtnSettingReset>(Child(tabs[0], "BtnSettingReset"), null).panel = other;
+        // The mute button restores the saved mute state on the audio player's sources when the scene loads.
+        startMenu.AudioPlayerObj.GetComponent<AudioPlayer>().audioCtrl = new[] { startMenu.AudioPlayerObj.GetComponent<AudioSource>() };
+        var mute = GameObject.CreatePlaceholder("BtnMute").AddComponent<BtnMute>();
+        mute.btnImageArr = new[] { new Sprite { name = "Mute_Off" }, new Sprite { name = "Mute_On" } };
+        mute.GetComponent<Button>().onClick.AddListener(mute.OnBtn);
+
+        // Albums: the CG and memory lists, the CG slide show, the album and member buttons of the start menu.
+        foreach (AlbumObjsDict_ENUM panel in new[] { AlbumObjsDict_ENUM.PanelCG, AlbumObjsDict_ENUM.PanelMemory, AlbumObjsDict_ENUM.Panel_SliderShow_CG })
+        {
+            gameInit.AlbumObjsDict[panel].transform.SetParent(gameInit.AlbumObjsDict[AlbumObjsDict_ENUM.PanelAlbum].transform, false);
+            gameInit.AlbumObjsDict[panel].SetActive(false);
+        }
+        ListPanel<AlbumCGPanel, BtnCGUnit>(gameInit.AlbumObjsDict[AlbumObjsDict_ENUM.PanelCG], "image_thumbnail");
+        ListPanel<AlbumMemoryPanel, BtnMemoryUnit>(gameInit.AlbumObjsDict[AlbumObjsDict_ENUM.PanelMemory], "image_thumbnail");
+        var slideShow = gameInit.AlbumObjsDict[AlbumObjsDict_ENUM.Panel_SliderShow_CG].AddComponent<CGSliderShowPanel>();
+        slideShow.thisPanelUIView = slideShow.GetComponent<UIView>();
+        slideShow.leftClick.AddListener(slideShow.MouseLeftClick);
+        slideShow.BtnLeft.onClick.AddListener(slideShow.OnBtnLeft);
+        slideShow.BtnRight.onClick.AddListener(slideShow.OnBtnRight);
+        Wire<BtnAlbum>(Child(startMenu.StartMenuObj, "BtnAlbum"), null);
+        GameObject members = gameInit.AchievementSetActivePanelObjsDict[AchievementSetActivePanelObjsDict_ENUM.Active_Btn_Members];
+        members.transform.SetParent(startMenu.StartMenuObj.transform, false);
+        Wire<BtnMember>(members, null);
+        Wire<BtnAlbumModeClose>(gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.BtnBtnAlbumModeClose], null);
+
+        // The story's backlog, its fast-forward, auto and hide buttons, and a click on the story screen continuing it.
+        ListPanel<LogPanel, RectTransform>(gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.Panel_Log], "TextMesh_name", "TextMesh_dialogue");
+        Toggle fastForward = gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.ToggleFastForward].GetComponent<Toggle>();
+        fastForward.onValueChanged.AddListener(fastForward.gameObject.AddComponent<ToggleAVGFastForward>().OnBtn);
+        Toggle auto = gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.ToggleAuto].GetComponent<Toggle>();
+        auto.onValueChanged.AddListener(auto.gameObject.AddComponent<ToggleAVGAuto>().OnBtn);
+        var screenClose = gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.BtnClose].AddComponent<BtnAVGScreenClose>();
+        screenClose.GetComponent<Button>().onClick.AddListener(screenClose.OnBtn);
+        var screenShow = Child(gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.ActScene], "BtnScreenToShowAVGTalk").AddComponent<BtnScreenToShowAVGTalk>();
+        screenShow.GetComponent<Button>().onClick.AddListener(screenShow.OnBtn);
+        var storyClick = gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.Talk_Frame].AddComponent<MouseClickEventVision>();
+        storyClick.leftClick.AddListener(() => gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.StandStandardDialogueUI].GetComponent<PixelCrushers.DialogueSystem.StandardDialogueUI>().OnContinueConversation());
+
+        // The ending's result button; quitting, the exit confirmation and a link.
+        Wire<BtnEnddingReault>(Child(gameInit.EnddingObjsDict[EnddingObjsDict_ENUM.EnddingObj], "BtnEnddingReault"), null);
+        startMenu.ThisEndConfirmPanel.SetActive(false);
+        Wire<BtnExitGame>(Child(startMenu.ThisEndConfirmPanel, "BtnExitGame"), null);
+        Wire<BtnOpenURLLink>(Child(gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.Group_Btns_MembersLink], "BtnOpenURLLink"), null);
+
+        // The developer panel: one row per settable member of the developer classes.
+        GameObject parameters = Child(gameInit.GodModeObj, "SetParameterPanel");
+        parameters.SetActive(false);
+        var setParameter = ListPanel<SetParameterPanel, BtnSetParameter>(parameters, "text_parameterNameAndNowValue", "InputField_value");
+        parameters.GetComponent<SetParameterPanel>().btn_type = CreateListParent.BtnType.Mydata;
+        setParameter.parameterNameText = setParameter.transform.Find("text_parameterNameAndNowValue").gameObject;
+        setParameter.parameterInputField = setParameter.transform.Find("InputField_value").gameObject;
+    }
+
+    /// <summary>
+    /// Adds the list component to the panel with an in-line unit prefab holding the named child objects and the unit script.
+    /// </summary>
+    static TUnit ListPanel<TList, TUnit>(GameObject panel, params string[] children) where TList : CreateListParent where TUnit : Component
+    {
+        var list = panel.AddComponent<TList>();
+        list.list_type = CreateListParent.ListType.InLine;
+        list.create_unit = Template(typeof(TUnit).Name + "Unit", children);
+        return list.create_unit.AddComponent<TUnit>();
+    }
+
+    /// <summary>
+    /// The toggle of a setting button of the main panel.
+    /// </summary>
+    static Toggle SettingToggle(GameInit gameInit, MainPanelObjsDict_ENUM button)
+    {
+        return gameInit.MainPanelObjsDict[button].GetComponentInChildren<Toggle>();
+    }
+}
