@@ -43,6 +43,10 @@ public static partial class GameScenes
             CustomList<EquipmentPanel, BtnEquipmentUnit>(Child(equipLists, "EquipmentList" + i), 4, true, "textMesh_name", "textMesh_Set");
         }
         Labels<BtnEquipmentLabel>(Child(equipView, "Labels"), equipLists);
+        foreach (EquipmentPanelObjsDict_ENUM slider in new[] { EquipmentPanelObjsDict_ENUM.MoveSlider_Strength, EquipmentPanelObjsDict_ENUM.MoveSlider_Drive, EquipmentPanelObjsDict_ENUM.MoveSlider_Calculation, EquipmentPanelObjsDict_ENUM.MoveSlider_Performance })
+        {
+            gameInit.EquipmentPanelObjsDict[slider].GetComponent<MoveSliderControl>().MaxValue = GlobalValues.GAME_PARAMETER.ATTR_MOVE_SLIDER_VALUE_MAX;
+        }
         Wire<BtnEquipExecute>(gameInit.EquipmentPanelObjsDict[EquipmentPanelObjsDict_ENUM.EquipmentBtnExecute], null);
         Wire<BtnCloseEquipmentPanel>(Child(equipView, "BtnClose"), equipView);
         MenuButton(Under(gameInit.EquipmentPanelObjsDict[EquipmentPanelObjsDict_ENUM.MenuBtn], gameInit.SetActivePanelObjsDict[SetActivePanelObjsDict_ENUM.BtnEquipOpen]), equipView, robot);

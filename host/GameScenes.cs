@@ -20,7 +20,7 @@ public static partial class GameScenes
         Directory.CreateDirectory(GlobalValues.SYSTEM_PARAMETER.FILE_PATH + "Logs");
         // The Soundy database asset: the sounds the code and the dialogue play, by kind.
         AddSounds("BGM", GlobalValues.GAME_PARAMETER.BGM_START_MENU, GlobalValues.GameValues.NowBGMName);
-        AddSounds("Sound", "Sound_Normal");
+        AddSounds("Sound", "Sound_Normal", "Sound_Success", "Sound_Fail");
         SceneManager.RegisterScene("Logo", BuildLogo);
         SceneManager.RegisterScene("InGame", BuildInGame);
     }
