@@ -106,13 +106,6 @@ public static partial class GameScenes
         next.TutorialIDArr = new[] { "1000000", "1111100", "1111110" };
         next.GetComponent<Button>().onClick.AddListener(next.OnBtn);
 
-        // The job and invention animations end in "ActionExit" (TimeAnimeStateMachine).
-        Animator timeAnime = gameInit.AnimePanelObjsDict[AnimePanelObjsDict_ENUM.TimeActionPanel].GetComponentInChildren<Animator>();
-        if (timeAnime.GetBehaviour<TimeAnimeStateMachine>() == null)
-        {
-            timeAnime.AddBehaviour(new TimeAnimeStateMachine());
-        }
-
         // The result message's OK button waits for the message to be typed out.
         gameInit.MainTextObjsDict[MainTextObjsDict_ENUM.ResultMessage].GetComponent<Button>().interactable = false;
 

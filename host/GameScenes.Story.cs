@@ -1,3 +1,4 @@
+using System.Linq;
 using GlobalValues;
 using PixelCrushers.DialogueSystem;
 using TMPro;
@@ -35,6 +36,15 @@ public static partial class GameScenes
         anime[GameObjs.AnimePanelObjsDict_ENUM.TimeActionPanel].SetActive(false);
         anime[GameObjs.AnimePanelObjsDict_ENUM.ChangeTurnPanel].SetActive(false);
 
+        // The date display: a NumbersCtrl with two digit places and the ten digit sprites (blank placeholders).
+        Sprite[] digitSprites = Enumerable.Range(0, 10).Select(i => new Sprite { name = "Number_" + i }).ToArray();
+        foreach (GameObjs.MainPanelObjsDict_ENUM date in new[] { GameObjs.MainPanelObjsDict_ENUM.Text_Turns_Month, GameObjs.MainPanelObjsDict_ENUM.Text_Turns_Day })
+        {
+            NumbersCtrl digits = gameInit.MainPanelObjsDict[date].GetComponentInChildren<NumbersCtrl>();
+            digits.numbers = digitSprites;
+            digits.groupObj.transform.GetChild(1);
+        }
+
         // The scene's stage: the background and two character slots in a group the end of a scene empties.
         var group = new GameObject("AVG_Group") { tag = "AVG_Group" };
         group.transform.SetParent(avg[GameObjs.AVGPanelObjsDict_ENUM.ActScene].transform, false);
@@ -43,11 +53,41 @@ public static partial class GameScenes
             new GameObject(slot) { tag = slot }.transform.SetParent(group.transform, false);
         }
 
-        // The behaviours the Animator controllers carried.
-        anime[GameObjs.AnimePanelObjsDict_ENUM.BeforeAVGPanel].GetComponentInChildren<Animator>().AddBehaviour(new AVGAnimeStateMachine());
-        anime[GameObjs.AnimePanelObjsDict_ENUM.TimeActionPanel].GetComponentInChildren<Animator>().AddBehaviour(new TimeAnimeStateMachine());
-        anime[GameObjs.AnimePanelObjsDict_ENUM.ChangeTurnPanel].GetComponentInChildren<Animator>().AddBehaviour(new TimeAnimeStateMachine());
-        gameInit.EnddingObjsDict[GameObjs.EnddingObjsDict_ENUM.EnddingObj].GetComponent<Animator>().AddBehaviour(new EnddingAnimeStateMachine());
+        // What the Animator controllers held: their behaviours, and each state's clip (a short placeholder length, the
+        // art is missing) with where it leads when the clip ends.
+        Animator before = anime[GameObjs.AnimePanelObjsDict_ENUM.BeforeAVGPanel].GetComponentInChildren<Animator>();
+        before.AddBehaviour(new AVGAnimeStateMachine());
+        foreach (string entry in new[] { "BeforeAVG_Entry_Nothing", "BeforeAVG_Entry_Special", "BeforeAVG_Entry_Normal" })
+        {
+            before.AddState(entry, 1f, "BeforeAVGExit");
+        }
+        // A job's clip leads to its row's all-good or all-bad clip when that trigger is set, else to ActionExit.
+        Animator time = anime[GameObjs.AnimePanelObjsDict_ENUM.TimeActionPanel].GetComponentInChildren<Animator>();
+        time.AddBehaviour(new TimeAnimeStateMachine());
+        SimpleJSON.JSONNode jobs = SimpleJSON.JSON.Parse(System.IO.File.ReadAllText(System.IO.Path.Combine(System.AppContext.BaseDirectory, "Assets", "Data", "JobData.json")));
+        for (int i = 0; i < jobs.Count; i++)
+        {
+            string allGood = "Job_" + (i + 1) + "_AllGood", allBad = "Job_" + (i + 1) + "_AllBad";
+            foreach (string result in new[] { "_Good", "_Bad" })
+            {
+                time.AddState("Job_" + (int)jobs[i]["ID"] + result, 1.5f, "ActionExit", ("AllGood", allGood), ("AllBad", allBad), ("Nothing", "ActionExit"));
+            }
+            time.AddState(allGood, 1.5f, "ActionExit");
+            time.AddState(allBad, 1.5f, "ActionExit");
+        }
+        time.AddState("Invention_Act", 1.5f, "ActionExit");
+        // The day change shows the new date (set one second in) before it ends.
+        Animator changeTurn = anime[GameObjs.AnimePanelObjsDict_ENUM.ChangeTurnPanel].GetComponentInChildren<Animator>();
+        changeTurn.AddBehaviour(new TimeAnimeStateMachine());
+        changeTurn.defaultState = "ChangeTurn";
+        changeTurn.AddState("ChangeTurn", 2f, "ChangTurnExit");
+        // The good ending waits in GoodEnddingEnd for its result button (FadeOut); the result screen then returns to the title.
+        Animator ending = gameInit.EnddingObjsDict[GameObjs.EnddingObjsDict_ENUM.EnddingObj].GetComponent<Animator>();
+        ending.AddBehaviour(new EnddingAnimeStateMachine());
+        ending.defaultState = "Start";
+        ending.AddState("Start", 2f, "GoodEnddingEnd");
+        ending.AddState("FadeOut", 1f, "Result");
+        ending.AddState("Result", 5f, "ReturnStartMenu");
 
         // New game: the first start button starts at once; the second (a finished run) first shows the
         // carry-over offer, whose two answers set whether the run carries over and then start.

@@ -59,23 +59,17 @@ public class MinorUiTests
     public void TheDateDigitsShowMonthAndDayOfTheTurn()
     {
         TestStory.NewGame();
-        var digitSprites = Enumerable.Range(0, 10).Select(i => new Sprite { name = "num_" + i }).ToArray();
         GameObject monthObj = GameObjs.MainPanelObjsDict[GameObjs.MainPanelObjsDict_ENUM.Text_Turns_Month];
         GameObject dayObj = GameObjs.MainPanelObjsDict[GameObjs.MainPanelObjsDict_ENUM.Text_Turns_Day];
-        foreach (GameObject obj in new[] { monthObj, dayObj })
-        {
-            // The scene's digit display: two digit places, the ten digit sprites.
-            NumbersCtrl digits = obj.GetComponentInChildren<NumbersCtrl>();
-            digits.numbers = digitSprites;
-            digits.groupObj.transform.GetChild(1);
-        }
+        Sprite[] digitSprites = monthObj.GetComponentInChildren<NumbersCtrl>().numbers;
+        Assert.Equal(10, digitSprites.Distinct().Count());
         Player.Turns = 45;
         Transform month = monthObj.GetComponentInChildren<NumbersCtrl>().groupObj.transform;
         Transform day = dayObj.GetComponentInChildren<NumbersCtrl>().groupObj.transform;
-        Assert.Equal("num_7", month.GetChild(0).GetComponent<Image>().sprite.name);
+        Assert.Equal(digitSprites[7], month.GetChild(0).GetComponent<Image>().sprite);
         Assert.Equal(0f, month.GetChild(1).GetComponent<Image>().color.a);
-        Assert.Equal("num_5", day.GetChild(0).GetComponent<Image>().sprite.name);
-        Assert.Equal("num_1", day.GetChild(1).GetComponent<Image>().sprite.name);
+        Assert.Equal(digitSprites[5], day.GetChild(0).GetComponent<Image>().sprite);
+        Assert.Equal(digitSprites[1], day.GetChild(1).GetComponent<Image>().sprite);
         Assert.Equal(1f, day.GetChild(1).GetComponent<Image>().color.a);
     }
 
@@ -192,10 +186,10 @@ public class MinorUiTests
         btn.GetComponent<Button>().onClick.Invoke();
         Assert.True(TestGame.RunUntil(() => GameObjs.AudioBGMCtrl.AudioSource.clip.name == other, 120));
 
-        // An animation state that plays one when entered.
+        // An animation state that plays one when entered (its controller's default state, entered when shown).
         var anime = new GameObject("Anime").AddComponent<Animator>();
         anime.AddBehaviour(new AnimeNodeAudioPlay { Kind = "BGM", AudioName = now });
-        anime.Play("Show");
+        anime.defaultState = "Show";
         Assert.True(TestGame.RunUntil(() => GameObjs.AudioBGMCtrl.AudioSource.clip.name == now, 120));
 
         // An object that plays one each time it is shown.

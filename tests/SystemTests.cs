@@ -271,18 +271,11 @@ public class SystemTests : System.IDisposable
         TestSystem.PlayToEnding(50);
         int mark = Debug.history.Count;
         int passTime = GlobalFuncs.GetSettingValue<int>(SETTING_PARAMETER.GET_VALUE_ENUM.PASS_TIME);
-        GameObject ending = GameObjs.EnddingObjsDict[GameObjs.EnddingObjsDict_ENUM.EnddingObj];
+        GameObject ending = TestSystem.EndingScreen();
         Assert.True(ending.activeSelf);
-        Animator animator = TestSystem.EndingAnimator();
-        animator.Play("Start");
         TestGame.RunFrames(1);
         Assert.True(GameValues.IsGoodEndAnimating);
-        animator.Play("GoodEnddingEnd");
-        TestGame.RunFrames(1);
-        ending.GetComponentInChildren<BtnEnddingReault>().GetComponent<Button>().onClick.Invoke();
-        TestGame.RunFrames(1);
-        GlobalFuncs.GoodEnddingResultState();
-        TestGame.RunFrames(1);
+        TestSystem.ClickEndingResult();
 
         Assert.Contains("是:3250", TestSystem.SystemLog());
         Assert.Equal(passTime + 1, TestSystem.SavedInt("PASS_TIME"));
@@ -291,9 +284,7 @@ public class SystemTests : System.IDisposable
         Assert.Equal("True", (string)SimpleJSON.JSON.Parse(DataManager.MyLoadFile("AchievementData"))[0]["SetActiveDict"]["Active_Btn_Members"]);
         Assert.Contains("ACH_SCORE_1000", Steamworks.SteamUserStats.Achievements);
 
-        animator.Play("ReturnStartMenu");
-        TestGame.RunFrames(60);
-        Assert.False(ending.activeSelf);
+        TestSystem.ReturnFromEnding();
         Assert.True(GameObjs.MainPanelObjsDict[GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart2].activeSelf);
         Assert.True(GameObjs.MainPanelObjsDict[GameObjs.MainPanelObjsDict_ENUM.StartAnimeObj].GetComponent<Animator>().GetCurrentAnimatorStateInfo(0).IsName("AinoFloat_2"));
         TestSystem.NoExceptionSince(mark);
@@ -335,13 +326,11 @@ public class SystemTests : System.IDisposable
         (player.Strength, player.Drive, player.Calculation, player.Performance) = (3000, 2000, 1200, 1000);
         player.Assessment = 10000;
 
-        TestSystem.EndingAnimator().Play("Result");
-        TestGame.RunFrames(1);
+        TestSystem.ClickEndingResult();
 
         Assert.Contains("\n總分數(加成分數:5300+玩家評價:10000)是:15300", TestSystem.SystemLog());
         Assert.Equal("result_level_grade_2", GameObjs.EnddingObjsDict[GameObjs.EnddingObjsDict_ENUM.Image_Result_Level_Grade].GetComponent<Image>().sprite.name);
-        TestSystem.EndingAnimator().Play("ReturnStartMenu");
-        TestGame.RunFrames(30);
+        TestSystem.ReturnFromEnding();
     }
 
     // Achievements and albums
@@ -385,6 +374,7 @@ public class SystemTests : System.IDisposable
     {
         TestStory.NewGame();
         GlobalFuncs.ReStart();
+        TestStory.EndLeftovers();
         TestGame.RunFrames(30);
         int mark = Debug.history.Count;
         TestSystem.PressStartMenu("BtnAlbum");

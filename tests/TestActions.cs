@@ -6,10 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Steps of the player's actions in a time slot, played as the player and the host would.
-/// The host plays the time animation controller's part (TimeActionPanel's Animator): a job clip
-/// ("Job_&lt;ID&gt;_Good/_Bad") or the invention clip ("Invention_Act") ends in "ActionExit"; after the last job
-/// clip of an action the "AllGood"/"AllBad" trigger first leads through "Job_&lt;n&gt;_AllGood/_AllBad".
+/// Steps of the player's actions in a time slot, played as the player would.
 /// </summary>
 public static class TestActions
 {
@@ -46,18 +43,15 @@ public static class TestActions
     }
 
     /// <summary>
-    /// Runs the action's animations and scenes (time animation controller, story scenes, tutorials) until its
-    /// result message is typed out, and returns that message.
+    /// Plays on through the action's clips and scenes (story scenes, tutorials) until its result message is typed out,
+    /// and returns that message.
     /// </summary>
     public static string WaitResult()
     {
         Button ok = ResultMessage.GetComponentInChildren<Button>();
         Assert.True(TestGame.RunUntil(() =>
         {
-            if (!PlayTimeAnime())
-            {
-                TestStory.Step();
-            }
+            TestStory.Step();
             return ok.interactable;
         }), "no result message");
         return ResultMessage.GetComponentInChildren<TMPro.TextMeshProUGUI>().text;
@@ -68,34 +62,5 @@ public static class TestActions
     {
         Click(ResultMessage.GetComponentInChildren<Button>().gameObject);
         TestStory.ToActionSlot();
-    }
-
-    /// <summary>The controller's part at the end of a job or invention clip; false when no clip waits.</summary>
-    static bool PlayTimeAnime()
-    {
-        Animator anime = GameValues.TimeAnimeAnime;
-        AnimatorStateInfo state = anime.GetCurrentAnimatorStateInfo(0);
-        string job = "Job_" + GameValues.JobDataArr[GameValues.PlayerJobIndex].ID;
-        string jobResult = "Job_" + (GameValues.PlayerJobIndex + 1);
-        if (state.IsName(job + "_Good") || state.IsName(job + "_Bad") || state.IsName("Invention_Act"))
-        {
-            foreach (string trigger in new[] { "AllGood", "AllBad", "Nothing" })
-            {
-                if (anime.GetBool(trigger))
-                {
-                    anime.ResetTrigger(trigger);
-                    anime.Play(trigger == "Nothing" ? "ActionExit" : jobResult + "_" + trigger);
-                    return true;
-                }
-            }
-            anime.Play("ActionExit");
-            return true;
-        }
-        if (state.IsName(jobResult + "_AllGood") || state.IsName(jobResult + "_AllBad"))
-        {
-            anime.Play("ActionExit");
-            return true;
-        }
-        return false;
     }
 }

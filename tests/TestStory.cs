@@ -7,12 +7,8 @@ using UnityEngine.UI;
 using Xunit;
 
 /// <summary>
-/// Reusable steps for a new game and the day loop, played as the player and the host would. The host plays the
-/// Animator controllers' part: where a clip's end would move on, the next state is entered with Play:
-/// BeforeAVGPanel "BeforeAVG_Entry_*" -> "BeforeAVGExit" (AVGAnimeStateMachine starts the story scene);
-/// TimeActionPanel "Job_ID_Good/Bad" -> "Job_n_AllGood/AllBad" when that trigger is set (n: the job's row + 1),
-/// else "ActionExit"; "Job_n_AllGood/AllBad" and "Invention_Act" -> "ActionExit" (TimeAnimeStateMachine ends the action);
-/// ChangeTurnPanel shown at the day's end -> "ChangTurnExit" (TimeAnimeStateMachine starts the new day).
+/// Reusable steps for a new game and the day loop, played as the player would; the host's Animator controllers move
+/// the before-scene, action and day-change clips on by themselves.
 /// </summary>
 public static class TestStory
 {
@@ -56,9 +52,8 @@ public static class TestStory
     }
 
     /// <summary>
-    /// Advances the day loop as the player and the host would (plays story scenes, talks and tutorials through,
-    /// enters the Animator states the controllers would) until the player is in an action slot and can act (for
-    /// a quarter second: a tutorial waiting for the scene's end comes 0.1 s later).
+    /// Advances the day loop as the player would (plays story scenes, talks and tutorials through) until the player is
+    /// in an action slot and can act (for a quarter second: a tutorial waiting for the scene's end comes 0.1 s later).
     /// </summary>
     public static void ToActionSlot()
     {
@@ -87,58 +82,30 @@ public static class TestStory
     }
 
     /// <summary>
-    /// One step of the player and the host: a running conversation gets the name typed, its answer chosen or its
-    /// line continued once typed out; an Animator whose clip would have ended enters its next state.
+    /// One step of the player: a running conversation gets the name typed, its answer chosen or its line continued
+    /// once typed out.
     /// </summary>
     public static void Step(string name = PlayerName, int answer = 0)
     {
-        if (DialogueManager.IsConversationActive)
-        {
-            if (DialogueManager.currentConversationState.subtitle.dialogueEntry.Sequence.Contains("TextInput("))
-            {
-                SequencerCommandTextInput.Submit(name);
-                return;
-            }
-            if (GameObjs.AVGPanelObjsDict[GameObjs.AVGPanelObjsDict_ENUM.Text_Talk].GetComponent<TextMeshProTypewriterEffect>().isPlaying)
-            {
-                return;
-            }
-            var ui = (AbstractDialogueUI)DialogueManager.dialogueUI;
-            var responses = DialogueManager.currentConversationState.pcResponses;
-            ui.OnContinueConversation();
-            if (responses.Length > 0)
-            {
-                ui.OnClick(responses[Math.Min(answer, responses.Length - 1)]);
-            }
-            return;
-        }
-        if (GameValues.isGameStart)
+        if (!DialogueManager.IsConversationActive)
         {
             return;
         }
-        Animator before = Panel(GameObjs.AnimePanelObjsDict_ENUM.BeforeAVGPanel).GetComponentInChildren<Animator>();
-        AnimatorStateInfo state = before.GetCurrentAnimatorStateInfo(0);
-        if (before.isActiveAndEnabled && (state.IsName("BeforeAVG_Entry_Nothing") || state.IsName("BeforeAVG_Entry_Special") || state.IsName("BeforeAVG_Entry_Normal")))
+        if (DialogueManager.currentConversationState.subtitle.dialogueEntry.Sequence.Contains("TextInput("))
         {
-            before.Play("BeforeAVGExit");
+            SequencerCommandTextInput.Submit(name);
+            return;
         }
-        Animator time = GameValues.TimeAnimeAnime;
-        state = time.GetCurrentAnimatorStateInfo(0);
-        string job = "Job_" + GameValues.JobDataArr[GameValues.PlayerJobIndex].ID, jobResult = "Job_" + (GameValues.PlayerJobIndex + 1);
-        if (time.isActiveAndEnabled && (state.IsName(job + "_Good") || state.IsName(job + "_Bad")))
+        if (GameObjs.AVGPanelObjsDict[GameObjs.AVGPanelObjsDict_ENUM.Text_Talk].GetComponent<TextMeshProTypewriterEffect>().isPlaying)
         {
-            string trigger = time.GetBool("AllGood") ? "AllGood" : time.GetBool("AllBad") ? "AllBad" : "Nothing";
-            time.ResetTrigger(trigger);
-            time.Play(trigger == "Nothing" ? "ActionExit" : jobResult + "_" + trigger);
+            return;
         }
-        else if (time.isActiveAndEnabled && (state.IsName(jobResult + "_AllGood") || state.IsName(jobResult + "_AllBad") || state.IsName("Invention_Act")))
+        var ui = (AbstractDialogueUI)DialogueManager.dialogueUI;
+        var responses = DialogueManager.currentConversationState.pcResponses;
+        ui.OnContinueConversation();
+        if (responses.Length > 0)
         {
-            time.Play("ActionExit");
-        }
-        GameObject changeTurn = Panel(GameObjs.AnimePanelObjsDict_ENUM.ChangeTurnPanel);
-        if (changeTurn.activeInHierarchy && !changeTurn.GetComponentInChildren<Doozy.Engine.UI.UIView>().IsHiding)
-        {
-            changeTurn.GetComponentInChildren<Animator>().Play("ChangTurnExit");
+            ui.OnClick(responses[Math.Min(answer, responses.Length - 1)]);
         }
     }
 

@@ -152,10 +152,25 @@ public static class TestSystem
         }), "the ending did not end");
     }
 
-    /// <summary>The ending screen's Animator: the host plays the controller's part (its states by clip ends and clicks).</summary>
-    public static Animator EndingAnimator()
+    /// <summary>The ending screen, which the good ending shows.</summary>
+    public static GameObject EndingScreen()
     {
-        return GameObjs.EnddingObjsDict[GameObjs.EnddingObjsDict_ENUM.EnddingObj].GetComponent<Animator>();
+        return GameObjs.EnddingObjsDict[GameObjs.EnddingObjsDict_ENUM.EnddingObj];
+    }
+
+    /// <summary>Waits until the good ending's screen waits for its result button, clicks it and waits for the result screen.</summary>
+    public static void ClickEndingResult()
+    {
+        Xunit.Assert.True(TestGame.RunUntil(() => GameValues.IsGoodEndAnimeEnd), "the ending screen did not wait for its result button");
+        EndingScreen().GetComponentInChildren<BtnEnddingReault>().GetComponent<Button>().onClick.Invoke();
+        Xunit.Assert.True(TestGame.RunUntil(() => !GameValues.IsGoodEndAnimeEnd), "no result screen");
+    }
+
+    /// <summary>Waits until the result screen returns to the start menu.</summary>
+    public static void ReturnFromEnding()
+    {
+        Xunit.Assert.True(TestGame.RunUntil(() => !EndingScreen().activeSelf), "the ending did not return to the start menu");
+        TestGame.RunFrames(30);
     }
 
     /// <summary>The developer's system message log.</summary>
@@ -164,13 +179,11 @@ public static class TestSystem
         return GameObjs.SystemMsgScrollViewObj.GetComponent<ScrollRect>().content.GetComponent<Text>().text;
     }
 
-    /// <summary>After the good ending's story: the result screen, then the return to the start menu.</summary>
+    /// <summary>After the good ending's story: its result button, the result screen, then the return to the start menu.</summary>
     public static void FinishGoodEnding()
     {
-        EndingAnimator().Play("Result");
-        TestGame.RunFrames(1);
-        EndingAnimator().Play("ReturnStartMenu");
-        TestGame.RunFrames(30);
+        ClickEndingResult();
+        ReturnFromEnding();
     }
 
     /// <summary>Presses a button the start menu holds, by its object's name.</summary>

@@ -1,6 +1,8 @@
 // Stand-in for Unity's engine core: Animator, AnimatorStateInfo, StateMachineBehaviour.
-// Plain stand-in: no animation runs; Play/SetTrigger enter the named state and call OnStateEnter on the
-// behaviours the host attached (AddBehaviour), as the missing controller asset would.
+// Plain stand-in: no animation runs; Play enters the named state and calls OnStateEnter on the behaviours the host
+// attached (AddBehaviour). What the missing controller asset held (AddState, defaultState) the host registers: the
+// stand-in then enters the default state when the object is shown and the next state when a clip ends. An Animator
+// without a registered controller enters the state of a trigger's name when the trigger is set.
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -9,7 +11,12 @@ namespace UnityEngine
     public class Animator : Behaviour
     {
         static readonly List<Animator> waiting = new List<Animator>();
+        static readonly List<Animator> controlled = new List<Animator>();
         List<StateMachineBehaviour> behaviours = new List<StateMachineBehaviour>();
+        Dictionary<string, (float length, string next, (string trigger, string state)[] byTrigger)> states = new Dictionary<string, (float length, string next, (string trigger, string state)[] byTrigger)>();
+        string defaultStateName;
+        bool shown;
+        float enteredAt;
         List<(string state, int layer)> pending = new List<(string state, int layer)>();
         HashSet<string> triggers = new HashSet<string>();
         string current = "";
@@ -32,6 +39,34 @@ namespace UnityEngine
         public void AddBehaviour(StateMachineBehaviour behaviour)
         {
             behaviours.Add(behaviour);
+        }
+
+        /// <summary>
+        /// Host/stand-in API (not Unity's): a state of the controller asset, its clip's length in seconds and where it
+        /// leads when the clip ends: the state of the first trigger that is set (the trigger is used up), else next
+        /// (null: it stays).
+        /// </summary>
+        public void AddState(string state, float length, string next, params (string trigger, string state)[] byTrigger)
+        {
+            states[state] = (length, next, byTrigger);
+            if (!controlled.Contains(this))
+            {
+                controlled.Add(this);
+            }
+        }
+
+        /// <summary>Host/stand-in API (not Unity's): the state entered each time the object is shown.</summary>
+        public string defaultState
+        {
+            get { return defaultStateName; }
+            set
+            {
+                defaultStateName = value;
+                if (!controlled.Contains(this))
+                {
+                    controlled.Add(this);
+                }
+            }
         }
 
         /// <summary>The first attached behaviour of the type.</summary>
@@ -66,13 +101,16 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>Sets the trigger; the state of that name is entered at the frame's Animator step.</summary>
+        /// <summary>Sets the trigger; without a registered controller the state of that name is entered at the frame's Animator step.</summary>
         public void SetTrigger(string name)
         {
             if (isActiveAndEnabled)
             {
                 triggers.Add(name);
-                Play(name, 0);
+                if (states.Count == 0)
+                {
+                    Play(name, 0);
+                }
             }
         }
 
@@ -122,11 +160,53 @@ namespace UnityEngine
             behaviours = copies;
             pending = new List<(string state, int layer)>();
             triggers = new HashSet<string>(triggers);
+            shown = false;
+            if (states.Count > 0 || defaultStateName != null)
+            {
+                controlled.Add(this);
+            }
         }
 
-        /// <summary>Each frame: enabled animators on active objects enter their requested states.</summary>
+        /// <summary>
+        /// Each frame: a controlled animator just shown enters its default state (a request of this frame wins), one
+        /// whose clip has ended enters the state it leads to; then enabled animators on active objects enter their
+        /// requested states.
+        /// </summary>
         internal static void StepAll()
         {
+            controlled.RemoveAll(a => a == null);
+            foreach (Animator a in controlled.ToArray())
+            {
+                bool was = a.shown;
+                a.shown = a.isActiveAndEnabled;
+                if (!a.shown)
+                {
+                    continue;
+                }
+                if (!was)
+                {
+                    if (a.defaultStateName != null && a.pending.Count == 0)
+                    {
+                        a.Play(a.defaultStateName, 0);
+                    }
+                }
+                else if (a.pending.Count == 0 && a.states.TryGetValue(a.current, out var state) && Time.time - a.enteredAt >= state.length)
+                {
+                    string next = state.next;
+                    foreach ((string trigger, string to) in state.byTrigger)
+                    {
+                        if (a.triggers.Remove(trigger))
+                        {
+                            next = to;
+                            break;
+                        }
+                    }
+                    if (next != null)
+                    {
+                        a.Play(next, 0);
+                    }
+                }
+            }
             foreach (Animator a in waiting.ToArray())
             {
                 waiting.Remove(a);
@@ -139,6 +219,7 @@ namespace UnityEngine
                 (string state, int layer) = a.pending[a.pending.Count - 1];
                 a.pending.Clear();
                 a.current = state;
+                a.enteredAt = Time.time;
                 a.triggers.Remove(state);
                 foreach (StateMachineBehaviour b in a.behaviours.ToArray())
                 {
