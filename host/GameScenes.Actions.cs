@@ -97,8 +97,24 @@ public static partial class GameScenes
         Wire<BtnCloseBackpack>(Child(backpackView, "BtnClose"), null);
         MenuButton(gameInit.BackpackPanelObjsDict[BackpackPanelObjsDict_ENUM.MenuBtn], backpackView, robot);
 
-        // Quests: a row per quest slot.
-        CustomList<QuestPanel, BtnQuestUnit>(gameInit.QuestPanelObjsDict[QuestPanelObjsDict_ENUM.QuestPanel], 3, false, "textMesh_title", "image_bg", "image_icon", "NewTip");
+        // Quests: a row per quest slot; the plan button of the main menu shows them.
+        GameObject questView = gameInit.QuestPanelObjsDict[QuestPanelObjsDict_ENUM.QuestPanel];
+        CustomList<QuestPanel, BtnQuestUnit>(questView, 3, false, "textMesh_title", "image_bg", "image_icon", "NewTip");
+        GameObject questOpen = Child(gameInit.MainPanelObjsDict[MainPanelObjsDict_ENUM.Panel_MainMenu], "BtnQuestOpen");
+        MenuButton(questOpen, questView, robot);
+        Child(questView, "BtnClose").GetComponent<Button>().onClick.AddListener(() => questView.GetComponent<UIView>().Hide());
+
+        // The main menu buttons, named as the scene named them, with their labels.
+        gameInit.ShopPanelObjsDict[ShopPanelObjsDict_ENUM.MenuBtn].name = "BtnShopOpen";
+        gameInit.BackpackPanelObjsDict[BackpackPanelObjsDict_ENUM.MenuBtn].name = "BtnBackpackOpen";
+        var labels = gameInit.UITextObjsDict;
+        Under(gameInit.SetActivePanelObjsDict[SetActivePanelObjsDict_ENUM.BtnJobOpen], labels[UITextObjsDict_ENUM.BtnJob]);
+        Under(gameInit.SetActivePanelObjsDict[SetActivePanelObjsDict_ENUM.BtnEquipOpen], labels[UITextObjsDict_ENUM.BtnEquip]);
+        Under(gameInit.SetActivePanelObjsDict[SetActivePanelObjsDict_ENUM.BtnInventOpen], labels[UITextObjsDict_ENUM.BtnInvent]);
+        Under(gameInit.SetActivePanelObjsDict[SetActivePanelObjsDict_ENUM.BtnAdventureOpen], labels[UITextObjsDict_ENUM.BtnAdventure]);
+        Under(gameInit.BackpackPanelObjsDict[BackpackPanelObjsDict_ENUM.MenuBtn], labels[UITextObjsDict_ENUM.BtnBackpack]);
+        Under(questOpen, labels[UITextObjsDict_ENUM.BtnSchedule]);
+        Under(gameInit.JobPanelObjsDict[JobPanelObjsDict_ENUM.MenuBtnHoloday], labels[UITextObjsDict_ENUM.BtnHolidayLock]);
 
         // Tutorials: the help button and the tutorial's continue button.
         Wire<BtnExecuteTutorial>(Child(gameInit.MainPanelObjsDict[MainPanelObjsDict_ENUM.Panel_MainMenu], "BtnTutorial"), null).TutorialKey = "1000000";

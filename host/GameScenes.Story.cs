@@ -27,10 +27,20 @@ public static partial class GameScenes
         subtitlePanel.subtitleText.textMeshProUGUI = avg[GameObjs.AVGPanelObjsDict_ENUM.Text_Talk].GetComponent<TextMeshProUGUI>();
         subtitlePanel.portraitName.textMeshProUGUI = avg[GameObjs.AVGPanelObjsDict_ENUM.Text_Name].GetComponent<TextMeshProUGUI>();
         avg[GameObjs.AVGPanelObjsDict_ENUM.StandStandardDialogueUI].GetComponent<StandardDialogueUI>().conversationUIElements.subtitlePanels = new StandardUISubtitlePanel[] { subtitlePanel };
+        // The response menu: a button per answer, copied from the template button that holds Text_Response.
+        GameObject responses = avg[GameObjs.AVGPanelObjsDict_ENUM.Group_Response];
+        var responseButton = Child(responses, "ResponseButton").AddComponent<StandardUIResponseButton>();
+        responseButton.button = responseButton.GetComponent<Button>();
+        responseButton.label.textMeshProUGUI = Under(responseButton.gameObject, avg[GameObjs.AVGPanelObjsDict_ENUM.Text_Response]).GetComponent<TextMeshProUGUI>();
+        responseButton.gameObject.SetActive(false);
+        responses.AddComponent<StandardUIMenuPanel>().buttonTemplate = responseButton;
+        responses.SetActive(false);
+        avg[GameObjs.AVGPanelObjsDict_ENUM.StandStandardDialogueUI].GetComponent<StandardDialogueUI>().conversationUIElements.menuPanels = new[] { responses.GetComponent<StandardUIMenuPanel>() };
 
         // The scene's stage stays active when hidden (the opening starts its next conversation from it), and the
         // before-scene, time and day-change panels wait hidden until the loop shows them.
         avg[GameObjs.AVGPanelObjsDict_ENUM.ActScene].GetComponent<Doozy.Engine.UI.UIView>().DisableGameObjectWhenHidden = false;
+        avg[GameObjs.AVGPanelObjsDict_ENUM.ActScene].GetComponent<Doozy.Engine.UI.UIView>().Hide(true);
         var anime = gameInit.AnimePanelObjsDict;
         anime[GameObjs.AnimePanelObjsDict_ENUM.BeforeAVGPanel].SetActive(false);
         anime[GameObjs.AnimePanelObjsDict_ENUM.TimeActionPanel].SetActive(false);
@@ -90,9 +100,11 @@ public static partial class GameScenes
         ending.AddState("Result", 5f, "ReturnStartMenu");
 
         // New game: the first start button starts at once; the second (a finished run) first shows the
-        // carry-over offer, whose two answers set whether the run carries over and then start.
+        // carry-over offer, whose two answers set whether the run carries over and then start. Starting leaves the title.
         var main = gameInit.MainPanelObjsDict;
+        var title = GameObject.Find("StartMenuInit").GetComponent<StartMenuInit>().StartMenuObj.GetComponent<Doozy.Engine.UI.UIView>();
         main[GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart1].GetComponent<Button>().onClick.AddListener(gameInit.GameStart);
+        main[GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart1].GetComponent<Button>().onClick.AddListener(() => title.Hide());
         GameObject start2 = main[GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart2];
         start2.GetComponent<Button>().onClick.AddListener(start2.AddComponent<BtnStartMenu2>().OnBtn);
         foreach (bool inherit in new[] { true, false })
@@ -102,6 +114,7 @@ public static partial class GameScenes
             withPassed.IsInherit = inherit;
             answer.GetComponent<Button>().onClick.AddListener(withPassed.OnBtn);
             answer.GetComponent<Button>().onClick.AddListener(gameInit.GameStart);
+            answer.GetComponent<Button>().onClick.AddListener(() => title.Hide());
         }
     }
 }

@@ -81,11 +81,14 @@ public static partial class GameScenes
         var slideShow = gameInit.AlbumObjsDict[AlbumObjsDict_ENUM.Panel_SliderShow_CG].AddComponent<CGSliderShowPanel>();
         slideShow.thisPanelUIView = slideShow.GetComponent<UIView>();
         slideShow.leftClick.AddListener(slideShow.MouseLeftClick);
+        slideShow.rightClick.AddListener(() => slideShow.thisPanelUIView.Hide(false));
         slideShow.BtnLeft.onClick.AddListener(slideShow.OnBtnLeft);
         slideShow.BtnRight.onClick.AddListener(slideShow.OnBtnRight);
-        Wire<BtnAlbum>(Child(startMenu.StartMenuObj, "BtnAlbum"), null);
+        var titleLabels = startMenu.StartMenuUITextObjsDict;
+        Under(Wire<BtnAlbum>(Child(startMenu.StartMenuObj, "BtnAlbum"), null).gameObject, titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_Memory]);
         GameObject members = gameInit.AchievementSetActivePanelObjsDict[AchievementSetActivePanelObjsDict_ENUM.Active_Btn_Members];
         members.transform.SetParent(startMenu.StartMenuObj.transform, false);
+        Under(members, titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_Members]);
         Wire<BtnMember>(members, null);
         Wire<BtnAlbumModeClose>(gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.BtnBtnAlbumModeClose], null);
 
@@ -95,26 +98,53 @@ public static partial class GameScenes
         fastForward.onValueChanged.AddListener(fastForward.gameObject.AddComponent<ToggleAVGFastForward>().OnBtn);
         Toggle auto = gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.ToggleAuto].GetComponent<Toggle>();
         auto.onValueChanged.AddListener(auto.gameObject.AddComponent<ToggleAVGAuto>().OnBtn);
+        // The hide button hides the text box and its menu; then a click on the stage shows them again.
+        GameObject[] textBox = { gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.MenuAndTalkFrame], gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.Panel_Dialogue] };
         var screenClose = gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.BtnClose].AddComponent<BtnAVGScreenClose>();
-        screenClose.GetComponent<Button>().onClick.AddListener(screenClose.OnBtn);
         var screenShow = Child(gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.ActScene], "BtnScreenToShowAVGTalk").AddComponent<BtnScreenToShowAVGTalk>();
+        screenClose.GetComponent<Button>().onClick.AddListener(screenClose.OnBtn);
+        screenClose.GetComponent<Button>().onClick.AddListener(() => { System.Array.ForEach(textBox, box => box.SetActive(false)); screenShow.gameObject.SetActive(true); });
         screenShow.GetComponent<Button>().onClick.AddListener(screenShow.OnBtn);
+        screenShow.GetComponent<Button>().onClick.AddListener(() => { System.Array.ForEach(textBox, box => box.SetActive(true)); screenShow.gameObject.SetActive(false); });
+        screenShow.gameObject.SetActive(false);
+        // The backlog button opens the backlog; a right click closes it.
+        GameObject backlog = gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.Panel_Log];
+        gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.BtnLog].GetComponent<Button>().onClick.AddListener(() => backlog.SetActive(true));
+        backlog.AddComponent<MouseClickEventUpdate>().rightClick.AddListener(() => backlog.SetActive(false));
         var storyClick = gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.Talk_Frame].AddComponent<MouseClickEventVision>();
         storyClick.leftClick.AddListener(() => gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.StandStandardDialogueUI].GetComponent<PixelCrushers.DialogueSystem.StandardDialogueUI>().OnContinueConversation());
+
+        // The title's load, options and quit buttons open their panels; the title's load panel has a back button.
+        TitleButton(startMenu.StartMenuObj, titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartLoad], () => startMenu.LoadPanelObj.SetActive(true));
+        TitleButton(startMenu.StartMenuObj, titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartSetting], () => SettingToggle(gameInit, MainPanelObjsDict_ENUM.BtnSetting).isOn = true);
+        TitleButton(startMenu.StartMenuObj, titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartExit], () => startMenu.ThisEndConfirmPanel.GetComponent<UIView>().Show());
+        TitleButton(startMenu.LoadPanelObj, titleLabels[StartMenuUITextObjsDict_ENUM.StartMenu_Load_Return], () => startMenu.LoadPanelObj.SetActive(false));
+        TitleButton(startMenu.ThisEndConfirmPanel, titleLabels[StartMenuUITextObjsDict_ENUM.Textmesh_ReturnStartMenu_No], () => startMenu.ThisEndConfirmPanel.GetComponent<UIView>().Hide());
 
         // The ending's result button; quitting, the exit confirmation and a link.
         Wire<BtnEnddingReault>(Child(gameInit.EnddingObjsDict[EnddingObjsDict_ENUM.EnddingObj], "BtnEnddingReault"), null);
         startMenu.ThisEndConfirmPanel.SetActive(false);
-        Wire<BtnExitGame>(Child(startMenu.ThisEndConfirmPanel, "BtnExitGame"), null);
+        Under(Wire<BtnExitGame>(Child(startMenu.ThisEndConfirmPanel, "BtnExitGame"), null).gameObject, titleLabels[StartMenuUITextObjsDict_ENUM.Textmesh_ReturnStartMenu_Yes]);
         Wire<BtnOpenURLLink>(Child(gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.Group_Btns_MembersLink], "BtnOpenURLLink"), null);
 
-        // The developer panel: one row per settable member of the developer classes.
+        // The developer's overlay: the message log, the player data and the parameter panel, which its button opens.
+        gameInit.SystemMsgScrollViewObj.transform.SetParent(gameInit.GodModeObj.transform, false);
+        gameInit.PlayerDataScrollViewObj.transform.SetParent(gameInit.GodModeObj.transform, false);
         GameObject parameters = Child(gameInit.GodModeObj, "SetParameterPanel");
         parameters.SetActive(false);
         var setParameter = ListPanel<SetParameterPanel, BtnSetParameter>(parameters, "text_parameterNameAndNowValue", "InputField_value");
         parameters.GetComponent<SetParameterPanel>().btn_type = CreateListParent.BtnType.Mydata;
         setParameter.parameterNameText = setParameter.transform.Find("text_parameterNameAndNowValue").gameObject;
         setParameter.parameterInputField = setParameter.transform.Find("InputField_value").gameObject;
+        Child(gameInit.GodModeObj, "BtnSetParameterPanel").GetComponent<Button>().onClick.AddListener(() => parameters.SetActive(!parameters.activeSelf));
+    }
+
+    /// <summary>A button of a title panel, named after its label (Text_Btn_X: BtnX), that does what the scene's button did.</summary>
+    static void TitleButton(GameObject panel, GameObject label, UnityEngine.Events.UnityAction onClick)
+    {
+        GameObject button = Child(panel, label.name.Replace("Text_Btn_", "Btn").Replace("Textmesh_", "Btn").Replace("StartMenu_", "Btn"));
+        Under(button, label);
+        button.GetComponent<Button>().onClick.AddListener(onClick);
     }
 
     /// <summary>

@@ -51,6 +51,7 @@ public static partial class GameScenes
         var startMenuInit = GameObject.CreatePlaceholder("StartMenuInit").AddComponent<StartMenuInit>();
         startMenuInit.UITextTextTable = LoadTextTable("UIText");
         startMenuInit.AllSceneLoadingPanel = GlobalValues.GameObjs.AllSceneLoadingPanel;
+        NestPanels(gameInit);
         HidePanels(gameInit);
         ShowNumbers(gameInit);
         SetUpStory(gameInit);
@@ -87,6 +88,113 @@ public static partial class GameScenes
     }
 
     /// <summary>
+    /// The scene's nesting that the screen shows: each panel's objects lie inside it, so they show and hide with it.
+    /// </summary>
+    static void NestPanels(GameInit gameInit)
+    {
+        Nest(gameInit.JobPanelObjsDict, GlobalValues.GameObjs.JobPanelObjsDict_ENUM.JobPanel, GlobalValues.GameObjs.JobPanelObjsDict_ENUM.MenuBtn, GlobalValues.GameObjs.JobPanelObjsDict_ENUM.MenuBtnHoloday);
+        Nest(gameInit.EquipmentPanelObjsDict, GlobalValues.GameObjs.EquipmentPanelObjsDict_ENUM.EquipmentPanel, GlobalValues.GameObjs.EquipmentPanelObjsDict_ENUM.MenuBtn);
+        Nest(gameInit.InventionPanelObjsDict, GlobalValues.GameObjs.InventionPanelObjsDict_ENUM.InventionPanel, GlobalValues.GameObjs.InventionPanelObjsDict_ENUM.MenuBtn);
+        Nest(gameInit.AdventurePanelObjsDict, GlobalValues.GameObjs.AdventurePanelObjsDict_ENUM.AdventurePanel, GlobalValues.GameObjs.AdventurePanelObjsDict_ENUM.MenuBtn, GlobalValues.GameObjs.AdventurePanelObjsDict_ENUM.MenuBtnTip);
+        Nest(gameInit.ShopPanelObjsDict, GlobalValues.GameObjs.ShopPanelObjsDict_ENUM.ShopPanel, GlobalValues.GameObjs.ShopPanelObjsDict_ENUM.MenuBtn);
+        Nest(gameInit.BackpackPanelObjsDict, GlobalValues.GameObjs.BackpackPanelObjsDict_ENUM.BackpackPanel, GlobalValues.GameObjs.BackpackPanelObjsDict_ENUM.MenuBtn);
+        Nest(gameInit.QuestPanelObjsDict, GlobalValues.GameObjs.QuestPanelObjsDict_ENUM.QuestPanel);
+        Nest(gameInit.EnddingObjsDict, GlobalValues.GameObjs.EnddingObjsDict_ENUM.EnddingObj);
+        Nest(gameInit.SavePanelObjsDict, GlobalValues.GameObjs.SavePanelObjsDict_ENUM.SavePanel);
+        Nest(gameInit.LoadPanelObjsDict, GlobalValues.GameObjs.LoadPanelObjsDict_ENUM.LoadPanel, GlobalValues.GameObjs.LoadPanelObjsDict_ENUM.LoadAnimation);
+        Nest(gameInit.SettingPanelObjsDict, GlobalValues.GameObjs.SettingPanelObjsDict_ENUM.GroupPanelSetting);
+        Nest(gameInit.AnimePanelObjsDict, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.TimeActionPanel, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.ChangeTurnPanel, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.ChangeTurnMonth, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.ChangeTurnDay, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.BeforeAVGPanel);
+        Nest(gameInit.AnimePanelObjsDict, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.ChangeTurnPanel, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.TimeActionPanel, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.BeforeAVGPanel);
+        Nest(gameInit.AVGPanelObjsDict, GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.ActScene);
+        // The story's dialogue panel holds the frame, the name and the line; the menu beside it holds the story's buttons;
+        // the name entry shows while the opening asks for it.
+        var avg = gameInit.AVGPanelObjsDict;
+        foreach (GlobalValues.GameObjs.AVGPanelObjsDict_ENUM key in new[] { GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.Talk_Frame, GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.Text_Name, GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.Text_Talk })
+        {
+            avg[key].transform.SetParent(avg[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.Panel_Dialogue].transform, false);
+        }
+        foreach (GlobalValues.GameObjs.AVGPanelObjsDict_ENUM key in new[] { GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.BtnClose, GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.BtnLog, GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.ToggleFastForward, GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.ToggleAuto, GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.BtnContinue })
+        {
+            avg[key].transform.SetParent(avg[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.MenuAndTalkFrame].transform, false);
+        }
+        GameObject nameInput = Child(avg[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.ActScene], "NameInput");
+        foreach (GlobalValues.GameObjs.UITextObjsDict_ENUM key in new[] { GlobalValues.GameObjs.UITextObjsDict_ENUM.Text_InputTitle, GlobalValues.GameObjs.UITextObjsDict_ENUM.Placeholder_InputLimit, GlobalValues.GameObjs.UITextObjsDict_ENUM.AVG_Btn_OK_In_TextInput })
+        {
+            Under(nameInput, gameInit.UITextObjsDict[key]);
+        }
+        nameInput.SetActive(false);
+        foreach (GameObject setting in gameInit.InGameSettingObjsDict.Values)
+        {
+            setting.transform.SetParent(gameInit.SettingPanelObjsDict[GlobalValues.GameObjs.SettingPanelObjsDict_ENUM.SettingPanel].transform, false);
+        }
+
+        // The labels (UIText) lie in the panels and on the buttons they name; one settings panel serves the title and
+        // the game, so the title's dictionary names the same setting labels.
+        var main = gameInit.MainPanelObjsDict;
+        var labels = gameInit.UITextObjsDict;
+        var startMenu = GameObject.Find("StartMenuInit").GetComponent<StartMenuInit>();
+        var titleLabels = startMenu.StartMenuUITextObjsDict;
+        foreach (GlobalValues.GameObjs.StartMenuUITextObjsDict_ENUM key in Enum.GetValues<GlobalValues.GameObjs.StartMenuUITextObjsDict_ENUM>())
+        {
+            if (key.ToString().StartsWith("Setting_") || Array.IndexOf(new[] { "Text_Btn_Reset", "Textmesh_LG", "Textmesh_screen", "Textmesh_dialogue", "Textmesh_showSpeed", "Textmesh_resolution", "Textmesh_volume", "Textmesh_BGM", "Textmesh_sound", "Textmesh_example", "Textmesh_backtostart", "Textmesh_end", "Textmesh_set", "Textmesh_save", "Textmesh_load", "Textmesh_setting_title", "Textmesh_dialogue_AutoWaitSpeed" }, key.ToString()) >= 0)
+            {
+                UnityEngine.Object.DestroyImmediate(titleLabels[key]);
+                titleLabels[key] = labels[Enum.Parse<GlobalValues.GameObjs.UITextObjsDict_ENUM>(key.ToString())];
+            }
+        }
+        Route(labels, gameInit.JobPanelObjsDict[GlobalValues.GameObjs.JobPanelObjsDict_ENUM.JobPanel], "Job_");
+        Route(labels, gameInit.EquipmentPanelObjsDict[GlobalValues.GameObjs.EquipmentPanelObjsDict_ENUM.EquipmentPanel], "Equipment_");
+        Route(labels, gameInit.InventionPanelObjsDict[GlobalValues.GameObjs.InventionPanelObjsDict_ENUM.InventionPanel], "Invent", "Text_InventionPanel");
+        Route(labels, gameInit.ShopPanelObjsDict[GlobalValues.GameObjs.ShopPanelObjsDict_ENUM.ShopPanel], "Shop");
+        Route(labels, gameInit.BackpackPanelObjsDict[GlobalValues.GameObjs.BackpackPanelObjsDict_ENUM.BackpackPanel], "BackpackItem", "Basckpack");
+        Route(labels, gameInit.QuestPanelObjsDict[GlobalValues.GameObjs.QuestPanelObjsDict_ENUM.QuestPanel], "Quest", "Panel_Schedule");
+        Route(labels, gameInit.AlbumObjsDict[GlobalValues.GameObjs.AlbumObjsDict_ENUM.PanelAlbum], "Album", "Text_Album");
+        Route(labels, gameInit.EnddingObjsDict[GlobalValues.GameObjs.EnddingObjsDict_ENUM.EnddingObj], "Text_Assessment_", "Text_Turn_", "Text_Branch_", "Text_Attr_", "Text_Result", "Text_Click_Here");
+        Route(labels, gameInit.MsgBoxObjsDict[GlobalValues.GameObjs.MsgBoxObjsDict_ENUM.SettingYesOrNo], "Textmesh_Load_");
+        Route(labels, main[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.Panel_Confirm_Ending_Game], "Textmesh_confirm_ending", "Textmesh_EndGame_", "ReturnStartMenu", "Textmesh_ReturnStartMenu_");
+        Route(labels, main[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart2].transform.GetChild(0).gameObject, "Textmesh_PassOnceStartMenuMessage_Yes");
+        Route(labels, main[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart2].transform.GetChild(1).gameObject, "Textmesh_PassOnceStartMenuMessage_No");
+        Route(labels, gameInit.SettingPanelObjsDict[GlobalValues.GameObjs.SettingPanelObjsDict_ENUM.SettingPanel], "Setting_", "Text_Btn_Reset", "Textmesh_");
+        Route(labels, main[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.Group_AssessmentDay], "AssessmentDay");
+        Route(labels, main[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.Group_EndDay], "EndDay");
+        Route(titleLabels, main[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart2], "Text_Btn_GameStart2", "PassOnceStartMenuMessage");
+        Under(main[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart1], titleLabels[GlobalValues.GameObjs.StartMenuUITextObjsDict_ENUM.Text_Btn_GameStart]);
+        Route(titleLabels, startMenu.LoadPanelObj, "StartMenu_Load_");
+        Route(titleLabels, startMenu.LoadConfirmPanelObj, "Textmesh_Load_");
+        Route(titleLabels, startMenu.ThisEndConfirmPanel, "Textmesh_confirm_ending", "Textmesh_ReturnStartMenu_");
+        Route(titleLabels, startMenu.StartMenuObj, "Text_Btn_");
+        foreach (GlobalValues.GameObjs.MainPanelObjsDict_ENUM key in new[] { GlobalValues.GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart1, GlobalValues.GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart2, GlobalValues.GameObjs.MainPanelObjsDict_ENUM.StartAnimeObj })
+        {
+            main[key].transform.SetParent(startMenu.StartMenuObj.transform, false);
+        }
+    }
+
+    /// <summary>Puts the labels whose keys start so (and that lie nowhere yet) inside the object.</summary>
+    static void Route<TEnum>(IDictionary<TEnum, GameObject> labels, GameObject inside, params string[] prefixes)
+    {
+        foreach (KeyValuePair<TEnum, GameObject> kvp in labels)
+        {
+            if (kvp.Value.transform.parent != inside.transform && kvp.Value.transform.parent.parent == null && Array.Exists(prefixes, prefix => kvp.Key.ToString().StartsWith(prefix)))
+            {
+                kvp.Value.transform.SetParent(inside.transform, false);
+            }
+        }
+    }
+
+    /// <summary>Puts the dictionary's objects (but those the scene held elsewhere) inside its panel object.</summary>
+    static void Nest<TEnum>(IDictionary<TEnum, GameObject> objects, TEnum panel, params TEnum[] elsewhere)
+    {
+        Transform inside = objects[panel].transform;
+        foreach (KeyValuePair<TEnum, GameObject> kvp in objects)
+        {
+            if (kvp.Value.transform.parent == inside.parent && !kvp.Key.Equals(panel) && Array.IndexOf(elsewhere, kvp.Key) < 0)
+            {
+                kvp.Value.transform.SetParent(inside, false);
+            }
+        }
+    }
+
+    /// <summary>
     /// The panels that the scene holds hidden until the player opens them.
     /// </summary>
     static void HidePanels(GameInit gameInit)
@@ -108,6 +216,7 @@ public static partial class GameScenes
             gameInit.AlbumObjsDict[GlobalValues.GameObjs.AlbumObjsDict_ENUM.PanelAlbum],
             gameInit.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.Panel_Log],
             gameInit.EnddingObjsDict[GlobalValues.GameObjs.EnddingObjsDict_ENUM.EnddingObj],
+            gameInit.MainPanelObjsDict[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.Panel_Confirm_Ending_Game],
         };
         foreach (GameObject panel in hidden)
         {

@@ -5,7 +5,7 @@ using UnityEngine.SceneManagement;
 
 /// <summary>
 /// The start: plays the Unity player's part. It loads the "Logo" scene, runs frames until the
-/// start menu is ready, then prints what the start menu shows.
+/// start menu is ready, prints what the start menu shows, then plays the player's typed lines (Player).
 /// </summary>
 public static class Program
 {
@@ -40,6 +40,7 @@ public static class Program
         }
         Console.WriteLine("Load log:");
         Console.WriteLine(GlobalValues.GameObjs.SystemMsgScrollViewObj.GetComponent<UnityEngine.UI.ScrollRect>().content.GetComponent<UnityEngine.UI.Text>().text);
+        Player.Play(Console.In);
         return 0;
     }
 }

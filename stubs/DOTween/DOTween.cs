@@ -93,6 +93,12 @@ namespace DG.Tweening
             return Play(null, duration, null, t => setter(startValue + (endValue - startValue) * t));
         }
 
+        /// <summary>How many tweens are running.</summary>
+        public static int TotalPlayingTweens()
+        {
+            return tweens.FindAll(t => !t.killed).Count;
+        }
+
         /// <summary>Starts a tween: begin runs on the first step, apply gets the fraction 0..1.</summary>
         internal static Tweener Play(object target, float duration, System.Action begin, System.Action<float> apply)
         {

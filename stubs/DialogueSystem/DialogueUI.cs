@@ -4,6 +4,8 @@
 // player when there are two), which writes the speaker name and text into its UITextFields and plays the
 // TextMeshProTypewriterEffect on the text's object. Scene wiring (the missing scene held it): the host fills
 // StandardDialogueUI.conversationUIElements.subtitlePanels and each panel's subtitleText.textMeshProUGUI.
+// The player's responses go to menu panel 0 (StandardUIMenuPanel), which shows a button per response, copied from its
+// template, and hides them once one is chosen; the host wires the panel and its template.
 // Public hooks beyond the calls in src: AbstractDialogueUI.OnClick(object response) chooses a response,
 // UITextField.textMeshProUGUI is the wired text.
 using System;
@@ -109,8 +111,25 @@ namespace PixelCrushers.DialogueSystem
             }
         }
 
+        internal override void ShowResponses(Subtitle subtitle, Response[] responses)
+        {
+            if (conversationUIElements.menuPanels.Length > 0)
+            {
+                conversationUIElements.menuPanels[0].ShowResponses(responses, this);
+            }
+        }
+
+        internal override void HideResponses()
+        {
+            foreach (var panel in conversationUIElements.menuPanels)
+            {
+                panel.HideResponses();
+            }
+        }
+
         internal override void Close()
         {
+            HideResponses();
             foreach (var panel in conversationUIElements.subtitlePanels)
             {
                 if (panel != null)
@@ -127,6 +146,9 @@ namespace PixelCrushers.DialogueSystem
     {
         /// <summary>Subtitle panels: 0 for other actors, 1 (if present) for the player.</summary>
         public StandardUISubtitlePanel[] subtitlePanels = new StandardUISubtitlePanel[0];
+
+        /// <summary>Menu panels: 0 shows the player's responses.</summary>
+        public StandardUIMenuPanel[] menuPanels = new StandardUIMenuPanel[0];
 
         private StandardUISubtitleControls subtitleControls;
 
@@ -209,6 +231,69 @@ namespace PixelCrushers.DialogueSystem
         {
             SetUIElementsActive(false);
             ClearText();
+        }
+    }
+
+    /// <summary>A panel that shows the player's responses as buttons copied from its template.</summary>
+    public class StandardUIMenuPanel : MonoBehaviour
+    {
+        /// <summary>The button copied for each response, beside it (kept inactive).</summary>
+        public StandardUIResponseButton buttonTemplate;
+
+        private readonly System.Collections.Generic.List<StandardUIResponseButton> buttons = new System.Collections.Generic.List<StandardUIResponseButton>();
+
+        /// <summary>Shows the panel with a button per response ("Response1", ...), labelled with its menu text.</summary>
+        public virtual void ShowResponses(Response[] responses, AbstractDialogueUI ui)
+        {
+            HideResponses();
+            gameObject.SetActive(true);
+            for (int i = 0; i < responses.Length; i++)
+            {
+                var button = Instantiate(buttonTemplate.gameObject).GetComponent<StandardUIResponseButton>();
+                button.name = "Response" + (i + 1);
+                button.transform.SetParent(buttonTemplate.transform.parent, false);
+                var entry = responses[i].destinationEntry;
+                button.label.text = FormattedText.ParseCode(entry.currentMenuText != string.Empty ? entry.currentMenuText : entry.currentDialogueText);
+                button.response = responses[i];
+                button.target = ui;
+                button.button.onClick.AddListener(button.OnClick);
+                button.gameObject.SetActive(true);
+                buttons.Add(button);
+            }
+        }
+
+        /// <summary>Removes the response buttons and hides the panel.</summary>
+        public virtual void HideResponses()
+        {
+            foreach (var button in buttons)
+            {
+                button.gameObject.SetActive(false);
+                Destroy(button.gameObject);
+            }
+            buttons.Clear();
+            gameObject.SetActive(false);
+        }
+    }
+
+    /// <summary>A response button: a click chooses its response.</summary>
+    public class StandardUIResponseButton : MonoBehaviour
+    {
+        /// <summary>The button.</summary>
+        public Button button;
+
+        /// <summary>The response's text.</summary>
+        public PixelCrushers.UITextField label = new PixelCrushers.UITextField();
+
+        /// <summary>The response this button chooses.</summary>
+        public Response response;
+
+        /// <summary>The dialogue UI that gets the choice.</summary>
+        public AbstractDialogueUI target;
+
+        /// <summary>Chooses the response.</summary>
+        public void OnClick()
+        {
+            target.OnClick(response);
         }
     }
 

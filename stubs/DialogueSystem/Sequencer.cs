@@ -300,16 +300,23 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
     }
 
     /// <summary>
-    /// Built-in TextInput(ui, label, variableName): waits until the host or a test calls Submit(text), which stores
-    /// the text in the variable and ends the command (a line with empty text then goes on by itself).
+    /// Built-in TextInput(ui, label, variableName): shows the scene object named ui and waits until the host or a test
+    /// calls Submit(text), which stores the text in the variable and ends the command (the object is hidden again, and
+    /// a line with empty text then goes on by itself).
     /// </summary>
     public class SequencerCommandTextInput : SequencerCommand
     {
         private static SequencerCommandTextInput waiting;
+        private GameObject ui;
 
         private void Awake()
         {
             waiting = this;
+            ui = Lifecycle.objects.Find(g => g.name == GetParameter(0));
+            if (ui != null)
+            {
+                ui.SetActive(true);
+            }
         }
 
         private void OnDestroy()
@@ -317,6 +324,10 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
             if (waiting == this)
             {
                 waiting = null;
+            }
+            if (ui != null)
+            {
+                ui.SetActive(false);
             }
         }
 

@@ -62,6 +62,12 @@ public static class LeanTween
         PlayerLoop.onFrame += Update;
     }
 
+    /// <summary>How many tweens are running.</summary>
+    public static int tweensRunning
+    {
+        get { return tweens.FindAll(t => !t.cancelled).Count; }
+    }
+
     /// <summary>Tweens a float from from to to over time seconds, passing each value to callOnUpdate.</summary>
     public static LTDescr value(GameObject gameObject, Action<float> callOnUpdate, float from, float to, float time)
     {

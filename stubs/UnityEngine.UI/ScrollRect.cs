@@ -26,7 +26,7 @@ namespace UnityEngine.UI
         /// <summary>Whether it scrolls vertically.</summary>
         public bool vertical { get; set; } = true;
 
-        /// <summary>Vertical position, 0 = bottom, 1 = top.</summary>
-        public float verticalNormalizedPosition { get; set; }
+        /// <summary>Vertical position, 0 = bottom, 1 = top (where a scroll view starts).</summary>
+        public float verticalNormalizedPosition { get; set; } = 1f;
     }
 }

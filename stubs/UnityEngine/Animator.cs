@@ -145,9 +145,11 @@ namespace UnityEngine
             }
         }
 
+        /// <summary>The current state; its normalizedTime counts the state's clip (1 once over, or without a registered clip).</summary>
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layerIndex)
         {
-            return new AnimatorStateInfo(current);
+            float length = states.TryGetValue(current, out var state) ? state.length : 0f;
+            return new AnimatorStateInfo(current, length > 0f ? (Time.time - enteredAt) / length : 1f);
         }
 
         internal override void AfterClone()
@@ -241,10 +243,14 @@ namespace UnityEngine
     {
         readonly string state;
 
-        internal AnimatorStateInfo(string state)
+        internal AnimatorStateInfo(string state, float normalizedTime = 1f)
         {
             this.state = state;
+            this.normalizedTime = normalizedTime;
         }
+
+        /// <summary>How far the state's clip has played: 0 at its start, 1 at its end.</summary>
+        public float normalizedTime { get; }
 
         /// <summary>True for the state's name or "Base Layer.name".</summary>
         public bool IsName(string name)

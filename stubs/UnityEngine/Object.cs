@@ -93,6 +93,26 @@ namespace UnityEngine
             return Cloner.Instantiate(original);
         }
 
+        /// <summary>The components of that type on active objects, in the order the objects were made.</summary>
+        public static T[] FindObjectsOfType<T>() where T : Object
+        {
+            var found = new System.Collections.Generic.List<T>();
+            foreach (GameObject g in Lifecycle.objects)
+            {
+                if (g.activeInHierarchy)
+                {
+                    foreach (Component c in g.components)
+                    {
+                        if (c is T t && !c.destroyed)
+                        {
+                            found.Add(t);
+                        }
+                    }
+                }
+            }
+            return found.ToArray();
+        }
+
         /// <summary>Keeps a root GameObject when another scene loads.</summary>
         public static void DontDestroyOnLoad(Object target)
         {

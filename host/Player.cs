@@ -1,0 +1,487 @@
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using PixelCrushers.DialogueSystem;
+using PixelCrushers.DialogueSystem.SequencerCommands;
+using UnityEngine;
+using UnityEngine.EventSystems;
+using UnityEngine.UI;
+
+/// <summary>
+/// The player's part of the Unity player: reads the player's actions, one a line, passes them to the game as mouse
+/// and keyboard input, runs frames until the screen is still and prints the texts that changed on the screen.
+/// </summary>
+public static class Player
+{
+    /// <summary>At most this much game time passes after a line while the screen keeps changing.</summary>
+    const float MaxSettleSeconds = 10f;
+
+    /// <summary>The screen counts as still once nothing moved for this many frames.</summary>
+    const int StillFrames = 30;
+
+    /// <summary>How many lines of a text a scroll view shows.</summary>
+    const int ViewportLines = 12;
+
+    /// <summary>A text shown this long counts as read, though it changes before the screen is still.</summary>
+    const int ReadFrames = 20;
+
+    /// <summary>The game time that a wait line lets pass (0: after other lines the screen settles).</summary>
+    static float waitFor;
+
+    /// <summary>The input field the player clicked last: typed text goes there.</summary>
+    static InputField focused;
+
+    /// <summary>The texts shown after the last line, by their text component.</summary>
+    static Dictionary<Graphic, string> shown = new Dictionary<Graphic, string>();
+
+    /// <summary>
+    /// Reads and plays lines until the input ends or the game quits.
+    /// </summary>
+    public static void Play(TextReader input)
+    {
+        shown = Screen();
+        string line;
+        while (!Application.quitRequested && (line = input.ReadLine()) != null)
+        {
+            line = line.Trim();
+            if (line.Length == 0 || line.StartsWith("#"))
+            {
+                continue;
+            }
+            Console.WriteLine("> " + line);
+            string error = Do(line);
+            if (error != null)
+            {
+                Console.WriteLine(error);
+                continue;
+            }
+            List<(Graphic graphic, string text)> passed = Run(waitFor > 0 ? waitFor : MaxSettleSeconds, waitFor == 0);
+            waitFor = 0;
+            PrintChanges(passed, line == "look");
+        }
+        if (Application.quitRequested)
+        {
+            Console.WriteLine("The game quit.");
+        }
+    }
+
+    /// <summary>Does what the line says; returns why it can't, or null.</summary>
+    static string Do(string line)
+    {
+        int space = line.IndexOf(' ');
+        string word = space < 0 ? line : line.Substring(0, space);
+        string rest = space < 0 ? "" : line.Substring(space + 1).Trim();
+        GameObject target;
+        string error;
+        switch (word)
+        {
+            case "click":
+                if ((target = Find(rest, out error)) == null)
+                {
+                    return error;
+                }
+                Click(target);
+                return null;
+            case "rightclick":
+                target = null;
+                if (rest != "" && (target = Find(rest, out error)) == null)
+                {
+                    return error;
+                }
+                Input.PressKeyForOneFrame(KeyCode.Mouse1);
+                if (target != null)
+                {
+                    foreach (IPointerClickHandler handler in target.GetComponents<IPointerClickHandler>())
+                    {
+                        handler.OnPointerClick(new PointerEventData { button = PointerEventData.InputButton.Right });
+                    }
+                }
+                return null;
+            case "key":
+                if (!Enum.TryParse(rest, true, out KeyCode key) || !Enum.IsDefined(key))
+                {
+                    return "No key named \"" + rest + "\" (keys: " + string.Join(", ", Enum.GetNames<KeyCode>().Skip(1)) + ").";
+                }
+                Input.PressKeyForOneFrame(key);
+                return null;
+            case "hover":
+            case "leave":
+                if ((target = Find(rest, out error)) == null)
+                {
+                    return error;
+                }
+                Hover(target, word == "hover");
+                return null;
+            case "slide":
+                int last = rest.LastIndexOf(' ');
+                if (last < 0 || !float.TryParse(rest.Substring(last + 1), NumberStyles.Float, CultureInfo.InvariantCulture, out float value))
+                {
+                    return "Say which slider and the value: slide NAME VALUE.";
+                }
+                if ((target = Find(rest.Substring(0, last), out error)) == null)
+                {
+                    return error;
+                }
+                Slider slider = Own<Slider>(target);
+                if (slider == null)
+                {
+                    return target.name + " is not a slider.";
+                }
+                slider.value = value;
+                return null;
+            case "type":
+                if (SequencerCommandTextInput.Submit(rest))
+                {
+                    return null;
+                }
+                InputField[] fields = UnityEngine.Object.FindObjectsOfType<InputField>();
+                InputField field = focused != null && focused.isActiveAndEnabled ? focused : fields.Length == 1 ? fields[0] : null;
+                if (field == null)
+                {
+                    return "No input field waits for text: click one first.";
+                }
+                field.text = rest;
+                return null;
+            case "wait":
+                if (!float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds) || seconds < 0)
+                {
+                    return "Say how many seconds: wait SECONDS.";
+                }
+                waitFor = Math.Max(seconds, 1f / 60f);
+                return null;
+            case "look":
+                shown.Clear();
+                return null;
+            default:
+                return "Unknown word \"" + word + "\" (click, rightclick, key, hover, leave, slide, type, wait, look).";
+        }
+    }
+
+    /// <summary>
+    /// A left click on the object: the mouse button as Input reports it, then what the click reaches: its
+    /// EventTrigger, Button, Toggle, input field and pointer click handlers.
+    /// </summary>
+    static void Click(GameObject target)
+    {
+        Input.PressKeyForOneFrame(KeyCode.Mouse0);
+        // As in Unity, the click goes to the nearest object up the tree that takes clicks (a label's button).
+        for (Transform t = target.transform; t != null; t = t.parent)
+        {
+            if (Own<Selectable>(t.gameObject) != null || Own<IPointerClickHandler>(t.gameObject) != null || Own<EventTrigger>(t.gameObject) != null)
+            {
+                target = t.gameObject;
+                break;
+            }
+        }
+        var data = new PointerEventData { button = PointerEventData.InputButton.Left };
+        EventTrigger trigger = Own<EventTrigger>(target);
+        if (trigger != null)
+        {
+            trigger.Fire(EventTriggerType.PointerDown, data);
+            trigger.Fire(EventTriggerType.PointerUp, data);
+        }
+        Button button = Own<Button>(target);
+        if (button != null && button.enabled && button.interactable)
+        {
+            button.onClick.Invoke();
+        }
+        Toggle toggle = Own<Toggle>(target);
+        if (toggle != null && toggle.enabled && toggle.interactable)
+        {
+            toggle.isOn = !toggle.isOn;
+        }
+        InputField field = Own<InputField>(target);
+        if (field != null && field.interactable)
+        {
+            focused = field;
+        }
+        foreach (IPointerClickHandler handler in target.GetComponents<IPointerClickHandler>())
+        {
+            handler.OnPointerClick(data);
+        }
+    }
+
+    /// <summary>The pointer enters or leaves the object: its pointer handlers, else its OnMouseEnter/OnMouseExit.</summary>
+    static void Hover(GameObject target, bool enter)
+    {
+        var data = new PointerEventData();
+        IPointerEnterHandler[] enterHandlers = target.GetComponents<IPointerEnterHandler>();
+        IPointerExitHandler[] exitHandlers = target.GetComponents<IPointerExitHandler>();
+        if (enter && enterHandlers.Length > 0)
+        {
+            Array.ForEach(enterHandlers, handler => handler.OnPointerEnter(data));
+        }
+        else if (!enter && exitHandlers.Length > 0)
+        {
+            Array.ForEach(exitHandlers, handler => handler.OnPointerExit(data));
+        }
+        else
+        {
+            target.SendMessage(enter ? "OnMouseEnter" : "OnMouseExit", SendMessageOptions.DontRequireReceiver);
+            if (enter)
+            {
+                target.SendMessage("OnMouseOver", SendMessageOptions.DontRequireReceiver);
+            }
+        }
+    }
+
+    /// <summary>The one shown object of that name, or "Parent/Child" path end; null with the reason if none or several.</summary>
+    static GameObject Find(string name, out string error)
+    {
+        error = null;
+        if (name == "")
+        {
+            error = "Say which object.";
+            return null;
+        }
+        string[] parts = name.Split('/');
+        List<GameObject> found = new List<GameObject>();
+        foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+        {
+            Transform at = t;
+            int i = parts.Length - 1;
+            while (i >= 0 && at != null && at.name == parts[i])
+            {
+                at = at.parent;
+                i--;
+            }
+            if (i < 0 && Visible(t))
+            {
+                found.Add(t.gameObject);
+            }
+        }
+        if (found.Count == 0)
+        {
+            error = "Nothing named \"" + name + "\" is shown.";
+            return null;
+        }
+        if (found.Count > 1)
+        {
+            error = "\"" + name + "\" is not one object; say which: " + string.Join(", ", found.Select(g => Path(g.transform)));
+            return null;
+        }
+        return found[0];
+    }
+
+    /// <summary>
+    /// Runs frames for that much game time, or (untilStill) until the screen is still before that: no typewriter, clip,
+    /// tween or view animation running and no text changed for a while. Returns the texts that were shown long enough
+    /// to be read and changed again before the end, in the order they went.
+    /// </summary>
+    static List<(Graphic graphic, string text)> Run(float seconds, bool untilStill)
+    {
+        var passed = new List<(Graphic graphic, string text)>();
+        var since = new Dictionary<Graphic, int>();
+        Dictionary<Graphic, string> before = Screen();
+        int frame = 0, still = 0;
+        for (float time = 0; time < seconds && (!untilStill || still < StillFrames); time += 1f / 60f, frame++)
+        {
+            PlayerLoop.RunFrame();
+            Dictionary<Graphic, string> now = Screen();
+            bool same = now.Count == before.Count;
+            foreach (KeyValuePair<Graphic, string> kvp in before)
+            {
+                if (!now.TryGetValue(kvp.Key, out string text) || text != kvp.Value)
+                {
+                    same = false;
+                    if (frame - since.GetValueOrDefault(kvp.Key) >= ReadFrames && (!shown.TryGetValue(kvp.Key, out string old) || old != kvp.Value) && ScrollOf(kvp.Key.transform) == null)
+                    {
+                        passed.Add((kvp.Key, kvp.Value));
+                    }
+                    since[kvp.Key] = frame;
+                }
+            }
+            foreach (Graphic graphic in now.Keys.Where(graphic => !before.ContainsKey(graphic)))
+            {
+                since[graphic] = frame;
+            }
+            still = same && !Busy() ? still + 1 : 0;
+            before = now;
+        }
+        return passed;
+    }
+
+    /// <summary>True while something on the screen still moves.</summary>
+    static bool Busy()
+    {
+        return UnityEngine.Object.FindObjectsOfType<TextMeshProTypewriterEffect>().Any(typewriter => typewriter.isPlaying)
+            || UnityEngine.Object.FindObjectsOfType<Animator>().Any(animator => animator.isActiveAndEnabled && animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1f)
+            || UnityEngine.Object.FindObjectsOfType<Doozy.Engine.UI.UIView>().Any(view => view.IsShowing || view.IsHiding)
+            || DG.Tweening.DOTween.TotalPlayingTweens() > 0
+            || LeanTween.tweensRunning > 0;
+    }
+
+    /// <summary>The shown texts that are not empty.</summary>
+    static Dictionary<Graphic, string> Screen()
+    {
+        var texts = new Dictionary<Graphic, string>();
+        foreach (Graphic graphic in UnityEngine.Object.FindObjectsOfType<Graphic>())
+        {
+            string text = graphic is TMPro.TMP_Text tmp ? tmp.text : graphic is Text legacy ? legacy.text : null;
+            if (graphic.enabled && !string.IsNullOrEmpty(text) && Visible(graphic.transform) && !Transparent(graphic.transform))
+            {
+                texts[graphic] = InView(graphic.transform, text);
+            }
+        }
+        return texts;
+    }
+
+    /// <summary>The lines of a text in a scroll view that its viewport shows at its scroll position.</summary>
+    static string InView(Transform t, string text)
+    {
+        ScrollRect scroll = ScrollOf(t);
+        if (scroll == null)
+        {
+            return text;
+        }
+        string[] lines = text.Split('\n');
+        int first = (int)Math.Round((1f - scroll.verticalNormalizedPosition) * Math.Max(0, lines.Length - ViewportLines));
+        return string.Join("\n", lines.Skip(first).Take(ViewportLines));
+    }
+
+    /// <summary>The scroll view whose content holds the object, or null.</summary>
+    static ScrollRect ScrollOf(Transform t)
+    {
+        for (Transform at = t; at != null; at = at.parent)
+        {
+            ScrollRect scroll = Own<ScrollRect>(at.gameObject);
+            if (scroll != null && scroll.content != null && Inside(t, scroll.content))
+            {
+                return scroll;
+            }
+        }
+        return null;
+    }
+
+    /// <summary>
+    /// Prints the texts that passed, then each shown text that is new or changed since the last line (a text that grew
+    /// prints what was added) and those no longer shown; with clickable, the whole screen and what can be clicked now.
+    /// </summary>
+    static void PrintChanges(List<(Graphic graphic, string text)> passed, bool clickable)
+    {
+        Dictionary<Graphic, string> now = Screen();
+        int printed = 0;
+        foreach ((Graphic graphic, string text) in passed)
+        {
+            Console.WriteLine("  " + Path(graphic.transform) + ": " + text.Replace("\n", "\n    ") + "  (then gone)");
+            printed++;
+        }
+        foreach (KeyValuePair<Graphic, string> kvp in now)
+        {
+            if (shown.TryGetValue(kvp.Key, out string old) && old == kvp.Value)
+            {
+                continue;
+            }
+            Console.WriteLine("  " + Path(kvp.Key.transform) + ": " + (ScrollOf(kvp.Key.transform) != null ? kvp.Value : Change(old, kvp.Value)).Replace("\n", "\n    "));
+            printed++;
+        }
+        List<string> hidden = shown.Keys.Where(graphic => !now.ContainsKey(graphic) && graphic != null).Select(graphic => graphic.name).ToList();
+        if (hidden.Count > 0 && !clickable)
+        {
+            Console.WriteLine("  (no longer shown: " + string.Join(", ", hidden.Take(8)) + (hidden.Count > 8 ? " and " + (hidden.Count - 8) + " more" : "") + ")");
+        }
+        else if (printed == 0)
+        {
+            Console.WriteLine("  (nothing on the screen changed)");
+        }
+        if (clickable)
+        {
+            var names = new List<string>();
+            foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            {
+                Selectable selectable = Own<Selectable>(t.gameObject);
+                if (Visible(t) && ((selectable != null && selectable.enabled && selectable.interactable) || Own<IPointerClickHandler>(t.gameObject) != null))
+                {
+                    names.Add(ShortName(t));
+                }
+            }
+            Console.WriteLine("  Can be clicked: " + string.Join(", ", names));
+        }
+        shown = now;
+    }
+
+    /// <summary>False for an object inside a hidden view (a view that stays active when hidden is not drawn).</summary>
+    static bool Visible(Transform t)
+    {
+        for (; t != null; t = t.parent)
+        {
+            Doozy.Engine.UI.UIView view = Own<Doozy.Engine.UI.UIView>(t.gameObject);
+            if (view != null && view.IsHidden)
+            {
+                return false;
+            }
+        }
+        return true;
+    }
+
+    /// <summary>True for an object inside a canvas group faded out to nothing.</summary>
+    static bool Transparent(Transform t)
+    {
+        for (; t != null; t = t.parent)
+        {
+            CanvasGroup group = Own<CanvasGroup>(t.gameObject);
+            if (group != null && group.alpha == 0f)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>True if t is the object or lies inside it.</summary>
+    static bool Inside(Transform t, Transform obj)
+    {
+        for (; t != null; t = t.parent)
+        {
+            if (t == obj)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>The object's own component of that type, or null (a placeholder adds none).</summary>
+    static T Own<T>(GameObject obj)
+    {
+        return obj.GetComponents<T>().FirstOrDefault();
+    }
+
+    /// <summary>What a text shows that it did not before: all of a new text, what was added to a text that grew, or the changed lines of a longer text.</summary>
+    static string Change(string old, string now)
+    {
+        if (old == null || old.Length == 0)
+        {
+            return now;
+        }
+        if (now.StartsWith(old))
+        {
+            return "..." + now.Substring(old.Length);
+        }
+        string[] oldLines = old.Split('\n'), lines = now.Split('\n');
+        if (lines.Length <= 3)
+        {
+            return now;
+        }
+        return "(changed lines)\n" + string.Join("\n", lines.Where((line, i) => i >= oldLines.Length || oldLines[i] != line));
+    }
+
+    /// <summary>The object's name, with as many parents as make it one shown object.</summary>
+    static string ShortName(Transform t)
+    {
+        string name = t.name;
+        for (Transform parent = t.parent; Find(name, out _) == null && parent != null; parent = parent.parent)
+        {
+            name = parent.name + "/" + name;
+        }
+        return name;
+    }
+
+    /// <summary>The object's path from its root.</summary>
+    static string Path(Transform t)
+    {
+        return t.parent == null ? t.name : Path(t.parent) + "/" + t.name;
+    }
+}
