@@ -83,6 +83,15 @@ public static partial class GameScenes
         places.list_type = CreateListParent.ListType.InLine;
         places.create_unit = Template("PlaceUnit", "image_mark", "FX_Mark", "FX_Node", "FX_H");
         places.on_btn_script = new[] { new TextAsset("") { name = nameof(BtnAdventureUnitCtrl) } };
+        // The place unit carries its script, whose MouseEnter/MouseExit its event trigger calls as the pointer comes and goes.
+        var place = places.create_unit.AddComponent<BtnAdventureUnitCtrl>();
+        var pointer = places.create_unit.AddComponent<UnityEngine.EventSystems.EventTrigger>();
+        foreach ((UnityEngine.EventSystems.EventTriggerType type, string method) in new[] { (UnityEngine.EventSystems.EventTriggerType.PointerEnter, nameof(BtnAdventureUnitCtrl.MouseEnter)), (UnityEngine.EventSystems.EventTriggerType.PointerExit, nameof(BtnAdventureUnitCtrl.MouseExit)) })
+        {
+            var entry = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = type };
+            entry.callback.AddPersistentListener(place, method);
+            pointer.triggers.Add(entry);
+        }
         Wire<BtnAdventureClose>(Child(adventureView, "BtnClose"), adventureView);
         MenuButton(Under(gameInit.AdventurePanelObjsDict[AdventurePanelObjsDict_ENUM.MenuBtn], gameInit.SetActivePanelObjsDict[SetActivePanelObjsDict_ENUM.BtnAdventureOpen]), adventureView, robot);
 
@@ -94,7 +103,7 @@ public static partial class GameScenes
         {
             CustomList<BackpackPanel, BtnBackpackUnit>(Child(backpackLists, "BackpackList" + i), 4, true, "textMesh_name", "Image_Icon");
         }
-        Wire<BtnCloseBackpack>(Child(backpackView, "BtnClose"), null);
+        Wire<BtnCloseBackpack>(Child(backpackView, "BtnClose"), backpackView);
         MenuButton(gameInit.BackpackPanelObjsDict[BackpackPanelObjsDict_ENUM.MenuBtn], backpackView, robot);
 
         // Quests: a row per quest slot; the plan button of the main menu shows them.

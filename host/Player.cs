@@ -203,12 +203,17 @@ public static class Player
         }
     }
 
-    /// <summary>The pointer enters or leaves the object: its pointer handlers, else its OnMouseEnter/OnMouseExit.</summary>
+    /// <summary>The pointer enters or leaves the object: its event trigger and pointer handlers, else its OnMouseEnter/OnMouseExit (and OnMouseOver).</summary>
     static void Hover(GameObject target, bool enter)
     {
         var data = new PointerEventData();
         IPointerEnterHandler[] enterHandlers = target.GetComponents<IPointerEnterHandler>();
         IPointerExitHandler[] exitHandlers = target.GetComponents<IPointerExitHandler>();
+        EventTrigger trigger = Own<EventTrigger>(target);
+        if (trigger != null)
+        {
+            trigger.Fire(enter ? EventTriggerType.PointerEnter : EventTriggerType.PointerExit, data);
+        }
         if (enter && enterHandlers.Length > 0)
         {
             Array.ForEach(enterHandlers, handler => handler.OnPointerEnter(data));
@@ -217,7 +222,7 @@ public static class Player
         {
             Array.ForEach(exitHandlers, handler => handler.OnPointerExit(data));
         }
-        else
+        else if (trigger == null)
         {
             target.SendMessage(enter ? "OnMouseEnter" : "OnMouseExit", SendMessageOptions.DontRequireReceiver);
             if (enter)
@@ -227,15 +232,40 @@ public static class Player
         }
     }
 
-    /// <summary>The one shown object of that name, or "Parent/Child" path end; null with the reason if none or several.</summary>
+    /// <summary>
+    /// The one shown object of that name, or "Parent/Child" path end, or "NAME#N" (the N-th of several, in screen
+    /// order); null with the reason if none or several.
+    /// </summary>
     static GameObject Find(string name, out string error)
     {
         error = null;
-        if (name == "")
+        int hash = name.LastIndexOf('#');
+        int number = 0;
+        if (hash > 0 && int.TryParse(name.Substring(hash + 1), out number))
         {
-            error = "Say which object.";
+            name = name.Substring(0, hash);
+        }
+        List<GameObject> found = FindAll(name);
+        if (number > 0 && number <= found.Count)
+        {
+            return found[number - 1];
+        }
+        if (found.Count == 0 || number > 0)
+        {
+            error = "Nothing named \"" + name + (number > 0 ? "#" + number : "") + "\" is shown.";
             return null;
         }
+        if (found.Count > 1)
+        {
+            error = "\"" + name + "\" is not one object; say which: " + string.Join(", ", found.Select(g => ShortName(g.transform)));
+            return null;
+        }
+        return found[0];
+    }
+
+    /// <summary>The shown objects whose name, or path end "Parent/Child", is that, in screen order.</summary>
+    static List<GameObject> FindAll(string name)
+    {
         string[] parts = name.Split('/');
         List<GameObject> found = new List<GameObject>();
         foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
@@ -252,17 +282,7 @@ public static class Player
                 found.Add(t.gameObject);
             }
         }
-        if (found.Count == 0)
-        {
-            error = "Nothing named \"" + name + "\" is shown.";
-            return null;
-        }
-        if (found.Count > 1)
-        {
-            error = "\"" + name + "\" is not one object; say which: " + string.Join(", ", found.Select(g => Path(g.transform)));
-            return null;
-        }
-        return found[0];
+        return found;
     }
 
     /// <summary>
@@ -461,19 +481,23 @@ public static class Player
             return "..." + now.Substring(old.Length);
         }
         string[] oldLines = old.Split('\n'), lines = now.Split('\n');
-        if (lines.Length <= 3)
+        if (lines.Length <= 3 || lines.Length != oldLines.Length)
         {
             return now;
         }
-        return "(changed lines)\n" + string.Join("\n", lines.Where((line, i) => i >= oldLines.Length || oldLines[i] != line));
+        return "(changed lines)\n" + string.Join("\n", lines.Where((line, i) => oldLines[i] != line));
     }
 
-    /// <summary>The object's name, with as many parents as make it one shown object.</summary>
+    /// <summary>The object's name, with as many parents as make it one shown object, or with its number among the same.</summary>
     static string ShortName(Transform t)
     {
         string name = t.name;
-        for (Transform parent = t.parent; Find(name, out _) == null && parent != null; parent = parent.parent)
+        for (Transform parent = t.parent; FindAll(name).Count > 1; parent = parent.parent)
         {
+            if (parent == null)
+            {
+                return t.name + "#" + (FindAll(t.name).IndexOf(t.gameObject) + 1);
+            }
             name = parent.name + "/" + name;
         }
         return name;

@@ -28,6 +28,8 @@ namespace UnityEngine.EventSystems
     /// <summary>Kinds of events an EventTrigger entry answers.</summary>
     public enum EventTriggerType
     {
+        PointerEnter,
+        PointerExit,
         PointerDown,
         PointerUp
     }

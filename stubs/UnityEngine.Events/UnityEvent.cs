@@ -1,5 +1,7 @@
 // Stands in for UnityEngine.Events (UnityAction delegates, UnityEvent, UnityEvent<T0>). Plain stand-in:
-// listeners added in code are kept and called in order by Invoke; there are no persistent (inspector) listeners.
+// listeners added in code are kept and called in order by Invoke, after the persistent (inspector) listeners that the
+// host sets for the missing scene (AddPersistentListener: a target object and the name of its method without
+// arguments); as in Unity, a copy made by Instantiate calls the copied target's method.
 using System.Collections.Generic;
 
 namespace UnityEngine.Events
@@ -23,21 +25,51 @@ namespace UnityEngine.Events
         /// <summary>Listeners added in code, in order.</summary>
         protected readonly List<System.Delegate> calls = new List<System.Delegate>();
 
+        /// <summary>The inspector listeners: target, method name and state.</summary>
+        private readonly List<PersistentCall> persistentCalls = new List<PersistentCall>();
+
         /// <summary>Removes every listener added in code.</summary>
         public void RemoveAllListeners()
         {
             calls.Clear();
         }
 
-        /// <summary>Number of inspector listeners: none here, as no scene assets are loaded.</summary>
-        public int GetPersistentEventCount()
+        /// <summary>Host/stand-in API (not Unity's): an inspector listener that calls the target's method (no arguments).</summary>
+        public void AddPersistentListener(Object target, string methodName)
         {
-            return 0;
+            persistentCalls.Add(new PersistentCall { target = target, methodName = methodName, state = UnityEventCallState.RuntimeOnly });
         }
 
-        /// <summary>Turns an inspector listener on or off; there are none here.</summary>
+        /// <summary>Number of inspector listeners.</summary>
+        public int GetPersistentEventCount()
+        {
+            return persistentCalls.Count;
+        }
+
+        /// <summary>Turns an inspector listener on or off.</summary>
         public void SetPersistentListenerState(int index, UnityEventCallState state)
         {
+            persistentCalls[index].state = state;
+        }
+
+        /// <summary>Calls the inspector listeners that are on.</summary>
+        protected void InvokePersistent()
+        {
+            foreach (PersistentCall call in persistentCalls.ToArray())
+            {
+                if (call.state != UnityEventCallState.Off && call.target)
+                {
+                    call.target.GetType().GetMethod(call.methodName, System.Type.EmptyTypes).Invoke(call.target, null);
+                }
+            }
+        }
+
+        /// <summary>An inspector listener.</summary>
+        private class PersistentCall
+        {
+            public Object target;
+            public string methodName;
+            public UnityEventCallState state;
         }
     }
 
@@ -60,6 +92,7 @@ namespace UnityEngine.Events
         /// <summary>Calls the listeners present when the call starts.</summary>
         public void Invoke()
         {
+            InvokePersistent();
             foreach (UnityAction call in calls.ToArray())
             {
                 call();
@@ -86,6 +119,7 @@ namespace UnityEngine.Events
         /// <summary>Calls the listeners present when the call starts.</summary>
         public void Invoke(T0 arg0)
         {
+            InvokePersistent();
             foreach (UnityAction<T0> call in calls.ToArray())
             {
                 call(arg0);
