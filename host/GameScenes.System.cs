@@ -22,6 +22,7 @@ public static partial class GameScenes
         startMenu.LoadPanelObj.SetActive(false);
         ListPanel<LoadPanel, BtnLoadUnit>(startMenu.LoadPanelObj, slotTexts).isFromStartMenu = true;
         Wire<BtnSaveExecute>(gameInit.SavePanelObjsDict[SavePanelObjsDict_ENUM.SaveBtnExecute], null);
+        gameInit.SavePanelObjsDict[SavePanelObjsDict_ENUM.SaveInfo].GetComponent<InputField>(); // the save's note
         Wire<BtnLoadExecute>(gameInit.LoadPanelObjsDict[LoadPanelObjsDict_ENUM.LoadBtnExecute], null);
         foreach (GameObject box in new[] { gameInit.MsgBoxObjsDict[MsgBoxObjsDict_ENUM.SettingYesOrNo], startMenu.LoadConfirmPanelObj })
         {
@@ -44,8 +45,10 @@ public static partial class GameScenes
         avgSetting.onValueChanged.AddListener(group.SetActive);
         GameObject[] tabs = { gameInit.SettingPanelObjsDict[SettingPanelObjsDict_ENUM.SettingPanel], gameInit.SavePanelObjsDict[SavePanelObjsDict_ENUM.SavePanel], gameInit.LoadPanelObjsDict[LoadPanelObjsDict_ENUM.LoadPanel] };
         SettingPanelObjsDict_ENUM[] tabButtons = { SettingPanelObjsDict_ENUM.BtnSetting, SettingPanelObjsDict_ENUM.BtnSave, SettingPanelObjsDict_ENUM.BtnLoad };
+        UITextObjsDict_ENUM[] tabLabels = { UITextObjsDict_ENUM.Textmesh_set, UITextObjsDict_ENUM.Textmesh_save, UITextObjsDict_ENUM.Textmesh_load };
         for (int i = 0; i < tabs.Length; i++)
         {
+            Under(gameInit.SettingPanelObjsDict[tabButtons[i]], gameInit.UITextObjsDict[tabLabels[i]]);
             tabs[i].transform.SetParent(group.transform, false);
             GameObject shown = tabs[i];
             gameInit.SettingPanelObjsDict[tabButtons[i]].GetComponent<Button>().onClick.AddListener(() => System.Array.ForEach(tabs, tab => tab.SetActive(tab == shown)));
@@ -63,7 +66,10 @@ public static partial class GameScenes
         other.SliderSpeed.onValueChanged.AddListener(other.TalkSpeedOnSliderValueChanged);
         other.SliderDialogue.onValueChanged.AddListener(other.TalkFrameOnSliderValueChanged);
         other.SliderAutoWait.onValueChanged.AddListener(other.AutoWaitOnSliderValueChanged);
-        Wire<BtnSettingReset>(Child(tabs[0], "BtnSettingReset"), null).panel = other;
+        var reset = Wire<BtnSettingReset>(Child(tabs[0], "BtnSettingReset"), null);
+        UnityEngine.Object.DestroyImmediate(reset.panel.gameObject);
+        reset.panel = other;
+        Under(reset.gameObject, gameInit.UITextObjsDict[UITextObjsDict_ENUM.Text_Btn_Reset]);
         // The mute button restores the saved mute state on the audio player's sources when the scene loads.
         startMenu.AudioPlayerObj.GetComponent<AudioPlayer>().audioCtrl = new[] { startMenu.AudioPlayerObj.GetComponent<AudioSource>() };
         var mute = GameObject.CreatePlaceholder("BtnMute").AddComponent<BtnMute>();
@@ -89,7 +95,7 @@ public static partial class GameScenes
         GameObject members = gameInit.AchievementSetActivePanelObjsDict[AchievementSetActivePanelObjsDict_ENUM.Active_Btn_Members];
         members.transform.SetParent(startMenu.StartMenuObj.transform, false);
         Under(members, titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_Members]);
-        Wire<BtnMember>(members, null);
+        Wire<BtnMember>(members, null).GetComponent<Button>().onClick.AddListener(() => gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.Group_Btns_MembersLink].SetActive(true));
         Wire<BtnAlbumModeClose>(gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.BtnBtnAlbumModeClose], null);
 
         // The story's backlog, its fast-forward, auto and hide buttons, and a click on the story screen continuing it.
@@ -115,11 +121,11 @@ public static partial class GameScenes
         storyClick.leftClick.AddListener(() => gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.StandStandardDialogueUI].GetComponent<PixelCrushers.DialogueSystem.StandardDialogueUI>().OnContinueConversation());
 
         // The title's load, options and quit buttons open their panels; the title's load panel has a back button.
-        TitleButton(startMenu.StartMenuObj, titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartLoad], () => startMenu.LoadPanelObj.SetActive(true));
-        TitleButton(startMenu.StartMenuObj, titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartSetting], () => SettingToggle(gameInit, MainPanelObjsDict_ENUM.BtnSetting).isOn = true);
-        TitleButton(startMenu.StartMenuObj, titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartExit], () => startMenu.ThisEndConfirmPanel.GetComponent<UIView>().Show());
-        TitleButton(startMenu.LoadPanelObj, titleLabels[StartMenuUITextObjsDict_ENUM.StartMenu_Load_Return], () => startMenu.LoadPanelObj.SetActive(false));
-        TitleButton(startMenu.ThisEndConfirmPanel, titleLabels[StartMenuUITextObjsDict_ENUM.Textmesh_ReturnStartMenu_No], () => startMenu.ThisEndConfirmPanel.GetComponent<UIView>().Hide());
+        TitleButton(startMenu.StartMenuObj, "BtnGameStartLoad", titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartLoad], () => startMenu.LoadPanelObj.SetActive(true));
+        TitleButton(startMenu.StartMenuObj, "BtnGameStartSetting", titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartSetting], () => SettingToggle(gameInit, MainPanelObjsDict_ENUM.BtnSetting).isOn = true);
+        TitleButton(startMenu.StartMenuObj, "BtnGameStartExit", titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartExit], () => startMenu.ThisEndConfirmPanel.GetComponent<UIView>().Show());
+        TitleButton(startMenu.LoadPanelObj, "BtnReturn", titleLabels[StartMenuUITextObjsDict_ENUM.StartMenu_Load_Return], () => startMenu.LoadPanelObj.SetActive(false));
+        TitleButton(startMenu.ThisEndConfirmPanel, "BtnNo", titleLabels[StartMenuUITextObjsDict_ENUM.Textmesh_ReturnStartMenu_No], () => startMenu.ThisEndConfirmPanel.GetComponent<UIView>().Hide());
 
         // The ending's result button; quitting, the exit confirmation and a link.
         Wire<BtnEnddingReault>(Child(gameInit.EnddingObjsDict[EnddingObjsDict_ENUM.EnddingObj], "BtnEnddingReault"), null);
@@ -139,10 +145,10 @@ public static partial class GameScenes
         Child(gameInit.GodModeObj, "BtnSetParameterPanel").GetComponent<Button>().onClick.AddListener(() => parameters.SetActive(!parameters.activeSelf));
     }
 
-    /// <summary>A button of a title panel, named after its label (Text_Btn_X: BtnX), that does what the scene's button did.</summary>
-    static void TitleButton(GameObject panel, GameObject label, UnityEngine.Events.UnityAction onClick)
+    /// <summary>A button of a title panel, with its label, that does what the scene's button did.</summary>
+    static void TitleButton(GameObject panel, string name, GameObject label, UnityEngine.Events.UnityAction onClick)
     {
-        GameObject button = Child(panel, label.name.Replace("Text_Btn_", "Btn").Replace("Textmesh_", "Btn").Replace("StartMenu_", "Btn"));
+        GameObject button = Child(panel, name);
         Under(button, label);
         button.GetComponent<Button>().onClick.AddListener(onClick);
     }

@@ -103,6 +103,7 @@ public static partial class GameScenes
         Nest(gameInit.SavePanelObjsDict, GlobalValues.GameObjs.SavePanelObjsDict_ENUM.SavePanel);
         Nest(gameInit.LoadPanelObjsDict, GlobalValues.GameObjs.LoadPanelObjsDict_ENUM.LoadPanel, GlobalValues.GameObjs.LoadPanelObjsDict_ENUM.LoadAnimation);
         Nest(gameInit.SettingPanelObjsDict, GlobalValues.GameObjs.SettingPanelObjsDict_ENUM.GroupPanelSetting);
+        Nest(gameInit.TutorialObjsDict, GlobalValues.GameObjs.TutorialObjsDict_ENUM.Panel_Tutorial);
         Nest(gameInit.AnimePanelObjsDict, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.TimeActionPanel, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.ChangeTurnPanel, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.ChangeTurnMonth, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.ChangeTurnDay, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.BeforeAVGPanel);
         Nest(gameInit.AnimePanelObjsDict, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.ChangeTurnPanel, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.TimeActionPanel, GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.BeforeAVGPanel);
         Nest(gameInit.AVGPanelObjsDict, GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.ActScene);
@@ -217,6 +218,8 @@ public static partial class GameScenes
             gameInit.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.Panel_Log],
             gameInit.EnddingObjsDict[GlobalValues.GameObjs.EnddingObjsDict_ENUM.EnddingObj],
             gameInit.MainPanelObjsDict[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.Panel_Confirm_Ending_Game],
+            gameInit.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.Group_Btns_MembersLink],
+            gameInit.TutorialObjsDict[GlobalValues.GameObjs.TutorialObjsDict_ENUM.Panel_Tutorial],
         };
         foreach (GameObject panel in hidden)
         {

@@ -21,6 +21,9 @@ public static class Player
     /// <summary>The screen counts as still once nothing moved for this many frames.</summary>
     const int StillFrames = 30;
 
+    /// <summary>How many changed rows alike (the same path) are printed after a line.</summary>
+    const int RowsShown = 6;
+
     /// <summary>How many lines of a text a scroll view shows.</summary>
     const int ViewportLines = 12;
 
@@ -30,11 +33,17 @@ public static class Player
     /// <summary>The game time that a wait line lets pass (0: after other lines the screen settles).</summary>
     static float waitFor;
 
+    /// <summary>
+    /// What the scene draws over what (the host registers it): while a blocker is shown, the pointer cannot reach the
+    /// objects in the panels it covers.
+    /// </summary>
+    public static readonly Dictionary<GameObject, GameObject[]> Blockers = new Dictionary<GameObject, GameObject[]>();
+
     /// <summary>The input field the player clicked last: typed text goes there.</summary>
     static InputField focused;
 
     /// <summary>The texts shown after the last line, by their text component.</summary>
-    static Dictionary<Graphic, string> shown = new Dictionary<Graphic, string>();
+    static Dictionary<Component, string> shown = new Dictionary<Component, string>();
 
     /// <summary>
     /// Reads and plays lines until the input ends or the game quits.
@@ -57,7 +66,12 @@ public static class Player
                 Console.WriteLine(error);
                 continue;
             }
-            List<(Graphic graphic, string text)> passed = Run(waitFor > 0 ? waitFor : MaxSettleSeconds, waitFor == 0);
+            string opened = Application.lastOpenedURL;
+            List<(Component graphic, string text)> passed = Run(waitFor > 0 ? waitFor : MaxSettleSeconds, waitFor == 0);
+            if (Application.lastOpenedURL != opened)
+            {
+                Console.WriteLine("  (the game opened the link " + Application.lastOpenedURL + " in the browser)");
+            }
             waitFor = 0;
             PrintChanges(passed, line == "look");
         }
@@ -78,7 +92,7 @@ public static class Player
         switch (word)
         {
             case "click":
-                if ((target = Find(rest, out error)) == null)
+                if ((target = Find(rest, out error)) == null || (error = Behind(target)) != null)
                 {
                     return error;
                 }
@@ -108,7 +122,7 @@ public static class Player
                 return null;
             case "hover":
             case "leave":
-                if ((target = Find(rest, out error)) == null)
+                if ((target = Find(rest, out error)) == null || (error = Behind(target)) != null)
                 {
                     return error;
                 }
@@ -290,18 +304,18 @@ public static class Player
     /// tween or view animation running and no text changed for a while. Returns the texts that were shown long enough
     /// to be read and changed again before the end, in the order they went.
     /// </summary>
-    static List<(Graphic graphic, string text)> Run(float seconds, bool untilStill)
+    static List<(Component graphic, string text)> Run(float seconds, bool untilStill)
     {
-        var passed = new List<(Graphic graphic, string text)>();
-        var since = new Dictionary<Graphic, int>();
-        Dictionary<Graphic, string> before = Screen();
+        var passed = new List<(Component graphic, string text)>();
+        var since = new Dictionary<Component, int>();
+        Dictionary<Component, string> before = Screen();
         int frame = 0, still = 0;
         for (float time = 0; time < seconds && (!untilStill || still < StillFrames); time += 1f / 60f, frame++)
         {
             PlayerLoop.RunFrame();
-            Dictionary<Graphic, string> now = Screen();
+            Dictionary<Component, string> now = Screen();
             bool same = now.Count == before.Count;
-            foreach (KeyValuePair<Graphic, string> kvp in before)
+            foreach (KeyValuePair<Component, string> kvp in before)
             {
                 if (!now.TryGetValue(kvp.Key, out string text) || text != kvp.Value)
                 {
@@ -313,7 +327,7 @@ public static class Player
                     since[kvp.Key] = frame;
                 }
             }
-            foreach (Graphic graphic in now.Keys.Where(graphic => !before.ContainsKey(graphic)))
+            foreach (Component graphic in now.Keys.Where(graphic => !before.ContainsKey(graphic)))
             {
                 since[graphic] = frame;
             }
@@ -333,16 +347,16 @@ public static class Player
             || LeanTween.tweensRunning > 0;
     }
 
-    /// <summary>The shown texts that are not empty.</summary>
-    static Dictionary<Graphic, string> Screen()
+    /// <summary>The shown texts that are not empty: text components and what was typed into input fields.</summary>
+    static Dictionary<Component, string> Screen()
     {
-        var texts = new Dictionary<Graphic, string>();
-        foreach (Graphic graphic in UnityEngine.Object.FindObjectsOfType<Graphic>())
+        var texts = new Dictionary<Component, string>();
+        foreach (Behaviour shown in UnityEngine.Object.FindObjectsOfType<Behaviour>())
         {
-            string text = graphic is TMPro.TMP_Text tmp ? tmp.text : graphic is Text legacy ? legacy.text : null;
-            if (graphic.enabled && !string.IsNullOrEmpty(text) && Visible(graphic.transform) && !Transparent(graphic.transform))
+            string text = shown is TMPro.TMP_Text tmp ? tmp.text : shown is Text legacy ? legacy.text : shown is InputField field ? field.text : null;
+            if (shown.enabled && !string.IsNullOrEmpty(text) && Visible(shown.transform) && !Transparent(shown.transform))
             {
-                texts[graphic] = InView(graphic.transform, text);
+                texts[shown] = InView(shown.transform, text);
             }
         }
         return texts;
@@ -379,22 +393,35 @@ public static class Player
     /// Prints the texts that passed, then each shown text that is new or changed since the last line (a text that grew
     /// prints what was added) and those no longer shown; with clickable, the whole screen and what can be clicked now.
     /// </summary>
-    static void PrintChanges(List<(Graphic graphic, string text)> passed, bool clickable)
+    static void PrintChanges(List<(Component graphic, string text)> passed, bool clickable)
     {
-        Dictionary<Graphic, string> now = Screen();
+        Dictionary<Component, string> now = Screen();
         int printed = 0;
-        foreach ((Graphic graphic, string text) in passed)
+        foreach ((Component graphic, string text) in passed)
         {
             Console.WriteLine("  " + Path(graphic.transform) + ": " + text.Replace("\n", "\n    ") + "  (then gone)");
             printed++;
         }
-        foreach (KeyValuePair<Graphic, string> kvp in now)
+        string lastPath = null;
+        int samePath = 0;
+        foreach (KeyValuePair<Component, string> kvp in now)
         {
             if (shown.TryGetValue(kvp.Key, out string old) && old == kvp.Value)
             {
                 continue;
             }
-            Console.WriteLine("  " + Path(kvp.Key.transform) + ": " + (ScrollOf(kvp.Key.transform) != null ? kvp.Value : Change(old, kvp.Value)).Replace("\n", "\n    "));
+            // A long list of rows alike (save slots...) shows its first rows and how many more there are; look shows all.
+            string path = Path(kvp.Key.transform);
+            samePath = path == lastPath ? samePath + 1 : 0;
+            lastPath = path;
+            if (samePath == RowsShown && !clickable)
+            {
+                Console.WriteLine("  ... and more rows like it (look shows all)");
+            }
+            if (samePath < RowsShown || clickable)
+            {
+                Console.WriteLine("  " + path + ": " + (ScrollOf(kvp.Key.transform) != null ? kvp.Value : Change(old, kvp.Value)).Replace("\n", "\n    "));
+            }
             printed++;
         }
         List<string> hidden = shown.Keys.Where(graphic => !now.ContainsKey(graphic) && graphic != null).Select(graphic => graphic.name).ToList();
@@ -412,7 +439,7 @@ public static class Player
             foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
             {
                 Selectable selectable = Own<Selectable>(t.gameObject);
-                if (Visible(t) && ((selectable != null && selectable.enabled && selectable.interactable) || Own<IPointerClickHandler>(t.gameObject) != null))
+                if (Visible(t) && Behind(t.gameObject) == null && ((selectable != null && selectable.enabled && selectable.interactable) || Own<IPointerClickHandler>(t.gameObject) != null))
                 {
                     names.Add(ShortName(t));
                 }
@@ -420,6 +447,19 @@ public static class Player
             Console.WriteLine("  Can be clicked: " + string.Join(", ", names));
         }
         shown = now;
+    }
+
+    /// <summary>Why the pointer cannot reach the object (a shown blocker lies over it), or null.</summary>
+    static string Behind(GameObject target)
+    {
+        foreach (KeyValuePair<GameObject, GameObject[]> blocker in Blockers)
+        {
+            if (blocker.Key.activeInHierarchy && Visible(blocker.Key.transform) && Array.Exists(blocker.Value, covered => Inside(target.transform, covered.transform)))
+            {
+                return target.name + " is behind " + blocker.Key.name + " and can't be reached now.";
+            }
+        }
+        return null;
     }
 
     /// <summary>False for an object inside a hidden view (a view that stays active when hidden is not drawn).</summary>
