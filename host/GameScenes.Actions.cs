@@ -114,7 +114,7 @@ public static partial class GameScenes
         Child(questView, "BtnClose").GetComponent<Button>().onClick.AddListener(() => questView.GetComponent<UIView>().Hide());
 
         // The main menu holds its buttons, named as the scene named them, with their labels. The title's blocker, the
-        // first tutorial's blocker and the ending screen lie over it (and over the robot) while they are shown.
+        // first tutorial's blocker, the story's stage and the ending screen lie over it (and over the robot) while shown.
         GameObject mainMenu = gameInit.MainPanelObjsDict[MainPanelObjsDict_ENUM.Panel_MainMenu];
         foreach (GameObject button in new[] { gameInit.JobPanelObjsDict[JobPanelObjsDict_ENUM.MenuBtn], gameInit.JobPanelObjsDict[JobPanelObjsDict_ENUM.MenuBtnHoloday], gameInit.EquipmentPanelObjsDict[EquipmentPanelObjsDict_ENUM.MenuBtn], gameInit.InventionPanelObjsDict[InventionPanelObjsDict_ENUM.MenuBtn], gameInit.AdventurePanelObjsDict[AdventurePanelObjsDict_ENUM.MenuBtn], gameInit.ShopPanelObjsDict[ShopPanelObjsDict_ENUM.MenuBtn], gameInit.BackpackPanelObjsDict[BackpackPanelObjsDict_ENUM.MenuBtn] })
         {
@@ -123,6 +123,7 @@ public static partial class GameScenes
         Player.Blockers[gameInit.MainPanelObjsDict[MainPanelObjsDict_ENUM.OPBlock]] = new[] { mainMenu, robot.gameObject };
         Player.Blockers[gameInit.TutorialObjsDict[TutorialObjsDict_ENUM.Tutorial_Block]] = new[] { mainMenu, robot.gameObject };
         Player.Blockers[gameInit.EnddingObjsDict[EnddingObjsDict_ENUM.EnddingObj]] = new[] { mainMenu, robot.gameObject };
+        Player.Blockers[gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.ActScene]] = new[] { mainMenu, robot.gameObject };
         gameInit.ShopPanelObjsDict[ShopPanelObjsDict_ENUM.MenuBtn].name = "BtnShopOpen";
         gameInit.BackpackPanelObjsDict[BackpackPanelObjsDict_ENUM.MenuBtn].name = "BtnBackpackOpen";
         var labels = gameInit.UITextObjsDict;

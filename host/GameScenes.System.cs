@@ -91,7 +91,20 @@ public static partial class GameScenes
         slideShow.BtnLeft.onClick.AddListener(slideShow.OnBtnLeft);
         slideShow.BtnRight.onClick.AddListener(slideShow.OnBtnRight);
         var titleLabels = startMenu.StartMenuUITextObjsDict;
-        Under(Wire<BtnAlbum>(Child(startMenu.StartMenuObj, "BtnAlbum"), null).gameObject, titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_Memory]);
+        GameObject album = gameInit.AlbumObjsDict[AlbumObjsDict_ENUM.PanelAlbum];
+        BtnAlbum albumButton = Wire<BtnAlbum>(Child(startMenu.StartMenuObj, "BtnAlbum"), null);
+        albumButton.GetComponent<Button>().onClick.AddListener(() => album.SetActive(true));
+        Under(albumButton.gameObject, titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_Memory]);
+        // The album's buttons show its pictures or its memories, or close it.
+        foreach ((string name, UITextObjsDict_ENUM label, AlbumObjsDict_ENUM shown) in new[] { ("BtnCG", UITextObjsDict_ENUM.AlbumBtnTextCG, AlbumObjsDict_ENUM.PanelCG), ("BtnMemory", UITextObjsDict_ENUM.AlbumBtnTextMemory, AlbumObjsDict_ENUM.PanelMemory) })
+        {
+            LabelledButton(album, name, gameInit.UITextObjsDict[label], () =>
+            {
+                gameInit.AlbumObjsDict[AlbumObjsDict_ENUM.PanelCG].SetActive(shown == AlbumObjsDict_ENUM.PanelCG);
+                gameInit.AlbumObjsDict[AlbumObjsDict_ENUM.PanelMemory].SetActive(shown == AlbumObjsDict_ENUM.PanelMemory);
+            });
+        }
+        LabelledButton(album, "BtnBack", gameInit.UITextObjsDict[UITextObjsDict_ENUM.AlbumBtnTexBackStartMenu], () => album.SetActive(false));
         GameObject members = gameInit.AchievementSetActivePanelObjsDict[AchievementSetActivePanelObjsDict_ENUM.Active_Btn_Members];
         members.transform.SetParent(startMenu.StartMenuObj.transform, false);
         Under(members, titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_Members]);
@@ -121,11 +134,15 @@ public static partial class GameScenes
         storyClick.leftClick.AddListener(() => gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.StandStandardDialogueUI].GetComponent<PixelCrushers.DialogueSystem.StandardDialogueUI>().OnContinueConversation());
 
         // The title's load, options and quit buttons open their panels; the title's load panel has a back button.
-        TitleButton(startMenu.StartMenuObj, "BtnGameStartLoad", titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartLoad], () => startMenu.LoadPanelObj.SetActive(true));
-        TitleButton(startMenu.StartMenuObj, "BtnGameStartSetting", titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartSetting], () => SettingToggle(gameInit, MainPanelObjsDict_ENUM.BtnSetting).isOn = true);
-        TitleButton(startMenu.StartMenuObj, "BtnGameStartExit", titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartExit], () => startMenu.ThisEndConfirmPanel.GetComponent<UIView>().Show());
-        TitleButton(startMenu.LoadPanelObj, "BtnReturn", titleLabels[StartMenuUITextObjsDict_ENUM.StartMenu_Load_Return], () => startMenu.LoadPanelObj.SetActive(false));
-        TitleButton(startMenu.ThisEndConfirmPanel, "BtnNo", titleLabels[StartMenuUITextObjsDict_ENUM.Textmesh_ReturnStartMenu_No], () => startMenu.ThisEndConfirmPanel.GetComponent<UIView>().Hide());
+        LabelledButton(startMenu.StartMenuObj, "BtnGameStartLoad", titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartLoad], () => startMenu.LoadPanelObj.SetActive(true));
+        LabelledButton(startMenu.StartMenuObj, "BtnGameStartSetting", titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartSetting], () =>
+        {
+            SettingToggle(gameInit, MainPanelObjsDict_ENUM.BtnSetting).isOn = true;
+            gameInit.SettingPanelObjsDict[SettingPanelObjsDict_ENUM.BtnSetting].GetComponent<Button>().onClick.Invoke();
+        });
+        LabelledButton(startMenu.StartMenuObj, "BtnGameStartExit", titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_GameStartExit], () => startMenu.ThisEndConfirmPanel.GetComponent<UIView>().Show());
+        LabelledButton(startMenu.LoadPanelObj, "BtnReturn", titleLabels[StartMenuUITextObjsDict_ENUM.StartMenu_Load_Return], () => startMenu.LoadPanelObj.SetActive(false));
+        LabelledButton(startMenu.ThisEndConfirmPanel, "BtnNo", titleLabels[StartMenuUITextObjsDict_ENUM.Textmesh_ReturnStartMenu_No], () => startMenu.ThisEndConfirmPanel.GetComponent<UIView>().Hide());
 
         // The ending's result button; quitting, the exit confirmation and a link.
         Wire<BtnEnddingReault>(Child(gameInit.EnddingObjsDict[EnddingObjsDict_ENUM.EnddingObj], "BtnEnddingReault"), null);
@@ -143,10 +160,25 @@ public static partial class GameScenes
         setParameter.parameterNameText = setParameter.transform.Find("text_parameterNameAndNowValue").gameObject;
         setParameter.parameterInputField = setParameter.transform.Find("InputField_value").gameObject;
         Child(gameInit.GodModeObj, "BtnSetParameterPanel").GetComponent<Button>().onClick.AddListener(() => parameters.SetActive(!parameters.activeSelf));
+
+        // The developer's test launcher (its button plays the test story again). A published build by default; its
+        // Inspector values for a developer's run come from GAME_TEST_TITLE (the story to play, from a copy of the
+        // dialogue database) and GAME_CHECK_FILE (check the data files at start).
+        var test = Child(gameInit.GodModeObj, "TestConversation").AddComponent<TestConversation>();
+        test.TestTitle = System.Environment.GetEnvironmentVariable("GAME_TEST_TITLE");
+        test.IsTest = test.TestTitle != null;
+        test.IsCheckFile = System.Environment.GetEnvironmentVariable("GAME_CHECK_FILE") != null;
+        test.isPublished = !test.IsTest && !test.IsCheckFile;
+        test.Language = GlobalFuncs.GetSettingValue<string>(GlobalValues.SETTING_PARAMETER.GET_VALUE_ENUM.LANGUAGE);
+        test.TestDatabase = new PixelCrushers.DialogueSystem.DialogueDatabase();
+        test.TestDatabase.actors.AddRange(PixelCrushers.DialogueSystem.DialogueManager.masterDatabase.actors);
+        test.TestDatabase.variables.AddRange(PixelCrushers.DialogueSystem.DialogueManager.masterDatabase.variables);
+        test.TestDatabase.conversations.AddRange(PixelCrushers.DialogueSystem.DialogueManager.masterDatabase.conversations);
+        test.GetComponent<Button>().onClick.AddListener(test.OnBtn);
     }
 
-    /// <summary>A button of a title panel, with its label, that does what the scene's button did.</summary>
-    static void TitleButton(GameObject panel, string name, GameObject label, UnityEngine.Events.UnityAction onClick)
+    /// <summary>A button of a panel, with its label, that does what the scene's button did.</summary>
+    static void LabelledButton(GameObject panel, string name, GameObject label, UnityEngine.Events.UnityAction onClick)
     {
         GameObject button = Child(panel, name);
         Under(button, label);

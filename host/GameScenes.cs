@@ -124,10 +124,6 @@ public static partial class GameScenes
             Under(nameInput, gameInit.UITextObjsDict[key]);
         }
         nameInput.SetActive(false);
-        foreach (GameObject setting in gameInit.InGameSettingObjsDict.Values)
-        {
-            setting.transform.SetParent(gameInit.SettingPanelObjsDict[GlobalValues.GameObjs.SettingPanelObjsDict_ENUM.SettingPanel].transform, false);
-        }
 
         // The labels (UIText) lie in the panels and on the buttons they name; one settings panel serves the title and
         // the game, so the title's dictionary names the same setting labels.

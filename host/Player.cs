@@ -60,17 +60,17 @@ public static class Player
                 continue;
             }
             Console.WriteLine("> " + line);
+            string opened = Application.lastOpenedURL;
             string error = Do(line);
             if (error != null)
             {
                 Console.WriteLine(error);
                 continue;
             }
-            string opened = Application.lastOpenedURL;
             List<(Component graphic, string text)> passed = Run(waitFor > 0 ? waitFor : MaxSettleSeconds, waitFor == 0);
             if (Application.lastOpenedURL != opened)
             {
-                Console.WriteLine("  (the game opened the link " + Application.lastOpenedURL + " in the browser)");
+                Console.WriteLine("  (the game opened the link \"" + Application.lastOpenedURL + "\" in the browser)");
             }
             waitFor = 0;
             PrintChanges(passed, line == "look");
@@ -105,11 +105,13 @@ public static class Player
                     return error;
                 }
                 Input.PressKeyForOneFrame(KeyCode.Mouse1);
-                if (target != null)
+                for (Transform t = target != null ? target.transform : null; t != null; t = t.parent)
                 {
-                    foreach (IPointerClickHandler handler in target.GetComponents<IPointerClickHandler>())
+                    IPointerClickHandler[] handlers = t.GetComponents<IPointerClickHandler>();
+                    Array.ForEach(handlers, handler => handler.OnPointerClick(new PointerEventData { button = PointerEventData.InputButton.Right }));
+                    if (handlers.Length > 0 || Own<Selectable>(t.gameObject) != null)
                     {
-                        handler.OnPointerClick(new PointerEventData { button = PointerEventData.InputButton.Right });
+                        break;
                     }
                 }
                 return null;
@@ -445,6 +447,15 @@ public static class Player
                 }
             }
             Console.WriteLine("  Can be clicked: " + string.Join(", ", names));
+            var pointed = new List<string>();
+            foreach (Transform t in UnityEngine.Object.FindObjectsOfType<Transform>())
+            {
+                if (Visible(t) && Behind(t.gameObject) == null && (Own<IPointerEnterHandler>(t.gameObject) != null || Own<EventTrigger>(t.gameObject) != null || t.GetComponents<MonoBehaviour>().Any(mb => mb.GetType().GetMethod("OnMouseEnter") != null || mb.GetType().GetMethod("OnMouseOver") != null)))
+                {
+                    pointed.Add(ShortName(t));
+                }
+            }
+            Console.WriteLine("  Can be pointed at (hover): " + string.Join(", ", pointed));
         }
         shown = now;
     }
