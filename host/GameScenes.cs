@@ -216,6 +216,7 @@ public static partial class GameScenes
             gameInit.MainPanelObjsDict[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.Panel_Confirm_Ending_Game],
             gameInit.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.Group_Btns_MembersLink],
             gameInit.TutorialObjsDict[GlobalValues.GameObjs.TutorialObjsDict_ENUM.Panel_Tutorial],
+            gameInit.MainPanelObjsDict[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart2],
         };
         foreach (GameObject panel in hidden)
         {

@@ -96,8 +96,7 @@ public static class Player
                 {
                     return error;
                 }
-                Click(target);
-                return null;
+                return Click(target);
             case "rightclick":
                 target = null;
                 if (rest != "" && (target = Find(rest, out error)) == null)
@@ -177,11 +176,10 @@ public static class Player
 
     /// <summary>
     /// A left click on the object: the mouse button as Input reports it, then what the click reaches: its
-    /// EventTrigger, Button, Toggle, input field and pointer click handlers.
+    /// EventTrigger, Button, Toggle, input field and pointer click handlers. Returns why not, for a disabled button.
     /// </summary>
-    static void Click(GameObject target)
+    static string Click(GameObject target)
     {
-        Input.PressKeyForOneFrame(KeyCode.Mouse0);
         // As in Unity, the click goes to the nearest object up the tree that takes clicks (a label's button).
         for (Transform t = target.transform; t != null; t = t.parent)
         {
@@ -191,6 +189,12 @@ public static class Player
                 break;
             }
         }
+        Selectable disabled = Own<Selectable>(target);
+        if (disabled != null && !disabled.interactable && Own<IPointerClickHandler>(target) == null && Own<EventTrigger>(target) == null)
+        {
+            return target.name + " can't be clicked now.";
+        }
+        Input.PressKeyForOneFrame(KeyCode.Mouse0);
         var data = new PointerEventData { button = PointerEventData.InputButton.Left };
         EventTrigger trigger = Own<EventTrigger>(target);
         if (trigger != null)
@@ -217,6 +221,7 @@ public static class Player
         {
             handler.OnPointerClick(data);
         }
+        return null;
     }
 
     /// <summary>The pointer enters or leaves the object: its event trigger and pointer handlers, else its OnMouseEnter/OnMouseExit (and OnMouseOver).</summary>
