@@ -159,6 +159,7 @@ public class ItemSetAttr
                 GlobalFuncs.SystemMsgAddWords("移除此道具目前玩家:\n");
                 break;
         }
+        GlobalValues.GameValues.ShopBoughtMessage = GlobalValues.GameObjs.TextTableResLoadDic[GlobalValues.GAME_PARAMETER.TEXT_TABLE_RES.ResultMessage.ToString().ToLower()].GetFieldTextForLanguage("ShopFinished", GlobalFuncs.GetSettingValue<string>(GlobalValues.SETTING_PARAMETER.GET_VALUE_ENUM.LANGUAGE));
         for (int ProPertySet_I = 0; ProPertySet_I < ProPertySetItem; ProPertySet_I++)
         {
             string itemName = ProPertyInfoArr[ProPertySet_I].Name;
@@ -191,9 +192,8 @@ public class ItemSetAttr
                         break;
                 }
                 GlobalFuncs.SystemMsgAddWords("目前[" + playerDataParam + "]:" + typeof(PlayerData).GetProperty(playerDataParam).GetValue(PlayerData) + "(" + resultStr + Mathf.Abs(getChangeValueBackData) + ")");
-                // ShopBoughtMessage is overwritten for every Set_ property, so only the last one
-                // decides it. If that last change is zero or the player is not in SHOP, it reads
-                // ShopFinished.
+                // ShopBoughtMessage starts as ShopFinished and is overwritten only by a Set_ property
+                // that changes a value while the player is in SHOP, so that change is reported.
                 if (Mathf.Abs(getChangeValueBackData) > 0 &&  GlobalValues.GameValues.PlayerActionNow == GlobalValues.GAME_PARAMETER.PlayerAction_ENUM.SHOP)
                 {
                     string plusValueNow = "";
@@ -210,10 +210,6 @@ public class ItemSetAttr
                             break;
                     }
                     GlobalValues.GameValues.ShopBoughtMessage = plusValueNow + Mathf.Abs(getChangeValueBackData) + "\n" + GlobalValues.GameObjs.TextTableResLoadDic[GlobalValues.GAME_PARAMETER.TEXT_TABLE_RES.ResultMessage.ToString().ToLower()].GetFieldTextForLanguage(playerDataParam+"Now", GlobalFuncs.GetSettingValue<string>(GlobalValues.SETTING_PARAMETER.GET_VALUE_ENUM.LANGUAGE)) + typeof(PlayerData).GetProperty(playerDataParam).GetValue(PlayerData);
-                }
-                else
-                {
-                    GlobalValues.GameValues.ShopBoughtMessage = GlobalValues.GameObjs.TextTableResLoadDic[GlobalValues.GAME_PARAMETER.TEXT_TABLE_RES.ResultMessage.ToString().ToLower()].GetFieldTextForLanguage("ShopFinished", GlobalFuncs.GetSettingValue<string>(GlobalValues.SETTING_PARAMETER.GET_VALUE_ENUM.LANGUAGE));
                 }
             }
         }

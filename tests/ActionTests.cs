@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using GlobalValues;
 using UnityEngine;
@@ -186,12 +187,16 @@ public class ActionTests
         NewGameInActionSlot();
         int money = Player.Money, strength = Player.Strength;
 
-        // An item (Lunch Box, 50), a concept (Armor Idea, 200) and an attribute good (Power Drink, 300, strength +5).
+        // An item (Lunch Box, 50), a concept (Armor Idea, 200) and an attribute good (Power Drink, 300, strength +5),
+        // whose message tells the change.
+        var messages = new List<string>();
         foreach (int row in new[] { 0, 1, 2 })
         {
-            Buy(row);
+            messages.Add(Buy(row));
             ConfirmResult();
         }
+        Assert.Equal("Thanks for buying!", messages[0]);
+        Assert.Equal("Strength up by 5\nStrength now: " + (strength + 5), messages[2]);
         ShopBuyListPanel shop = GameObjs.ShopPanelObjsDict[GameObjs.ShopPanelObjsDict_ENUM.ShopBuyListPanel].GetComponent<ShopBuyListPanel>();
         Assert.Equal(money - 50 - 200 - 300, Player.Money);
         Assert.Contains(3001, Player.HasBackpackItemList);
@@ -544,8 +549,8 @@ public class ActionTests
         WaitResult();
     }
 
-    /// <summary>Opens the shop, turns to the page of that row of goods, buys it and waits for the result.</summary>
-    static void Buy(int row)
+    /// <summary>Opens the shop, turns to the page of that row of goods, buys it and returns the result message.</summary>
+    static string Buy(int row)
     {
         Click(GameObjs.ShopPanelObjsDict[GameObjs.ShopPanelObjsDict_ENUM.MenuBtn]);
         ShopBuyListPanel shop = GameObjs.ShopPanelObjsDict[GameObjs.ShopPanelObjsDict_ENUM.ShopBuyListPanel].GetComponent<ShopBuyListPanel>();
@@ -556,7 +561,7 @@ public class ActionTests
         }
         Click(shop.custom_create_units[row % units]);
         Click(GameObjs.ShopPanelObjsDict[GameObjs.ShopPanelObjsDict_ENUM.ShopBtnExecute]);
-        WaitResult();
+        return WaitResult();
     }
 
     /// <summary>Opens the adventure panel and returns the unit of that place.</summary>
