@@ -145,7 +145,7 @@ public static partial class GameScenes
         LabelledButton(startMenu.ThisEndConfirmPanel, "BtnNo", titleLabels[StartMenuUITextObjsDict_ENUM.Textmesh_ReturnStartMenu_No], () => startMenu.ThisEndConfirmPanel.GetComponent<UIView>().Hide());
 
         // The ending's result button; quitting, the exit confirmation and a link.
-        Wire<BtnEnddingReault>(Child(gameInit.EnddingObjsDict[EnddingObjsDict_ENUM.EnddingObj], "BtnEnddingReault"), null);
+        Under(Wire<BtnEnddingReault>(Child(gameInit.EnddingObjsDict[EnddingObjsDict_ENUM.EnddingObj], "BtnEnddingReault"), null).gameObject, gameInit.UITextObjsDict[UITextObjsDict_ENUM.Text_Click_Here]);
         startMenu.ThisEndConfirmPanel.SetActive(false);
         Under(Wire<BtnExitGame>(Child(startMenu.ThisEndConfirmPanel, "BtnExitGame"), null).gameObject, titleLabels[StartMenuUITextObjsDict_ENUM.Textmesh_ReturnStartMenu_Yes]);
         Wire<BtnOpenURLLink>(Child(gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.Group_Btns_MembersLink], "BtnOpenURLLink"), null);
