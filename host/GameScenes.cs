@@ -131,14 +131,6 @@ public static partial class GameScenes
         var labels = gameInit.UITextObjsDict;
         var startMenu = GameObject.Find("StartMenuInit").GetComponent<StartMenuInit>();
         var titleLabels = startMenu.StartMenuUITextObjsDict;
-        foreach (GlobalValues.GameObjs.StartMenuUITextObjsDict_ENUM key in Enum.GetValues<GlobalValues.GameObjs.StartMenuUITextObjsDict_ENUM>())
-        {
-            if (key.ToString().StartsWith("Setting_") || Array.IndexOf(new[] { "Text_Btn_Reset", "Textmesh_LG", "Textmesh_screen", "Textmesh_dialogue", "Textmesh_showSpeed", "Textmesh_resolution", "Textmesh_volume", "Textmesh_BGM", "Textmesh_sound", "Textmesh_example", "Textmesh_backtostart", "Textmesh_end", "Textmesh_set", "Textmesh_save", "Textmesh_load", "Textmesh_setting_title", "Textmesh_dialogue_AutoWaitSpeed" }, key.ToString()) >= 0)
-            {
-                UnityEngine.Object.DestroyImmediate(titleLabels[key]);
-                titleLabels[key] = labels[Enum.Parse<GlobalValues.GameObjs.UITextObjsDict_ENUM>(key.ToString())];
-            }
-        }
         Route(labels, gameInit.JobPanelObjsDict[GlobalValues.GameObjs.JobPanelObjsDict_ENUM.JobPanel], "Job_");
         Route(labels, gameInit.EquipmentPanelObjsDict[GlobalValues.GameObjs.EquipmentPanelObjsDict_ENUM.EquipmentPanel], "Equipment_");
         Route(labels, gameInit.InventionPanelObjsDict[GlobalValues.GameObjs.InventionPanelObjsDict_ENUM.InventionPanel], "Invent", "Text_InventionPanel");
@@ -154,6 +146,14 @@ public static partial class GameScenes
         Route(labels, gameInit.SettingPanelObjsDict[GlobalValues.GameObjs.SettingPanelObjsDict_ENUM.SettingPanel], "Setting_", "Text_Btn_Reset", "Textmesh_");
         Route(labels, main[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.Group_AssessmentDay], "AssessmentDay");
         Route(labels, main[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.Group_EndDay], "EndDay");
+        foreach (GlobalValues.GameObjs.StartMenuUITextObjsDict_ENUM key in Enum.GetValues<GlobalValues.GameObjs.StartMenuUITextObjsDict_ENUM>())
+        {
+            if (Enum.TryParse(key.ToString(), out GlobalValues.GameObjs.UITextObjsDict_ENUM same) && labels[same].transform.parent == gameInit.SettingPanelObjsDict[GlobalValues.GameObjs.SettingPanelObjsDict_ENUM.SettingPanel].transform)
+            {
+                UnityEngine.Object.DestroyImmediate(titleLabels[key]);
+                titleLabels[key] = labels[same];
+            }
+        }
         Route(titleLabels, main[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart2], "Text_Btn_GameStart2", "PassOnceStartMenuMessage");
         Under(main[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart1], titleLabels[GlobalValues.GameObjs.StartMenuUITextObjsDict_ENUM.Text_Btn_GameStart]);
         Route(titleLabels, startMenu.LoadPanelObj, "StartMenu_Load_");

@@ -104,14 +104,9 @@ public static class Player
                     return error;
                 }
                 Input.PressKeyForOneFrame(KeyCode.Mouse1);
-                for (Transform t = target != null ? target.transform : null; t != null; t = t.parent)
+                if (target != null)
                 {
-                    IPointerClickHandler[] handlers = t.GetComponents<IPointerClickHandler>();
-                    Array.ForEach(handlers, handler => handler.OnPointerClick(new PointerEventData { button = PointerEventData.InputButton.Right }));
-                    if (handlers.Length > 0 || Own<Selectable>(t.gameObject) != null)
-                    {
-                        break;
-                    }
+                    Array.ForEach(TakesClicks(target).GetComponents<IPointerClickHandler>(), handler => handler.OnPointerClick(new PointerEventData { button = PointerEventData.InputButton.Right }));
                 }
                 return null;
             case "key":
@@ -180,15 +175,7 @@ public static class Player
     /// </summary>
     static string Click(GameObject target)
     {
-        // As in Unity, the click goes to the nearest object up the tree that takes clicks (a label's button).
-        for (Transform t = target.transform; t != null; t = t.parent)
-        {
-            if (Own<Selectable>(t.gameObject) != null || Own<IPointerClickHandler>(t.gameObject) != null || Own<EventTrigger>(t.gameObject) != null)
-            {
-                target = t.gameObject;
-                break;
-            }
-        }
+        target = TakesClicks(target);
         Selectable disabled = Own<Selectable>(target);
         if (disabled != null && !disabled.interactable && Own<IPointerClickHandler>(target) == null && Own<EventTrigger>(target) == null)
         {
@@ -222,6 +209,13 @@ public static class Player
             handler.OnPointerClick(data);
         }
         return null;
+    }
+
+    /// <summary>As in Unity, the nearest object up the tree that takes clicks (a label's button), else the object itself.</summary>
+    static GameObject TakesClicks(GameObject target)
+    {
+        Transform taker = SelfAndParents(target.transform).FirstOrDefault(t => Own<Selectable>(t.gameObject) != null || Own<IPointerClickHandler>(t.gameObject) != null || Own<EventTrigger>(t.gameObject) != null);
+        return taker != null ? taker.gameObject : target;
     }
 
     /// <summary>The pointer enters or leaves the object: its event trigger and pointer handlers, else its OnMouseEnter/OnMouseExit (and OnMouseOver).</summary>
@@ -385,15 +379,7 @@ public static class Player
     /// <summary>The scroll view whose content holds the object, or null.</summary>
     static ScrollRect ScrollOf(Transform t)
     {
-        for (Transform at = t; at != null; at = at.parent)
-        {
-            ScrollRect scroll = Own<ScrollRect>(at.gameObject);
-            if (scroll != null && scroll.content != null && Inside(t, scroll.content))
-            {
-                return scroll;
-            }
-        }
-        return null;
+        return SelfAndParents(t).Select(at => Own<ScrollRect>(at.gameObject)).FirstOrDefault(scroll => scroll != null && scroll.content != null && Inside(t, scroll.content));
     }
 
     /// <summary>
@@ -481,42 +467,28 @@ public static class Player
     /// <summary>False for an object inside a hidden view (a view that stays active when hidden is not drawn).</summary>
     static bool Visible(Transform t)
     {
-        for (; t != null; t = t.parent)
-        {
-            Doozy.Engine.UI.UIView view = Own<Doozy.Engine.UI.UIView>(t.gameObject);
-            if (view != null && view.IsHidden)
-            {
-                return false;
-            }
-        }
-        return true;
+        return !SelfAndParents(t).Any(at => Own<Doozy.Engine.UI.UIView>(at.gameObject)?.IsHidden == true);
     }
 
     /// <summary>True for an object inside a canvas group faded out to nothing.</summary>
     static bool Transparent(Transform t)
     {
-        for (; t != null; t = t.parent)
-        {
-            CanvasGroup group = Own<CanvasGroup>(t.gameObject);
-            if (group != null && group.alpha == 0f)
-            {
-                return true;
-            }
-        }
-        return false;
+        return SelfAndParents(t).Any(at => Own<CanvasGroup>(at.gameObject)?.alpha == 0f);
     }
 
     /// <summary>True if t is the object or lies inside it.</summary>
     static bool Inside(Transform t, Transform obj)
     {
+        return SelfAndParents(t).Contains(obj);
+    }
+
+    /// <summary>The object, then its parents up to the root.</summary>
+    static IEnumerable<Transform> SelfAndParents(Transform t)
+    {
         for (; t != null; t = t.parent)
         {
-            if (t == obj)
-            {
-                return true;
-            }
+            yield return t;
         }
-        return false;
     }
 
     /// <summary>The object's own component of that type, or null (a placeholder adds none).</summary>
