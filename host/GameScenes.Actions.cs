@@ -16,6 +16,8 @@ public static partial class GameScenes
         BtnClickRobot robot = gameInit.RobotObjsDict[RobotObjsDict_ENUM.Robot].GetComponent<BtnClickRobot>();
         robot.GetComponent<Button>().onClick.AddListener(robot.OnBtn);
         Subtitles(gameInit.RobotObjsDict[RobotObjsDict_ENUM.AinoTalkDialogueUI], gameInit.RobotObjsDict[RobotObjsDict_ENUM.AinoTalkTextMesh]);
+        // The robot's talk does not wait for a continue: each line ends after its time.
+        gameInit.RobotObjsDict[RobotObjsDict_ENUM.AinoTalkDialogueUI].GetComponent<PixelCrushers.DialogueSystem.StandardDialogueUI>().waitForContinue = false;
         Subtitles(gameInit.TutorialObjsDict[TutorialObjsDict_ENUM.DialogueUI], gameInit.TutorialObjsDict[TutorialObjsDict_ENUM.TalkTextMesh]);
 
         // Jobs: one fixed button per job; the skill rows are made from a template.
@@ -47,7 +49,8 @@ public static partial class GameScenes
         {
             gameInit.EquipmentPanelObjsDict[slider].GetComponent<MoveSliderControl>().MaxValue = GlobalValues.GAME_PARAMETER.ATTR_MOVE_SLIDER_VALUE_MAX;
         }
-        Wire<BtnEquipExecute>(gameInit.EquipmentPanelObjsDict[EquipmentPanelObjsDict_ENUM.EquipmentBtnExecute], null);
+        // Equip (and the shop's Buy) start not clickable, as after their use, until a different part (a good) is chosen.
+        Wire<BtnEquipExecute>(gameInit.EquipmentPanelObjsDict[EquipmentPanelObjsDict_ENUM.EquipmentBtnExecute], null).GetComponent<Button>().interactable = false;
         Wire<BtnCloseEquipmentPanel>(Child(equipView, "BtnClose"), equipView);
         MenuButton(Under(gameInit.EquipmentPanelObjsDict[EquipmentPanelObjsDict_ENUM.MenuBtn], gameInit.SetActivePanelObjsDict[SetActivePanelObjsDict_ENUM.BtnEquipOpen]), equipView, robot);
 
@@ -60,6 +63,7 @@ public static partial class GameScenes
         }
         Labels<BtnInventionLabel>(Under(inventView, gameInit.InventionPanelObjsDict[InventionPanelObjsDict_ENUM.InventionBtnTypeList]), inventLists);
         Wire<BtnInventExecute>(gameInit.InventionPanelObjsDict[InventionPanelObjsDict_ENUM.InventionBtnExecute], null);
+        Under(gameInit.InventionPanelObjsDict[InventionPanelObjsDict_ENUM.PageNoData], gameInit.UITextObjsDict[UITextObjsDict_ENUM.Text_InventionPanel_NoData]);
         Wire<BtnCloseInvention>(Child(inventView, "BtnClose"), inventView);
         // Two concept slots (child 1 the icon, child 2 the name), each with its tooltip.
         Transform concepts = Under(inventView, gameInit.InventionPanelObjsDict[InventionPanelObjsDict_ENUM.Group_InventionConcept]).transform;
@@ -73,7 +77,7 @@ public static partial class GameScenes
         // Shop: the goods list inside the shop panel.
         GameObject shopView = gameInit.ShopPanelObjsDict[ShopPanelObjsDict_ENUM.ShopPanel];
         CustomList<ShopBuyListPanel, BtnShopBuyUnit>(Under(shopView, gameInit.ShopPanelObjsDict[ShopPanelObjsDict_ENUM.ShopBuyListPanel]), 4, true, "textMesh_name", "textMesh_cost", "textMesh_inventory", "Image_Icon").gameObject.SetActive(true);
-        Wire<BtnShopBuyExecute>(gameInit.ShopPanelObjsDict[ShopPanelObjsDict_ENUM.ShopBtnExecute], null);
+        Wire<BtnShopBuyExecute>(gameInit.ShopPanelObjsDict[ShopPanelObjsDict_ENUM.ShopBtnExecute], null).GetComponent<Button>().interactable = false;
         Wire<BtnCloseShop>(Child(shopView, "BtnClose"), shopView);
         MenuButton(gameInit.ShopPanelObjsDict[ShopPanelObjsDict_ENUM.MenuBtn], shopView, robot);
 
@@ -85,13 +89,8 @@ public static partial class GameScenes
         places.on_btn_script = new[] { new TextAsset("") { name = nameof(BtnAdventureUnitCtrl) } };
         // The place unit carries its script, whose MouseEnter/MouseExit its event trigger calls as the pointer comes and goes.
         var place = places.create_unit.AddComponent<BtnAdventureUnitCtrl>();
-        var pointer = places.create_unit.AddComponent<UnityEngine.EventSystems.EventTrigger>();
-        foreach ((UnityEngine.EventSystems.EventTriggerType type, string method) in new[] { (UnityEngine.EventSystems.EventTriggerType.PointerEnter, nameof(BtnAdventureUnitCtrl.MouseEnter)), (UnityEngine.EventSystems.EventTriggerType.PointerExit, nameof(BtnAdventureUnitCtrl.MouseExit)) })
-        {
-            var entry = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = type };
-            entry.callback.AddPersistentListener(place, method);
-            pointer.triggers.Add(entry);
-        }
+        OnPointer(places.create_unit, UnityEngine.EventSystems.EventTriggerType.PointerEnter, place, nameof(BtnAdventureUnitCtrl.MouseEnter));
+        OnPointer(places.create_unit, UnityEngine.EventSystems.EventTriggerType.PointerExit, place, nameof(BtnAdventureUnitCtrl.MouseExit));
         Wire<BtnAdventureClose>(Child(adventureView, "BtnClose"), adventureView);
         MenuButton(Under(gameInit.AdventurePanelObjsDict[AdventurePanelObjsDict_ENUM.MenuBtn], gameInit.SetActivePanelObjsDict[SetActivePanelObjsDict_ENUM.BtnAdventureOpen]), adventureView, robot);
 
@@ -113,17 +112,20 @@ public static partial class GameScenes
         MenuButton(questOpen, questView, robot);
         Child(questView, "BtnClose").GetComponent<Button>().onClick.AddListener(() => questView.GetComponent<UIView>().Hide());
 
-        // The main menu holds its buttons, named as the scene named them, with their labels. The title's blocker, the
-        // first tutorial's blocker, the story's stage and the ending screen lie over it (and over the robot) while shown.
+        // The main menu holds its buttons, named as the scene named them, with their labels. The title's blocker, a
+        // tutorial's line, the story's stage and the ending screen lie over it, the robot, the game's panels and the debuff
+        // icons while shown; the name entry lies over the story's stage.
         GameObject mainMenu = gameInit.MainPanelObjsDict[MainPanelObjsDict_ENUM.Panel_MainMenu];
         foreach (GameObject button in new[] { gameInit.JobPanelObjsDict[JobPanelObjsDict_ENUM.MenuBtn], gameInit.JobPanelObjsDict[JobPanelObjsDict_ENUM.MenuBtnHoloday], gameInit.EquipmentPanelObjsDict[EquipmentPanelObjsDict_ENUM.MenuBtn], gameInit.InventionPanelObjsDict[InventionPanelObjsDict_ENUM.MenuBtn], gameInit.AdventurePanelObjsDict[AdventurePanelObjsDict_ENUM.MenuBtn], gameInit.ShopPanelObjsDict[ShopPanelObjsDict_ENUM.MenuBtn], gameInit.BackpackPanelObjsDict[BackpackPanelObjsDict_ENUM.MenuBtn] })
         {
             Under(mainMenu, button);
         }
-        Player.Blockers[gameInit.MainPanelObjsDict[MainPanelObjsDict_ENUM.OPBlock]] = new[] { mainMenu, robot.gameObject };
-        Player.Blockers[gameInit.TutorialObjsDict[TutorialObjsDict_ENUM.Tutorial_Block]] = new[] { mainMenu, robot.gameObject };
-        Player.Blockers[gameInit.EnddingObjsDict[EnddingObjsDict_ENUM.EnddingObj]] = new[] { mainMenu, robot.gameObject };
-        Player.Blockers[gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.ActScene]] = new[] { mainMenu, robot.gameObject };
+        GameObject[] game = { mainMenu, robot.gameObject, jobView, equipView, inventView, shopView, adventureView, backpackView, questView, gameInit.MainPanelObjsDict[MainPanelObjsDict_ENUM.Group_Debuff] };
+        foreach (GameObject blocker in new[] { gameInit.MainPanelObjsDict[MainPanelObjsDict_ENUM.OPBlock], gameInit.TutorialObjsDict[TutorialObjsDict_ENUM.TalkTextMesh], gameInit.EnddingObjsDict[EnddingObjsDict_ENUM.EnddingObj], gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.ActScene] })
+        {
+            Player.Blockers[blocker] = game;
+        }
+        Player.Blockers[gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.ActScene].transform.Find("NameInput").gameObject] = new[] { gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.ActScene] };
         gameInit.ShopPanelObjsDict[ShopPanelObjsDict_ENUM.MenuBtn].name = "BtnShopOpen";
         gameInit.BackpackPanelObjsDict[BackpackPanelObjsDict_ENUM.MenuBtn].name = "BtnBackpackOpen";
         var labels = gameInit.UITextObjsDict;
@@ -174,6 +176,14 @@ public static partial class GameScenes
             Wire<T>(panel.custom_create_units[i], null);
         }
         return panel;
+    }
+
+    /// <summary>An entry of the object's event trigger: on that pointer event it calls the target's method.</summary>
+    static void OnPointer(GameObject obj, UnityEngine.EventSystems.EventTriggerType type, UnityEngine.Object target, string method)
+    {
+        var entry = new UnityEngine.EventSystems.EventTrigger.Entry { eventID = type };
+        entry.callback.AddPersistentListener(target, method);
+        obj.GetComponent<UnityEngine.EventSystems.EventTrigger>().triggers.Add(entry);
     }
 
     /// <summary>A dialogue UI with one subtitle panel that writes the lines into the text.</summary>

@@ -100,13 +100,18 @@ public static partial class GameScenes
         ending.AddState("Result", 5f, "ReturnStartMenu");
 
         // New game: the first start button starts at once; the second (a finished run) first shows the
-        // carry-over offer, whose two answers set whether the run carries over and then start. Starting leaves the title.
+        // carry-over offer (hidden until then), whose two answers set whether the run carries over and then start.
+        // Starting leaves the title.
         var main = gameInit.MainPanelObjsDict;
-        var title = GameObject.Find("StartMenuInit").GetComponent<StartMenuInit>().StartMenuObj.GetComponent<Doozy.Engine.UI.UIView>();
+        var startMenu = GameObject.Find("StartMenuInit").GetComponent<StartMenuInit>();
+        var title = startMenu.StartMenuObj.GetComponent<Doozy.Engine.UI.UIView>();
         main[GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart1].GetComponent<Button>().onClick.AddListener(gameInit.GameStart);
         main[GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart1].GetComponent<Button>().onClick.AddListener(() => title.Hide());
         GameObject start2 = main[GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart2];
         start2.GetComponent<Button>().onClick.AddListener(start2.AddComponent<BtnStartMenu2>().OnBtn);
+        GameObject[] offer = { startMenu.StartMenuUITextObjsDict[GameObjs.StartMenuUITextObjsDict_ENUM.PassOnceStartMenuMessage], start2.transform.GetChild(0).gameObject, start2.transform.GetChild(1).gameObject };
+        System.Array.ForEach(offer, shown => shown.SetActive(false));
+        start2.GetComponent<Button>().onClick.AddListener(() => System.Array.ForEach(offer, shown => shown.SetActive(true)));
         foreach (bool inherit in new[] { true, false })
         {
             GameObject answer = start2.transform.GetChild(inherit ? 0 : 1).gameObject;
@@ -115,6 +120,7 @@ public static partial class GameScenes
             answer.GetComponent<Button>().onClick.AddListener(withPassed.OnBtn);
             answer.GetComponent<Button>().onClick.AddListener(gameInit.GameStart);
             answer.GetComponent<Button>().onClick.AddListener(() => title.Hide());
+            answer.GetComponent<Button>().onClick.AddListener(() => System.Array.ForEach(offer, shown => shown.SetActive(false)));
         }
     }
 }

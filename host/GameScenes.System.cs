@@ -1,5 +1,6 @@
 using Doozy.Engine.UI;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.UI;
 using static GlobalValues.GameObjs;
 
@@ -66,6 +67,16 @@ public static partial class GameScenes
         other.SliderSpeed.onValueChanged.AddListener(other.TalkSpeedOnSliderValueChanged);
         other.SliderDialogue.onValueChanged.AddListener(other.TalkFrameOnSliderValueChanged);
         other.SliderAutoWait.onValueChanged.AddListener(other.AutoWaitOnSliderValueChanged);
+        // The sample line types at the text speed; the sliders' event triggers: releasing one dings, and the speed
+        // sliders replay the sample line.
+        UnityEngine.Object.DestroyImmediate(other.TalkTextEffect.gameObject);
+        other.TalkTextEffect = gameInit.UITextObjsDict[UITextObjsDict_ENUM.Textmesh_example].AddComponent<PixelCrushers.DialogueSystem.TextMeshProTypewriterEffect>();
+        OnPointer(other.SliderVolume.gameObject, EventTriggerType.PointerUp, other.SliderVolume.GetComponent<SettingSliderVolumeAll>(), nameof(SettingSliderVolumeAll.PointerUp));
+        OnPointer(other.SliderBGM.gameObject, EventTriggerType.PointerUp, other, nameof(SettingOtherPanel.SliderPointerUp));
+        OnPointer(other.SliderSound.gameObject, EventTriggerType.PointerUp, other.SliderSound.GetComponent<SettingSliderVolumeSound>(), nameof(SettingSliderVolumeSound.PointerUp));
+        OnPointer(other.SliderSpeed.gameObject, EventTriggerType.PointerUp, other, nameof(SettingOtherPanel.TalkSpeedSliderPointerUp));
+        OnPointer(other.SliderDialogue.gameObject, EventTriggerType.PointerUp, other, nameof(SettingOtherPanel.SliderPointerUp));
+        OnPointer(other.SliderAutoWait.gameObject, EventTriggerType.PointerUp, other, nameof(SettingOtherPanel.AutoWaitSliderPointerUp));
         var reset = Wire<BtnSettingReset>(Child(tabs[0], "BtnSettingReset"), null);
         UnityEngine.Object.DestroyImmediate(reset.panel.gameObject);
         reset.panel = other;
@@ -94,6 +105,7 @@ public static partial class GameScenes
         GameObject album = gameInit.AlbumObjsDict[AlbumObjsDict_ENUM.PanelAlbum];
         BtnAlbum albumButton = Wire<BtnAlbum>(Child(startMenu.StartMenuObj, "BtnAlbum"), null);
         albumButton.GetComponent<Button>().onClick.AddListener(() => album.SetActive(true));
+        Player.Blockers[album] = new[] { startMenu.StartMenuObj };
         Under(albumButton.gameObject, titleLabels[StartMenuUITextObjsDict_ENUM.Text_Btn_Memory]);
         // The album's buttons show its pictures or its memories, or close it.
         foreach ((string name, UITextObjsDict_ENUM label, AlbumObjsDict_ENUM shown) in new[] { ("BtnCG", UITextObjsDict_ENUM.AlbumBtnTextCG, AlbumObjsDict_ENUM.PanelCG), ("BtnMemory", UITextObjsDict_ENUM.AlbumBtnTextMemory, AlbumObjsDict_ENUM.PanelMemory) })

@@ -45,6 +45,9 @@ public static class Player
     /// <summary>The texts shown after the last line, by their text component.</summary>
     static Dictionary<Component, string> shown = new Dictionary<Component, string>();
 
+    /// <summary>The texts that a typewriter typed during the last line (a text typed again shows though unchanged).</summary>
+    static readonly HashSet<Component> typed = new HashSet<Component>();
+
     /// <summary>
     /// Reads and plays lines until the input ends or the game quits.
     /// </summary>
@@ -139,7 +142,11 @@ public static class Player
                 {
                     return target.name + " is not a slider.";
                 }
+                // A drag: the pointer goes down on the slider, moves it and is released.
+                EventTrigger drag = Own<EventTrigger>(target);
+                drag?.Fire(EventTriggerType.PointerDown, new PointerEventData());
                 slider.value = value;
+                drag?.Fire(EventTriggerType.PointerUp, new PointerEventData());
                 return null;
             case "type":
                 if (SequencerCommandTextInput.Submit(rest))
@@ -311,9 +318,11 @@ public static class Player
         var since = new Dictionary<Component, int>();
         Dictionary<Component, string> before = Screen();
         int frame = 0, still = 0;
+        typed.Clear();
         for (float time = 0; time < seconds && (!untilStill || still < StillFrames); time += 1f / 60f, frame++)
         {
             PlayerLoop.RunFrame();
+            typed.UnionWith(UnityEngine.Object.FindObjectsOfType<TextMeshProTypewriterEffect>().Where(typewriter => typewriter.isPlaying).Select(typewriter => (Component)Own<TMPro.TextMeshProUGUI>(typewriter.gameObject)));
             Dictionary<Component, string> now = Screen();
             bool same = now.Count == before.Count;
             foreach (KeyValuePair<Component, string> kvp in before)
@@ -399,7 +408,8 @@ public static class Player
         int samePath = 0;
         foreach (KeyValuePair<Component, string> kvp in now)
         {
-            if (shown.TryGetValue(kvp.Key, out string old) && old == kvp.Value)
+            bool same = shown.TryGetValue(kvp.Key, out string old) && old == kvp.Value;
+            if (same && !typed.Contains(kvp.Key))
             {
                 continue;
             }
@@ -413,7 +423,7 @@ public static class Player
             }
             if (samePath < RowsShown || clickable)
             {
-                Console.WriteLine("  " + path + ": " + (ScrollOf(kvp.Key.transform) != null ? kvp.Value : Change(old, kvp.Value)).Replace("\n", "\n    "));
+                Console.WriteLine("  " + path + ": " + (ScrollOf(kvp.Key.transform) != null || same ? kvp.Value : Change(old, kvp.Value)).Replace("\n", "\n    ") + (same ? "  (typed again)" : ""));
             }
             printed++;
         }
@@ -451,12 +461,12 @@ public static class Player
         shown = now;
     }
 
-    /// <summary>Why the pointer cannot reach the object (a shown blocker lies over it), or null.</summary>
+    /// <summary>Why the pointer cannot reach the object (a shown blocker, which it is not in, lies over it), or null.</summary>
     static string Behind(GameObject target)
     {
         foreach (KeyValuePair<GameObject, GameObject[]> blocker in Blockers)
         {
-            if (blocker.Key.activeInHierarchy && Visible(blocker.Key.transform) && Array.Exists(blocker.Value, covered => Inside(target.transform, covered.transform)))
+            if (blocker.Key.activeInHierarchy && Visible(blocker.Key.transform) && !Inside(target.transform, blocker.Key.transform) && Array.Exists(blocker.Value, covered => Inside(target.transform, covered.transform)))
             {
                 return target.name + " is behind " + blocker.Key.name + " and can't be reached now.";
             }

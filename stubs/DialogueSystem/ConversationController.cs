@@ -3,7 +3,8 @@
 // START -> OnPrepareConversationLine -> (Script) -> OnConversationStart -> line shown, sequence played,
 // OnConversationLine -> continue -> OnConversationLineEnd -> next entry ... -> OnConversationEnd.
 // A line ends on continue (StandardDialogueUI.OnContinueConversation, or the Continue() sequencer command);
-// a line with empty text also ends by itself once its sequence has finished. After a line, linked
+// in a UI that does not wait for continue, it ends by itself after its time (its length at subtitleCharsPerSecond,
+// at least minSubtitleSeconds); a line with empty text also ends by itself once its sequence has finished. After a line, linked
 // non-player entries come first (the first one is played); else the player's entries are offered as
 // responses (pcResponses, chosen with StandardDialogueUI.OnClick(response)) when there are several or one
 // has MenuText, a single one is played as a line. No links: the conversation ends. Conditions are ignored.
@@ -260,6 +261,10 @@ namespace PixelCrushers.DialogueSystem
                 if (subtitle.formattedText.text != string.Empty && ui != null)
                 {
                     ui.ShowSubtitle(subtitle);
+                    if (!ui.waitForContinue)
+                    {
+                        DialogueManager.instance.StartCoroutine(EndLineAfterItsTime(state));
+                    }
                 }
                 sequencer.Play(entry.Sequence, subtitle.speakerInfo.transform, subtitle.listenerInfo.transform, () => OnSequenceEnd(state));
                 DialogueManager.Send("OnConversationLine", subtitle);
@@ -271,6 +276,17 @@ namespace PixelCrushers.DialogueSystem
             if (continueRequested && busy == 0)
             {
                 continueRequested = false;
+                OnContinue();
+            }
+        }
+
+        /// <summary>Ends the line after its time, in a UI that does not wait for continue.</summary>
+        private System.Collections.IEnumerator EndLineAfterItsTime(ConversationState state)
+        {
+            var settings = DialogueManager.displaySettings.subtitleSettings;
+            yield return new WaitForSeconds(Mathf.Max(settings.minSubtitleSeconds, state.subtitle.formattedText.text.Length / settings.subtitleCharsPerSecond));
+            if (currentState == state && !waitingForResponse)
+            {
                 OnContinue();
             }
         }

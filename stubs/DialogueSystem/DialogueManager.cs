@@ -216,8 +216,11 @@ namespace PixelCrushers.DialogueSystem
         /// <summary>Subtitle settings.</summary>
         public class SubtitleSettings
         {
-            /// <summary>Typing speed used for subtitle durations (kept, not used by the stand-in).</summary>
+            /// <summary>Typing speed used for the durations of lines that do not wait for a continue.</summary>
             public float subtitleCharsPerSecond = 30f;
+
+            /// <summary>The shortest time such a line shows.</summary>
+            public float minSubtitleSeconds = 2f;
         }
     }
 

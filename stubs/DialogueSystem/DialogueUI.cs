@@ -59,6 +59,9 @@ namespace PixelCrushers.DialogueSystem
     /// <summary>Base of dialogue UIs: continue and response input.</summary>
     public abstract class AbstractDialogueUI : MonoBehaviour, IDialogueUI
     {
+        /// <summary>Whether a line waits for a continue, else it ends after its time (the scene's UI setting; the host sets it).</summary>
+        public bool waitForContinue = true;
+
         /// <summary>Ends the current line of the conversation shown in this UI (continue button).</summary>
         public virtual void OnContinueConversation()
         {
