@@ -1514,7 +1514,11 @@ public class AVGManager
         GlobalValues.GameObjs.AnimePanelObjsDict[GlobalValues.GameObjs.AnimePanelObjsDict_ENUM.TimeActionPanel].SetActive(false);
         action = (Transform tra) =>
         {
-            EndTimeStateAVG(handle,this_controller);
+            // An ending story ends the game, so the day does not go on after it.
+            if (!GlobalValues.GameValues.isGameOver)
+            {
+                EndTimeStateAVG(handle,this_controller);
+            }
         };
         // TimeNow is 1-based, so 1 is subtracted to index TIME_SATE_NAME_ARR.
         AVGExecute(GlobalValues.GameValues.NowExecuteAVGData, action, "時間推進的AVG-" + GlobalValues.TimeStateValues.TIME_SATE_NAME_ARR[GlobalValues.GameValues.PlayerData.TimeNow -1]+":\n",true);

@@ -277,6 +277,9 @@ public class SystemTests : System.IDisposable
         Assert.True(GameValues.IsGoodEndAnimating);
         TestSystem.ClickEndingResult();
 
+        TestGame.RunFrames(60);
+        Assert.Equal("92", GameObjs.EnddingObjsDict[GameObjs.EnddingObjsDict_ENUM.Text_Turns].GetComponent<TMPro.TextMeshProUGUI>().text);
+        Assert.False(GameValues.IsInAinoTalk);
         Assert.Contains("是:3250", TestSystem.SystemLog());
         Assert.Equal(passTime + 1, TestSystem.SavedInt("PASS_TIME"));
         Assert.Equal(GameValues.PlayerData.Money, TestSystem.SavedInt("PASS_MONEY"));
