@@ -65,6 +65,7 @@ public class ActionTests
         Assert.Contains(Player.HasEquipmentList, x => x.ID == 10002);
         Assert.Equal(5, Player.Assessment);
         Assert.Equal(1, Player.InventionTime);
+        Assert.Contains(10202, Player.HasAVGList);
         ConfirmResult();
         Assert.Equal(5, Player.TimeNow);
 
