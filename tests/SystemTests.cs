@@ -493,7 +493,7 @@ public class SystemTests : System.IDisposable
     }
 
     [Fact]
-    public void TheDataCheckReportsOnlyTheStoriesThatPlayTheSharedConversation()
+    public void TheDataCheckFindsEveryStoryItsConversation()
     {
         TestGame.Start();
         int mark = Debug.history.Count;
@@ -501,10 +501,7 @@ public class SystemTests : System.IDisposable
         GameObject.Find("GameInit").GetComponent<GameInit>().CheckFile();
 
         string[] errors = Debug.history.Skip(mark).Where(line => line.StartsWith("[Error]") || line.StartsWith("[Exception]")).ToArray();
-        Assert.All(errors, line => Assert.EndsWith("]沒有在DialogueSystem", line));
-        Assert.Contains("[Error] AVGData的ID[11029]沒有在DialogueSystem", errors);
-        Assert.DoesNotContain("[Error] AVGData的ID[10101]沒有在DialogueSystem", errors);
-        Assert.DoesNotContain("[Error] AVGData的ID[20416]沒有在DialogueSystem", errors);
+        Assert.DoesNotContain(errors, line => line.EndsWith("]沒有在DialogueSystem"));
     }
 
     [Fact]
