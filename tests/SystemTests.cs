@@ -277,6 +277,9 @@ public class SystemTests : System.IDisposable
         Assert.True(GameValues.IsGoodEndAnimating);
         TestSystem.ClickEndingResult();
 
+        TestGame.RunFrames(60);
+        Assert.Equal("92", GameObjs.EnddingObjsDict[GameObjs.EnddingObjsDict_ENUM.Text_Turns].GetComponent<TMPro.TextMeshProUGUI>().text);
+        Assert.False(GameValues.IsInAinoTalk);
         Assert.Contains("是:3250", TestSystem.SystemLog());
         Assert.Equal(passTime + 1, TestSystem.SavedInt("PASS_TIME"));
         Assert.Equal(GameValues.PlayerData.Money, TestSystem.SavedInt("PASS_MONEY"));
@@ -490,7 +493,7 @@ public class SystemTests : System.IDisposable
     }
 
     [Fact]
-    public void TheDataCheckReportsOnlyTheStoriesThatPlayTheSharedConversation()
+    public void TheDataCheckFindsEveryStoryItsConversation()
     {
         TestGame.Start();
         int mark = Debug.history.Count;
@@ -498,10 +501,7 @@ public class SystemTests : System.IDisposable
         GameObject.Find("GameInit").GetComponent<GameInit>().CheckFile();
 
         string[] errors = Debug.history.Skip(mark).Where(line => line.StartsWith("[Error]") || line.StartsWith("[Exception]")).ToArray();
-        Assert.All(errors, line => Assert.EndsWith("]沒有在DialogueSystem", line));
-        Assert.Contains("[Error] AVGData的ID[11029]沒有在DialogueSystem", errors);
-        Assert.DoesNotContain("[Error] AVGData的ID[10101]沒有在DialogueSystem", errors);
-        Assert.DoesNotContain("[Error] AVGData的ID[20416]沒有在DialogueSystem", errors);
+        Assert.DoesNotContain(errors, line => line.EndsWith("]沒有在DialogueSystem"));
     }
 
     [Fact]
