@@ -4,10 +4,10 @@
 // OnConversationLine -> continue -> OnConversationLineEnd -> next entry ... -> OnConversationEnd.
 // A line ends on continue (StandardDialogueUI.OnContinueConversation, or the Continue() sequencer command);
 // in a UI that does not wait for continue, it ends by itself after its time (its length at subtitleCharsPerSecond,
-// at least minSubtitleSeconds); a line with empty text also ends by itself once its sequence has finished. After a line, linked
-// non-player entries come first (the first one is played); else the player's entries are offered as
-// responses (pcResponses, chosen with StandardDialogueUI.OnClick(response)) when there are several or one
-// has MenuText, a single one is played as a line. No links: the conversation ends. Conditions are ignored.
+// at least minSubtitleSeconds); a line with empty text also ends by itself once its sequence has finished.
+// After a line, linked non-player entries come first (the first one is played); else the player's entries are
+// offered as responses (pcResponses, chosen with StandardDialogueUI.OnClick(response)) when there are several or
+// one has MenuText, a single one is played as a line. No links: the conversation ends. Conditions are ignored.
 using System.Collections.Generic;
 using System.Text.RegularExpressions;
 using UnityEngine;
