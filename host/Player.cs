@@ -322,7 +322,8 @@ public static class Player
         for (float time = 0; time < seconds && (!untilStill || still < StillFrames); time += 1f / 60f, frame++)
         {
             PlayerLoop.RunFrame();
-            typed.UnionWith(UnityEngine.Object.FindObjectsOfType<TextMeshProTypewriterEffect>().Where(typewriter => typewriter.isPlaying).Select(typewriter => (Component)Own<TMPro.TextMeshProUGUI>(typewriter.gameObject)));
+            TextMeshProTypewriterEffect[] typing = UnityEngine.Object.FindObjectsOfType<TextMeshProTypewriterEffect>().Where(typewriter => typewriter.isPlaying).ToArray();
+            typed.UnionWith(typing.Select(typewriter => (Component)Own<TMPro.TextMeshProUGUI>(typewriter.gameObject)));
             Dictionary<Component, string> now = Screen();
             bool same = now.Count == before.Count;
             foreach (KeyValuePair<Component, string> kvp in before)
@@ -341,17 +342,16 @@ public static class Player
             {
                 since[graphic] = frame;
             }
-            still = same && !Busy() ? still + 1 : 0;
+            still = same && typing.Length == 0 && !Busy() ? still + 1 : 0;
             before = now;
         }
         return passed;
     }
 
-    /// <summary>True while something on the screen still moves.</summary>
+    /// <summary>True while a clip, view animation or tween still moves (Run checks the typewriters itself).</summary>
     static bool Busy()
     {
-        return UnityEngine.Object.FindObjectsOfType<TextMeshProTypewriterEffect>().Any(typewriter => typewriter.isPlaying)
-            || UnityEngine.Object.FindObjectsOfType<Animator>().Any(animator => animator.isActiveAndEnabled && animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1f)
+        return UnityEngine.Object.FindObjectsOfType<Animator>().Any(animator => animator.isActiveAndEnabled && animator.GetCurrentAnimatorStateInfo(0).normalizedTime < 1f)
             || UnityEngine.Object.FindObjectsOfType<Doozy.Engine.UI.UIView>().Any(view => view.IsShowing || view.IsHiding)
             || DG.Tweening.DOTween.TotalPlayingTweens() > 0
             || LeanTween.tweensRunning > 0;
