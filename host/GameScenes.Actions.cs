@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Doozy.Engine.UI;
 using UnityEngine;
 using UnityEngine.UI;
@@ -24,6 +25,8 @@ public static partial class GameScenes
         GameObject jobView = gameInit.JobPanelObjsDict[JobPanelObjsDict_ENUM.JobPanel];
         CustomList<JobPanel, BtnJobUnitCtrl>(jobView, 3, false, "textMesh_title", "Images_bg", "unkown", "forBtnChange_LV1", "forBtnChange_LV2", "forBtnChange_LV3");
         Wire<BtnJobExecute>(gameInit.JobPanelObjsDict[JobPanelObjsDict_ENUM.JobBtnExecute], null);
+        // The chosen job's description lies in the description view.
+        Under(gameInit.JobPanelObjsDict[JobPanelObjsDict_ENUM.DescriptionUIViewObj], gameInit.JobPanelObjsDict[JobPanelObjsDict_ENUM.Job_Description]);
         GameObject skillPanel = Under(jobView, gameInit.JobPanelObjsDict[JobPanelObjsDict_ENUM.JobSkillPanel]);
         skillPanel.SetActive(false);
         JobSkillPanel skills = skillPanel.GetComponent<JobSkillPanel>();
@@ -113,18 +116,22 @@ public static partial class GameScenes
         Child(questView, "BtnClose").GetComponent<Button>().onClick.AddListener(() => questView.GetComponent<UIView>().Hide());
 
         // The main menu holds its buttons, named as the scene named them, with their labels. The title's blocker, a
-        // tutorial's line, the story's stage and the ending screen lie over it, the robot, the game's panels and the debuff
-        // icons while shown; the name entry lies over the story's stage.
+        // tutorial's line, the story's stage, a result message, the ending screen and the title lie over it, the robot, the
+        // game's panels and the debuff icons while shown, the last two over the settings button too; the name entry lies
+        // over the story's stage.
         GameObject mainMenu = gameInit.MainPanelObjsDict[MainPanelObjsDict_ENUM.Panel_MainMenu];
         foreach (GameObject button in new[] { gameInit.JobPanelObjsDict[JobPanelObjsDict_ENUM.MenuBtn], gameInit.JobPanelObjsDict[JobPanelObjsDict_ENUM.MenuBtnHoloday], gameInit.EquipmentPanelObjsDict[EquipmentPanelObjsDict_ENUM.MenuBtn], gameInit.InventionPanelObjsDict[InventionPanelObjsDict_ENUM.MenuBtn], gameInit.AdventurePanelObjsDict[AdventurePanelObjsDict_ENUM.MenuBtn], gameInit.ShopPanelObjsDict[ShopPanelObjsDict_ENUM.MenuBtn], gameInit.BackpackPanelObjsDict[BackpackPanelObjsDict_ENUM.MenuBtn] })
         {
             Under(mainMenu, button);
         }
         GameObject[] game = { mainMenu, robot.gameObject, jobView, equipView, inventView, shopView, adventureView, backpackView, questView, gameInit.MainPanelObjsDict[MainPanelObjsDict_ENUM.Group_Debuff] };
-        foreach (GameObject blocker in new[] { gameInit.MainPanelObjsDict[MainPanelObjsDict_ENUM.OPBlock], gameInit.TutorialObjsDict[TutorialObjsDict_ENUM.TalkTextMesh], gameInit.EnddingObjsDict[EnddingObjsDict_ENUM.EnddingObj], gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.ActScene] })
+        foreach (GameObject blocker in new[] { gameInit.MainPanelObjsDict[MainPanelObjsDict_ENUM.OPBlock], gameInit.TutorialObjsDict[TutorialObjsDict_ENUM.TalkTextMesh], gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.ActScene], gameInit.MainTextObjsDict[MainTextObjsDict_ENUM.ResultMessage] })
         {
             Player.Blockers[blocker] = game;
         }
+        GameObject[] screen = game.Append(gameInit.MainPanelObjsDict[MainPanelObjsDict_ENUM.BtnSetting]).ToArray();
+        Player.Blockers[gameInit.EnddingObjsDict[EnddingObjsDict_ENUM.EnddingObj]] = screen;
+        Player.Blockers[GameObject.Find("StartMenuInit").GetComponent<StartMenuInit>().StartMenuObj] = screen;
         Player.Blockers[gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.ActScene].transform.Find("NameInput").gameObject] = new[] { gameInit.AVGPanelObjsDict[AVGPanelObjsDict_ENUM.ActScene] };
         gameInit.ShopPanelObjsDict[ShopPanelObjsDict_ENUM.MenuBtn].name = "BtnShopOpen";
         gameInit.BackpackPanelObjsDict[BackpackPanelObjsDict_ENUM.MenuBtn].name = "BtnBackpackOpen";

@@ -91,9 +91,11 @@ public static partial class GameScenes
         changeTurn.AddBehaviour(new TimeAnimeStateMachine());
         changeTurn.defaultState = "ChangeTurn";
         changeTurn.AddState("ChangeTurn", 2f, "ChangTurnExit");
-        // The good ending waits in GoodEnddingEnd for its result button (FadeOut); the result screen then returns to the title.
+        // The good ending waits in GoodEnddingEnd for its result button (FadeOut); the result screen (its clip shows the
+        // result group) then returns to the title.
         Animator ending = gameInit.EnddingObjsDict[GameObjs.EnddingObjsDict_ENUM.EnddingObj].GetComponent<Animator>();
         ending.AddBehaviour(new EnddingAnimeStateMachine());
+        ending.AddBehaviour(new ClipShows { State = "Result", Shown = gameInit.EnddingObjsDict[GameObjs.EnddingObjsDict_ENUM.Group_Result] });
         ending.defaultState = "Start";
         ending.AddState("Start", 2f, "GoodEnddingEnd");
         ending.AddState("FadeOut", 1f, "Result");
@@ -121,6 +123,21 @@ public static partial class GameScenes
             answer.GetComponent<Button>().onClick.AddListener(gameInit.GameStart);
             answer.GetComponent<Button>().onClick.AddListener(() => title.Hide());
             answer.GetComponent<Button>().onClick.AddListener(() => System.Array.ForEach(offer, shown => shown.SetActive(false)));
+        }
+    }
+
+    /// <summary>What a state's clip did to the scene: it shows the object when the state is entered.</summary>
+    class ClipShows : StateMachineBehaviour
+    {
+        public string State;
+        public GameObject Shown;
+
+        public override void OnStateEnter(Animator animator, AnimatorStateInfo stateInfo, int layerIndex)
+        {
+            if (stateInfo.IsName(State))
+            {
+                Shown.SetActive(true);
+            }
         }
     }
 }

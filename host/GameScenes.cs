@@ -100,6 +100,7 @@ public static partial class GameScenes
         Nest(gameInit.BackpackPanelObjsDict, GlobalValues.GameObjs.BackpackPanelObjsDict_ENUM.BackpackPanel, GlobalValues.GameObjs.BackpackPanelObjsDict_ENUM.MenuBtn);
         Nest(gameInit.QuestPanelObjsDict, GlobalValues.GameObjs.QuestPanelObjsDict_ENUM.QuestPanel);
         Nest(gameInit.EnddingObjsDict, GlobalValues.GameObjs.EnddingObjsDict_ENUM.EnddingObj);
+        Nest(gameInit.EnddingObjsDict, GlobalValues.GameObjs.EnddingObjsDict_ENUM.Group_Result);
         Nest(gameInit.SavePanelObjsDict, GlobalValues.GameObjs.SavePanelObjsDict_ENUM.SavePanel);
         Nest(gameInit.LoadPanelObjsDict, GlobalValues.GameObjs.LoadPanelObjsDict_ENUM.LoadPanel, GlobalValues.GameObjs.LoadPanelObjsDict_ENUM.LoadAnimation);
         Nest(gameInit.SettingPanelObjsDict, GlobalValues.GameObjs.SettingPanelObjsDict_ENUM.GroupPanelSetting);
@@ -138,7 +139,7 @@ public static partial class GameScenes
         Route(labels, gameInit.BackpackPanelObjsDict[GlobalValues.GameObjs.BackpackPanelObjsDict_ENUM.BackpackPanel], "BackpackItem", "Basckpack");
         Route(labels, gameInit.QuestPanelObjsDict[GlobalValues.GameObjs.QuestPanelObjsDict_ENUM.QuestPanel], "Quest", "Panel_Schedule");
         Route(labels, gameInit.AlbumObjsDict[GlobalValues.GameObjs.AlbumObjsDict_ENUM.PanelAlbum], "Album", "Text_Album");
-        Route(labels, gameInit.EnddingObjsDict[GlobalValues.GameObjs.EnddingObjsDict_ENUM.EnddingObj], "Text_Assessment_", "Text_Turn_", "Text_Branch_", "Text_Attr_", "Text_Result", "Text_Click_Here");
+        Route(labels, gameInit.EnddingObjsDict[GlobalValues.GameObjs.EnddingObjsDict_ENUM.Group_Result], "Text_Assessment_", "Text_Turn_", "Text_Branch_", "Text_Attr_", "Text_Result");
         Route(labels, gameInit.MsgBoxObjsDict[GlobalValues.GameObjs.MsgBoxObjsDict_ENUM.SettingYesOrNo], "Textmesh_Load_");
         Route(labels, main[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.Panel_Confirm_Ending_Game], "Textmesh_confirm_ending", "Textmesh_EndGame_", "ReturnStartMenu", "Textmesh_ReturnStartMenu_");
         Route(labels, main[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart2].transform.GetChild(0).gameObject, "Textmesh_PassOnceStartMenuMessage_Yes");
@@ -192,7 +193,7 @@ public static partial class GameScenes
     }
 
     /// <summary>
-    /// The panels that the scene holds hidden until the player opens them.
+    /// The panels, tabs and groups that the scene holds hidden until the player opens them or the code shows them.
     /// </summary>
     static void HidePanels(GameInit gameInit)
     {
@@ -213,10 +214,14 @@ public static partial class GameScenes
             gameInit.AlbumObjsDict[GlobalValues.GameObjs.AlbumObjsDict_ENUM.PanelAlbum],
             gameInit.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.Panel_Log],
             gameInit.EnddingObjsDict[GlobalValues.GameObjs.EnddingObjsDict_ENUM.EnddingObj],
+            gameInit.EnddingObjsDict[GlobalValues.GameObjs.EnddingObjsDict_ENUM.Group_Result],
+            gameInit.SettingPanelObjsDict[GlobalValues.GameObjs.SettingPanelObjsDict_ENUM.BtnSave],
+            gameInit.SettingPanelObjsDict[GlobalValues.GameObjs.SettingPanelObjsDict_ENUM.BtnLoad],
             gameInit.MainPanelObjsDict[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.Panel_Confirm_Ending_Game],
             gameInit.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.Group_Btns_MembersLink],
             gameInit.TutorialObjsDict[GlobalValues.GameObjs.TutorialObjsDict_ENUM.Panel_Tutorial],
             gameInit.MainPanelObjsDict[GlobalValues.GameObjs.MainPanelObjsDict_ENUM.StartMenuBtnStart2],
+            gameInit.MainTextObjsDict[GlobalValues.GameObjs.MainTextObjsDict_ENUM.ResultMessage],
         };
         foreach (GameObject panel in hidden)
         {
