@@ -295,7 +295,7 @@ public class StoryTests
     {
         TestStory.NewGame();
         TestStory.ToActionSlot();
-        Player.CountdownAVGTurnDict[10103] = 2;
+        Player.CountdownAVGTurnDict[10103] = 1;
         Player.CountdownAVGTurnDict[10011] = 0;
         Player.Week = 7;
         Player.HasShopList[0].Inventory = 0;
@@ -312,9 +312,17 @@ public class StoryTests
         Assert.Equal(7, Player.Week);
         Assert.True(GameObjs.AnimePanelObjsDict[GameObjs.AnimePanelObjsDict_ENUM.ChangeTurnPanel].activeSelf);
 
+        // The countdown comes due: the next morning plays its story, with its own conversation.
+        string title = "";
+        Assert.True(TestGame.RunUntil(() =>
+        {
+            title = TestStory.ConversationTitle();
+            return title != "";
+        }));
+        Assert.Equal("Story/10103", title);
         TestStory.ToActionSlot();
         Assert.Equal(1, Player.Week);
-        Assert.Equal(1, Player.CountdownAVGTurnDict[10103]);
+        Assert.False(Player.CountdownAVGTurnDict.ContainsKey(10103));
         Assert.Equal(0, Player.CountdownAVGTurnDict[10011]);
         Assert.Equal(3, Player.HasShopList[0].Inventory);
         Assert.Equal(2, Player.TimeNow);
