@@ -89,6 +89,7 @@ public class AVGManager
                 //Doozy的動畫完成時會呼叫這個Action 不能用+=
                 MainView.HideBehavior.OnFinished.Action = (GameObject obj) =>
                 {
+                    MainView.HideBehavior.OnFinished.Action = null;
                     finishedAction();
                 };
             }
