@@ -258,6 +258,8 @@ public class BtnInventionUnit : BtnCtrlParent {
         > (GlobalValues.TimeStateValues.ACTION_TIME_STATE_ARR.Length + 1)) {
           GlobalFuncs.SetText(GlobalValues.GameObjs.InventionPanelObjsDict[GlobalValues.GameObjs.InventionPanelObjsDict_ENUM.InventionBtnExecute], GlobalValues.GameObjs.TextTableResLoadDic["UIText".ToLower()].
           GetFieldTextForLanguage("InventBtnNoTime",GlobalFuncs.GetSettingValue<string>(GlobalValues.SETTING_PARAMETER.GET_VALUE_ENUM.LANGUAGE)),false,true);
+          GlobalValues.GameObjs.InventionPanelObjsDict[GlobalValues.GameObjs.InventionPanelObjsDict_ENUM.InventionBtnExecute].GetComponent<Button>().interactable = false;
+          GlobalFuncs.RevertActionTimeImage();
         } else {
           GlobalValues.GameObjs.InventionPanelObjsDict[GlobalValues.GameObjs.InventionPanelObjsDict_ENUM.InventionInfo].GetComponent<Text>().text += ("\n<color='#00ff00'>你可以做這裝備</color>\n");
           GlobalFuncs.SystemMsgAddWords("\n<color='#00ff00'>你可以做這裝備</color>\n", GlobalValues.SYSTEM_PARAMETER.SYSYEM_MSG_ENUM.NOTHING);

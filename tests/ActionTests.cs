@@ -103,7 +103,9 @@ public class ActionTests
         Assert.False(InventExecute.interactable);
         Assert.Equal(Text("UIText", "InventBtnNoMoney"), label.text);
 
-        // In the last action slot the two slots an invention takes don't fit.
+        // In the last action slot the two slots an invention takes don't fit, though it could be built before.
+        Click(InventionRows(0)[0]);
+        Assert.True(InventExecute.interactable);
         Player.ActionTimeNow = 4;
         Click(InventionRows(0)[0]);
         Assert.False(InventExecute.interactable);
