@@ -57,7 +57,7 @@ public class BtnLoadUnit : BtnCtrlParent
         }
         else
         {
-            thisBtnIndex = CachedTransform().GetSiblingIndex();
+            thisBtnIndex = (onePageNumber * CachedTransform().parent.GetSiblingIndex()) + CachedTransform().GetSiblingIndex();
         }
         // The confirmed load reads the slot from this global, not from the local value.
         GlobalValues.GameValues.BtnLoadIndex = thisBtnIndex;
