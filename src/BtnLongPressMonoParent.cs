@@ -75,6 +75,7 @@ public class BtnLongPressMonoParent : MyMonoBehaviour {
     public void pointerUp(BaseEventData p)
     {
         is_pointer_up = true;
+        StopCoroutine("pressJudge");
         // After a long press, OnBtn and the inspector listeners are removed so the release click
         // does not also fire a normal click.
         if (is_long_pressed)
