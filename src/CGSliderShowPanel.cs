@@ -47,6 +47,8 @@ public class CGSliderShowPanel : MyMonoBehaviour, IPointerClickHandler
                 CGList.Add(GlobalValues.GameValues.NowCGSliderShowData.Name+"_"+i.ToString());
             }
         }
+        BtnLeft.interactable = false;
+        BtnRight.interactable = CGList.Count > 1;
         // The page counter shows the picture's own number against Max, not its place in CGList; if
         // nothing is unlocked it falls back to 1.
         TextPageNow.text = firstStartViewIndex.ToString();

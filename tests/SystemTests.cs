@@ -369,6 +369,9 @@ public class SystemTests : System.IDisposable
         TestGame.RunFrames(60);
 
         Assert.False(show.gameObject.activeSelf);
+        // Shown again, it starts at the first picture with only the right arrow on.
+        sets[0].onClick.Invoke();
+        Assert.Equal(("cg_1_1", false, true), (show.CGImage.sprite.name, show.BtnLeft.interactable, show.BtnRight.interactable));
         TestSystem.NoExceptionSince(mark);
     }
 
