@@ -580,10 +580,11 @@ public class CreateListParent : MyMonoBehaviour
             {
                 if (this.one_row_nums != 0 && this.one_page_rows != 0)//如果定死了每列有幾個 和 每頁有幾列的話
                 {
-                    // In a fixed paged grid the page count is the number of page containers made
-                    // so far. Every page after the first starts hidden unless isShowAllPage is
+                    // In a fixed paged grid the page count is the number of pages the current rows
+                    // fill. Every page after the first starts hidden unless isShowAllPage is
                     // set.
-                    this.pages = this.page_obj_list.Count;
+                    int one_page_units = this.one_row_nums * this.one_page_rows;
+                    this.pages = (list_data_count + one_page_units - 1) / one_page_units;
                     if (!this.isShowAllPage)
                     {
                         if (this.pages > 1)
@@ -630,9 +631,10 @@ public class CreateListParent : MyMonoBehaviour
                     {
                         // Without a fixed row count per page, height grows to the rows needed,
                         // rounded up. Example: 10 units, 4 per row gives 3 rows. A one_row_nums of
-                        // 0 here would divide by zero.
-                        int need_rows = list_data_count / this.one_row_nums;
-                        if (list_data_count % this.one_row_nums != 0)
+                        // 0 uses as many units per row as fit the list width, as createUnits does.
+                        int row_nums = this.one_row_nums != 0 ? this.one_row_nums : Mathf.FloorToInt(this.getListWidth() / this.unit_width);
+                        int need_rows = list_data_count / row_nums;
+                        if (list_data_count % row_nums != 0)
                         {
                             need_rows += 1;
                         }
@@ -645,9 +647,12 @@ public class CreateListParent : MyMonoBehaviour
                 }
                 else if (this.page_direct == GlobalValues.GeneralValues.Direct_ENUM.right)
                 {
-                    // For pages laid out to the right, pages is recounted from the group's direct
-                    // children, which are the page containers.
-                    this.pages = this.list_group_obj.transform.childCount;
+                    // For pages laid out to the right, unless the fixed grid above set it, pages is
+                    // recounted from the group's direct children, which are the page containers.
+                    if (this.page_obj_list == null)
+                    {
+                        this.pages = this.list_group_obj.transform.childCount;
+                    }
                     this.one_page_width = this.unit_width * one_row_nums + (one_row_nums - 1) * this.grid_distance_x;
                     this.one_page_height = this.unit_height * one_page_rows + (one_page_rows - 1) * this.grid_distance_y;
                     // Width covers every page side by side plus the gaps between pages. It adds
@@ -778,8 +783,8 @@ public class CreateListParent : MyMonoBehaviour
                         // Both operands are ints, so the division floors before rounding, and the
                         // remainder check rounds up. Example: 10 units over 3 rows gives 3 + 1 = 4
                         // per row. per_pages of 0 here would divide by zero.
-                        per_nums = Mathf.RoundToInt(create_unit_nums / per_pages);
-                        if (create_unit_nums % per_pages != 0)
+                        per_nums = Mathf.RoundToInt(this.list_data_count / per_pages);
+                        if (this.list_data_count % per_pages != 0)
                         {
                             per_nums += 1;
                         }
@@ -878,8 +883,8 @@ public class CreateListParent : MyMonoBehaviour
     public void PageBtn(GlobalValues.GeneralValues.Direct_ENUM direction)
     {
         // dis_of_pages is the sign of the group's sideways shift: going right moves content left
-        // by one page width. The shift runs even when the clamp stopped the page changing, so
-        // pressing at an edge still moves the group.
+        // by one page width plus the page gap. The shift runs even when the clamp stopped the
+        // page changing, so pressing at an edge still moves the group.
         int dis_of_pages = 1;
         if (direction == GlobalValues.GeneralValues.Direct_ENUM.left)
         {
@@ -938,7 +943,7 @@ public class CreateListParent : MyMonoBehaviour
                     this.list_group_obj.transform.GetChild(i).gameObject.SetActive(false);
                 }
             }
-            list_group_obj.transform.position = new Vector3(this.list_group_obj.transform.position.x + (this.one_page_width * dis_of_pages),
+            list_group_obj.transform.position = new Vector3(this.list_group_obj.transform.position.x + ((this.one_page_width + this.page_distance_x) * dis_of_pages),
                                                         this.list_group_obj.transform.position.y, 0);
         }
         else
@@ -958,6 +963,10 @@ public class CreateListParent : MyMonoBehaviour
         if (this.group_pages_obj != null && this.btn_left_obj != null && this.btn_right_obj != null &&
        this.text_pageNow_obj != null && this.text_pageMax_obj != null && this.is_page)
         {
+            if (!is_custom)
+            {
+                this.pageNowNumber = 1;
+            }
             if (pages <= 0)
             {
                 this.group_pages_obj.SetActive(false);
@@ -990,8 +999,8 @@ public class CreateListParent : MyMonoBehaviour
             text_pageMax_obj.GetComponent<TextMeshProUGUI>().text = "" + pages;
             if (!is_custom)
             {
-                // Non-custom lists go back to their stored position and show page one, but
-                // pageNowNumber is not reset here.
+                // Non-custom lists go back to their stored position and show page one, and
+                // pageNowNumber was reset to one above.
                 this.list_group_obj.transform.position = this.list_group_obj_o_position;
                 this.list_group_obj.transform.GetChild(0).gameObject.SetActive(true);
             }
