@@ -29,16 +29,14 @@ public class CustomFont : MyMonoBehaviour
         if (FontDict.Count != GlobalValues.SETTING_PARAMETER.LanguageTypeArr.Length &&
             GlobalValues.SETTING_PARAMETER.LanguageTypeArr.Length > FontDict.Count)
         {
-            // The lists are padded by position: each new key is LanguageTypeArr at the current
-            // Count, so padding is only correct when the existing keys match the first entries in
-            // order. For example, with 3 entries and 5 languages, Num is 2 and the keys added are
-            // the entries at 3 and 4.
-            int Num = GlobalValues.SETTING_PARAMETER.LanguageTypeArr.Length - FontDict.Count;
-            for (int i = 0; i < Num; i++)
+            // The lists are padded by language: each language string that is not yet a key is
+            // added, whatever the order of the existing keys. For example, with 3 entries and 5
+            // languages, the two missing languages are added.
+            for (int i = 0; i < GlobalValues.SETTING_PARAMETER.LanguageTypeArr.Length; i++)
             {
-                // Add throws if that language string is already a key, for example after the
-                // entries were reordered in the Inspector.
-                FontDict.Add(GlobalValues.SETTING_PARAMETER.LanguageTypeArr[FontDict.Count]/*語言字串*/, null/*字型*/);
+                // Languages already present as keys are kept as they are.
+                if (FontDict.ContainsKey(GlobalValues.SETTING_PARAMETER.LanguageTypeArr[i]) == false)
+                    FontDict.Add(GlobalValues.SETTING_PARAMETER.LanguageTypeArr[i]/*語言字串*/, null/*字型*/);
             }
         }
         // A list with more entries than languages is left as it is. The key check below reports
@@ -46,10 +44,10 @@ public class CustomFont : MyMonoBehaviour
         if (FontSizeDict.Count != GlobalValues.SETTING_PARAMETER.LanguageTypeArr.Length &&
             GlobalValues.SETTING_PARAMETER.LanguageTypeArr.Length > FontSizeDict.Count)
         {
-            int Num = GlobalValues.SETTING_PARAMETER.LanguageTypeArr.Length - FontSizeDict.Count;
-            for (int i = 0; i < Num; i++)
+            for (int i = 0; i < GlobalValues.SETTING_PARAMETER.LanguageTypeArr.Length; i++)
             {
-                FontSizeDict.Add(GlobalValues.SETTING_PARAMETER.LanguageTypeArr[FontSizeDict.Count]/*語言字串*/, -1/*字型大小*/);
+                if (FontSizeDict.ContainsKey(GlobalValues.SETTING_PARAMETER.LanguageTypeArr[i]) == false)
+                    FontSizeDict.Add(GlobalValues.SETTING_PARAMETER.LanguageTypeArr[i]/*語言字串*/, -1/*字型大小*/);
             }
         }
         // 檢查每一個字型設定跟所有的語言確定是否有存在
