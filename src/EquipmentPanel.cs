@@ -29,9 +29,8 @@ public class EquipmentPanel : CreateListParent
 		int _count = System.Enum.GetNames(typeof(GlobalValues.GAME_PARAMETER.EquipmentType_ENUM)).Length;
 		for (int i = 0; i < _count;i++)
 		{
-			int thiseqIDX = GlobalValues.GameValues.PlayerData.EquipNowList[i];
-			// Both sides of the arrow read the same worn ID, so the label shows the current part
-			// twice.
+			int thiseqIDX = GlobalValues.GameValues.EquipmentPanelLastChooseIDList[i];
+			// The left of the arrow is the worn ID and the right is the chosen ID.
 			string thiseqIDXLine = GlobalValues.GameValues.PlayerData.EquipNowList[i]+"->"+thiseqIDX;
 			GlobalValues.GameObjs.EquipmentPanelObjsDict[GlobalValues.GameObjs.EquipmentPanelObjsDict_ENUM.EquipmentRobotBody].transform.GetChild(i).gameObject.GetComponent<Text>().text = thiseqIDXLine;
 		}
