@@ -1697,6 +1697,7 @@ public static class GlobalFuncs
                         {
                             GlobalValues.GameValues.PlayerData.ThisTurnAdventureAVGIDList[i] = -1;
                         }
+                        avgData = tmpAVGData;
                     }
                     
                 }
