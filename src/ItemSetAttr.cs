@@ -43,7 +43,7 @@ public class ItemSetAttr
         PlayerHasEquipItemUnit nowItem = Array.Find(GlobalValues.GameValues.PlayerData.HasEquipmentList.ToArray(), unit => unit.ID == itemID); 
 
         //如果身上為初始裝備，根據如果玩家做了一些屬性修改讓表單的內容超過上限，身上的初始裝備數值會直接儲存玩家之前的屬性
-        if (itemID == 10001 || itemID == 11001 || itemID == 12001) {
+        if (nowItem != null && (itemID == 10001 || itemID == 11001 || itemID == 12001)) {
             nowItem.Strength = findEquipment.Strength;
             nowItem.Drive = findEquipment.Drive;
             nowItem.Calculation = findEquipment.Calculation;
