@@ -158,10 +158,9 @@ public class JobSkillPanel : CreateListParent
         
         if (GlobalValues.GameValues.PlayerData.HasSkillList.Contains(SkillList[index]))
         {
-            // Colors an owned skill by the first bonus level that lists it. The break only leaves
-            // the inner loop. Duplicates were rejected earlier, so a second match cannot add the
-            // same keys again.
-            for (int i = 0; i < JobSkillHelpList.Count; i++)
+            // Colors an owned skill by the first bonus level that lists it. The break leaves the
+            // inner loop, and the outer loop stops once the color keys have been added.
+            for (int i = 0; i < JobSkillHelpList.Count && !hashtable.ContainsKey("Color_Image_Icon"); i++)
             {
                 for (int j = 0; j < JobSkillHelpList[i].Count;j++)
                 {
