@@ -10,6 +10,7 @@ using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 public class MyDialogueEvent : MyMonoBehaviour
 {
+    private readonly HashSet<Material> ownedMaterials = new HashSet<Material>();
     private void OnConversationStart(Transform actor)
     {
         if (DialogueManager.currentConversationState != null)
@@ -202,11 +203,16 @@ public class MyDialogueEvent : MyMonoBehaviour
                             for (int j2 = 0; j2 < imgArr.Length; j2++)
                             {
                                 // Images with a listed material get the material color instead of
-                                // the image color. Reading Image.material here can be a shared
-                                // material, so the color change may affect every image that uses
-                                // it.
+                                // the image color. Each such image gets its own copy of the
+                                // material, so the color change affects only that image.
                                 if (GlobalValues.AVG_PARAMETER.DIGITAL_MATERIAL_NAME_ARR.Contains(imgArr[j2].material.name))
                                 {
+                                    if (!ownedMaterials.Contains(imgArr[j2].material))
+                                    {
+                                        var ownMat = new Material(imgArr[j2].material) { name = imgArr[j2].material.name };
+                                        imgArr[j2].material = ownMat;
+                                        ownedMaterials.Add(ownMat);
+                                    }
                                     //如果是發言者則給予有color的Material
                                     if (isSpeakerMember)
                                         imgArr[j2].material.color = GlobalValues.AVG_PARAMETER.DIGITAL_ROLE_MATERIAL_COLOR;
@@ -530,7 +536,7 @@ public class MyDialogueEvent : MyMonoBehaviour
         {
 
             // Any Soundy controller still playing a clip whose name was recorded during the
-            // dialogue is stopped. A controller with no clip assigned throws on clip.name.
+            // dialogue is stopped. A controller with no clip assigned is skipped.
             foreach (Transform item in SoundyManager.Instance.transform)
             {
                 var comController = item.GetComponent<SoundyController>();
@@ -538,7 +544,7 @@ public class MyDialogueEvent : MyMonoBehaviour
                 {
                     for (int i = 0; i < GlobalValues.GameValues.DialoguePlayedAudioList.Count; i++)
                     {
-                        if (comController.AudioSource.clip.name == GlobalValues.GameValues.DialoguePlayedAudioList[i])
+                        if (comController.AudioSource.clip != null && comController.AudioSource.clip.name == GlobalValues.GameValues.DialoguePlayedAudioList[i])
                             comController.Stop();
                     }
                 }

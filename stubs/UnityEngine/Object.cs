@@ -178,6 +178,16 @@ namespace UnityEngine
     /// <summary>Material asset; keeps its colour.</summary>
     public class Material : Object
     {
+        public Material()
+        {
+        }
+
+        /// <summary>A copy of the source's colour.</summary>
+        public Material(Material source)
+        {
+            color = source.color;
+        }
+
         /// <summary>The main colour.</summary>
         public Color color { get; set; } = Color.white;
     }
