@@ -129,6 +129,7 @@ public class MyLuaFunctions : MyMonoBehaviour
         {
             int traget;
             traget = (int)attrInfo.GetValue(GameValues.PlayerData, null);
+            int oldValue = traget;
             if (!IsPlus)
             {
                 traget = 0;
@@ -136,6 +137,7 @@ public class MyLuaFunctions : MyMonoBehaviour
             int targetToInt;
             targetToInt = (int)float.Parse(varValue, CultureInfo.InvariantCulture.NumberFormat);
             attrInfo.SetValue(GameValues.PlayerData, traget + targetToInt, null);
+            targetToInt = traget + targetToInt - oldValue;
             // A change to one of these four base stats is also added to the matching current stat,
             // keeping the two in step.
             if (attrName == "StrengthBase")
