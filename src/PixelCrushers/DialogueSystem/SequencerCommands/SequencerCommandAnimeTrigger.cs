@@ -23,9 +23,9 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
 
             Animator anim = panel.portraitImage.GetComponent<Animator>();
 
-            // The check reads the parameter as a bool before firing; a name that fails the check
-            // is only logged, not shown to the player.
-            if (anim.GetBool(param))
+            // The check looks for a trigger parameter with this name before firing; a name that
+            // fails the check is only logged, not shown to the player.
+            if (HasTrigger(anim, param))
             {
                 anim.SetTrigger(param);
             }
@@ -37,6 +37,18 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
             
             
             Stop();
+        }
+
+        private static bool HasTrigger(Animator anim, string name)
+        {
+            foreach (AnimatorControllerParameter p in anim.parameters)
+            {
+                if (p.type == AnimatorControllerParameterType.Trigger && p.name == name)
+                {
+                    return true;
+                }
+            }
+            return false;
         }
     }
 }
