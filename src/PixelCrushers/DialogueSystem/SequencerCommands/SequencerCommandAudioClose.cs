@@ -61,9 +61,8 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                 {
                     var tmp = transform.GetComponent<SoundyController>();
 
-                    // A controller with no clip throws inside the try and ends the loop early,
-                    // leaving later matches playing.
-                    if (tmp != null && tmp.AudioSource.clip.name == tmp_Name)
+                    // A controller with no clip is skipped.
+                    if (tmp != null && tmp.AudioSource.clip != null && tmp.AudioSource.clip.name == tmp_Name)
                     {
                         tmp.Stop();
                     }
