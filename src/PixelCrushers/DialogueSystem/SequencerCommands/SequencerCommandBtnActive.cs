@@ -77,6 +77,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                         if (GameValues.PlayerData.SetActiveDict[BtnSetKey] == true)
                         {
                             isSet = true;
+                            Stop();
                             return;
                         }
                     }
@@ -108,6 +109,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                 Debug.LogError(ErrorMSG);
             }
 
+            Stop();
         }
 
 
