@@ -58,6 +58,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                 Debug.LogError(ErrorMSG);
             }
 
+            Stop();
         }
 
 
