@@ -83,6 +83,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                     GlobalValues.SYSTEM_PARAMETER.SYSYEM_MSG_ENUM.ERROR);
                 Debug.LogError(bugText);
             }
+            Stop();
         }
 
 
