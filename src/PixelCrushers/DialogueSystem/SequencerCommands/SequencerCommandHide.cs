@@ -289,13 +289,18 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                         // The child's scale becomes the product of both scales, so its size on
                         // screen stays the same.
                         LittlePartRect.localScale = new Vector3(BigPartScale.x * LittlePartScale.x, BigPartScale.y * LittlePartScale.y, BigPartScale.z * LittlePartScale.z);
-                        BigPartRect.localScale = new Vector3(0, 0, 0);
+                        BigPartRect.localScale = new Vector3(1, 1, 1);
 
-                        // A view already hiding or hidden is left alone; a view still showing is
-                        // set to hide as soon as it has finished showing.
+                        // A view already hiding is left alone; a hidden view's parent is removed
+                        // at once; a view still showing is set to hide as soon as it has finished
+                        // showing.
                         if (theUIView.IsShowing || theUIView.IsHiding || theUIView.IsHidden)
                         {
-                            
+                            if (theUIView.IsHidden)
+                            {
+                                GameObject.Destroy(tmpUIView.transform.parent.gameObject);
+                                this.Stop();
+                            }
                             if (theUIView.IsShowing)
                             {
                                 tmpUIView.AutoHideAfterShow = true;
