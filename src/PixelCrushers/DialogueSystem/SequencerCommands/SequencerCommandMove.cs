@@ -79,7 +79,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                 // The whole tag parameter is looked up as an element by GetSubject, not the text
                 // after '='.
                 if (argKey == "tag") {
-                    var theMarkObj = GetSubject(j).GetComponentInChildren<MarkToGetGroupObj>();
+                    var theMarkObj = (GetSubject(j) != null) ? GetSubject(j).GetComponentInChildren<MarkToGetGroupObj>() : null;
                     if (theMarkObj != null) {
                         target = theMarkObj.transform;
                     } else {
@@ -114,6 +114,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                 string showText = ex.ToString() + "\nDialogue System的Conversation Title為[" + idTable + "]裡的ID為[" + idNumb + "]的節點在使用"+ commandName + "函式的某項參數=後有可能並非數字或正確的字串所造成的錯誤";
                 GlobalFuncs.SystemMsgAddWords(showText, GlobalValues.SYSTEM_PARAMETER.SYSYEM_MSG_ENUM.ERROR);
                 Debug.LogError(showText);
+                Stop();
             }
 
             if (DialogueDebug.logInfo)
