@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Text.RegularExpressions;
+using System.Globalization;
 
 namespace PixelCrushers.DialogueSystem.SequencerCommands
 {
@@ -35,9 +36,9 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                 float setX = 1;
                 float setY = 1;
 
-                // TryParse uses the current culture, unlike the invariant parsing in Loop and
+                // TryParse uses the invariant culture, like the parsing in Loop and
                 // Move.
-                if (float.TryParse(xScale, out setX))
+                if (float.TryParse(xScale, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out setX))
                 {
                     string yScale = GetParameter(2);
                     // With one value the Y scale is its absolute value, so "Scale(x,-1)" gives a
@@ -57,7 +58,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                     {
                         // A bad second value is reported, yet the scale is still applied with Y
                         // left as 0 by the failed TryParse.
-                        if (!float.TryParse(yScale, out setY))
+                        if (!float.TryParse(yScale, NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out setY))
                         {
                             string idNumb = GlobalValues.GameValues.NowDialogueEntry.id + "";
                             string idTable = DialogueManager.MasterDatabase.GetConversation(DialogueManager.CurrentConversationState.subtitle.dialogueEntry.conversationID).Title;
