@@ -111,7 +111,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                     // immediately. A UIView that is still visible plays its hide animation first
                     // and is destroyed when it finishes, so the old picture can fade out while the
                     // new one shows.
-                    foreach (Transform child in setObj.transform)
+                    foreach (Transform child in setObj.transform.Cast<Transform>().ToList())
                     {
                         if (child.gameObject.activeSelf == false)
                         {
@@ -436,11 +436,11 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                         if (theParameters["posz"] == null) theParameters["posz"] = "0";
 
                         float xpos = 0, ypos = 0, zpos = 0;
-                        if (float.TryParse(theParameters["posx"], out xpos))
+                        if (float.TryParse(theParameters["posx"], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out xpos))
                         {
-                            if (float.TryParse(theParameters["posy"], out ypos))
+                            if (float.TryParse(theParameters["posy"], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out ypos))
                             {
-                                if (float.TryParse(theParameters["posz"], out zpos))
+                                if (float.TryParse(theParameters["posz"], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out zpos))
                                 {
                                     MarkToGetGroupObj markObj = createObj.transform.GetComponentInChildren<MarkToGetGroupObj>();
                                     Transform createMarkObj = markObj != null ? markObj.transform : null;
@@ -484,13 +484,13 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                         float scaleF = 1;
                         if (theParameters["scale"] != null)
                         {
-                            if (float.TryParse(theParameters["scale"], out scaleF))
+                            if (float.TryParse(theParameters["scale"], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out scaleF))
                             {
                                 if (scaleF < 0)
                                 {
                                     theParameters["scalex"] = theParameters["scale"];
-                                    theParameters["scaley"] = (scaleF * -1) + "";
-                                    theParameters["scalez"] = (scaleF * -1) + "";
+                                    theParameters["scaley"] = (scaleF * -1).ToString(CultureInfo.InvariantCulture);
+                                    theParameters["scalez"] = (scaleF * -1).ToString(CultureInfo.InvariantCulture);
                                 }
                                 else
                                 {
@@ -516,11 +516,11 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
 
 
                         float xscale = 1, yscale = 1, zscale = 1;
-                        if (float.TryParse(theParameters["scalex"], out xscale))
+                        if (float.TryParse(theParameters["scalex"], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out xscale))
                         {
-                            if (float.TryParse(theParameters["scaley"], out yscale))
+                            if (float.TryParse(theParameters["scaley"], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out yscale))
                             {
-                                if (float.TryParse(theParameters["scalez"], out zscale))
+                                if (float.TryParse(theParameters["scalez"], NumberStyles.Float | NumberStyles.AllowThousands, CultureInfo.InvariantCulture, out zscale))
                                 {
                                     MarkToGetGroupObj markObj = createObj.transform.GetComponentInChildren<MarkToGetGroupObj>();
                                     Transform createMarkObj = markObj != null ? markObj.transform : null;
