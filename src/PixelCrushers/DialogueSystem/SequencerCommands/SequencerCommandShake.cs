@@ -135,6 +135,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                 string msg = ex.ToString() + "\nDialogue System的Conversation Title為[" + PixelCrushers.DialogueSystem.DialogueManager.MasterDatabase.GetConversation(PixelCrushers.DialogueSystem.DialogueManager.CurrentConversationState.subtitle.dialogueEntry.conversationID).Title + "]裡的ID為[" + GlobalValues.GameValues.NowDialogueEntry.id + "]的節點在使用" + commandName + "函式的某項參數=後有可能並非數字或正確的字串所造成的錯誤";
                 GlobalFuncs.SystemMsgAddWords(msg, GlobalValues.SYSTEM_PARAMETER.SYSYEM_MSG_ENUM.ERROR);
                 Debug.LogError(msg);
+                Stop();
             }
 		}
 
