@@ -29,6 +29,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
 		private float startTime;
 		private float endTime;
         private ZoomDirection currentDirection;
+        private bool canvasModeChanged;
 
         private enum ZoomDirection { Forward, Pause, Backward };
 
@@ -60,6 +61,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                     endTime = startTime + duration;
 
                     GlobalValues.GameObjs.MainCanvas.renderMode = RenderMode.WorldSpace;
+                    canvasModeChanged = true;
                 }
                 else
                 {
@@ -110,6 +112,7 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                 {
                     GlobalValues.GameObjs.MainCanvas.renderMode = RenderMode.ScreenSpaceOverlay;
                     GlobalValues.GameObjs.MainCanvas.renderMode = RenderMode.ScreenSpaceCamera;
+                    canvasModeChanged = false;
                     Stop();
                 }
             }
@@ -117,6 +120,12 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
 
         public void OnDestroy()
         {
+            if (canvasModeChanged)
+            {
+                GlobalValues.GameObjs.MainCanvas.renderMode = RenderMode.ScreenSpaceOverlay;
+                GlobalValues.GameObjs.MainCanvas.renderMode = RenderMode.ScreenSpaceCamera;
+                canvasModeChanged = false;
+            }
         }
 	}
 }
