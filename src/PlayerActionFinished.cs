@@ -153,10 +153,6 @@ public class PlayerActionFinished
                  "<color=#c770ff>" + InventionResultEquipmentQuality_1 + "</color>"
                 );
 
-            // This repeats the lookup outside the try, so a bad Quality throws here even after the
-            // catch above; the value is not used afterwards.
-            InventionResultEquipmentQuality_1 = GlobalValues.EQUIPMENT_PARAMETER.INVENTION_FINISH_ASSESSMENT[GlobalValues.GameValues.InventionResultEquipment.Quality];
-
             GlobalFuncs.SystemMsgAddWords("開發完成\n" +
                 "您獲得了[" + InventionResultEquipmentName + "]\n" +
                 "" + InventionResultEquipmentQuality_2, GlobalValues.SYSTEM_PARAMETER.SYSYEM_MSG_ENUM.NOTHING);
