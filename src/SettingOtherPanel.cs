@@ -312,7 +312,14 @@ public class SettingOtherPanel : MyMonoBehaviour
         GameInit.UILang();
         // Sets the language label again after the stored language changed, so it shows in the new
         // language.
-        GlobalFuncs.SetText(TextLanguage.gameObject, GlobalValues.GameObjs.UITextTable.GetFieldTextForLanguage("Textmesh_language_" + LanguageIndex, GlobalFuncs.GetSettingValue<string>(GlobalValues.SETTING_PARAMETER.GET_VALUE_ENUM.LANGUAGE)));
+        if (GlobalValues.GameObjs.UITextTable != null)
+        {
+            GlobalFuncs.SetText(TextLanguage.gameObject, GlobalValues.GameObjs.UITextTable.GetFieldTextForLanguage("Textmesh_language_" + LanguageIndex, GlobalFuncs.GetSettingValue<string>(GlobalValues.SETTING_PARAMETER.GET_VALUE_ENUM.LANGUAGE)));
+        }
+        else
+        {
+            GlobalFuncs.SetText(TextLanguage.gameObject, GlobalValues.GameObjs.TextTableResLoadDic["UIText".ToLower()].GetFieldTextForLanguage("Textmesh_language_" + LanguageIndex, GlobalFuncs.GetSettingValue<string>(GlobalValues.SETTING_PARAMETER.GET_VALUE_ENUM.LANGUAGE)));
+        }
         GlobalFuncs.SetText(TextResolution.gameObject, (GlobalValues.SETTING_PARAMETER.ResolutionList[ResolutionIndex].Item1) + "X" + (GlobalValues.SETTING_PARAMETER.ResolutionList[ResolutionIndex].Item2));
         // 切換對話文字
         GameInit.ChangDialogueFont();
@@ -460,7 +467,7 @@ public class SettingOtherPanel : MyMonoBehaviour
             // read back, so it must be saved before either runs.
             GlobalFuncs.SetSettingValue(GlobalValues.SETTING_PARAMETER.GET_VALUE_ENUM.TALK_CPS, cps);
             TalkTextEffect.charactersPerSecond = cps;
-            if (GlobalValues.GameObjs.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.Text_Talk] != null && DialogueManager.displaySettings != null)
+            if (GlobalValues.GameObjs.AVGPanelObjsDict != null && GlobalValues.GameObjs.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.Text_Talk] != null && DialogueManager.displaySettings != null)
             {
                 GlobalValues.GameObjs.AVGPanelObjsDict[GlobalValues.GameObjs.AVGPanelObjsDict_ENUM.Text_Talk].GetComponent<TextMeshProTypewriterEffect>().charactersPerSecond = cps;
                 // The Dialogue System subtitle speed is scaled by a per-language factor keyed by
