@@ -42,7 +42,8 @@ public class TimeSliderCount : MyMonoBehaviour
         timeSlider.GetComponent<Slider>().normalizedValue = tempNumber;
     }
     /// <summary>
-    /// Adds or removes time, clamped to 0 and countTimeMax, then restarts the countdown.
+    /// Adds or removes time, clamped to 0 and countTimeMax, then restarts the countdown unless the
+    /// time ran out.
     /// </summary>
     public void deltaTime(float seconds)
     {
@@ -50,9 +51,11 @@ public class TimeSliderCount : MyMonoBehaviour
         nowTime += seconds;
         if (nowTime < 0)
         {
-            // Dropping below zero calls timeUp here, before the countdown restarts.
+            // Dropping below zero calls timeUp here and does not restart the countdown.
             timeUp();
             nowTime = 0;
+            transTime(nowTime);
+            return;
         }
         else if (nowTime >= countTimeMax)
         {
