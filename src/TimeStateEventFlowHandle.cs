@@ -232,8 +232,8 @@ public class TimeStateEventFlowHandle
     /// <param name="this_controller"></param>
     public void CommonFlowHandle(StateController this_controller)
     {
-        // Each branch either hands off and breaks or logs. If TimeNow is in neither array, nothing
-        // changes between passes and the loop never ends.
+        // Each branch either hands off and breaks or logs. If TimeNow is in neither array, the
+        // error is logged and the loop ends.
         while (true)
         {
             if (GlobalValues.GameValues.PlayerData.LeftActionTime <= 0)
@@ -266,6 +266,7 @@ public class TimeStateEventFlowHandle
                     {
                         UnityEngine.Debug.LogError("GlobalValues.TimeStateValues.ACTION_TIME_STATE_ARR not contains " + GlobalValues.GameValues.PlayerData.TimeNow);
                         GlobalFuncs.ShowAllPlayerData();
+                        break;
                     }
                 }
             }
