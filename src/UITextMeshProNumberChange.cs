@@ -51,9 +51,9 @@ public class UITextMeshProNumberChange : MyMonoBehaviour
         txt = CachedGameObject().GetComponent<TMPro.TextMeshProUGUI>();
         numberStr = txt.text;
         thisGoalNumber = goalNumber;
-        // The text must be a plain integer; money text with thousands separators would fail to
-        // parse here.
-        nowNumber = int.Parse(numberStr);
+        // The text is parsed as en-US, so money text with thousands separators such as "1,200"
+        // is accepted here.
+        nowNumber = int.Parse(numberStr, NumberStyles.Number, new CultureInfo("en-US"));
         indexUnit = System.Math.Abs(thisGoalNumber - nowNumber) / 20;
         if (indexUnit <= 0)
         {
