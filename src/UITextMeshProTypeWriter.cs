@@ -12,6 +12,7 @@ public class UITextMeshProTypeWriter : MyMonoBehaviour
 {
     private TMPro.TextMeshProUGUI txt;
     string story;
+    private Coroutine runTextRoutine;
     private UnityAction finishedAction = () => { return; };
     private float _speed = 0.05f; //文字動畫速度
     public float speed
@@ -35,8 +36,12 @@ public class UITextMeshProTypeWriter : MyMonoBehaviour
         txt.font = GlobalValues.GameObjs.FontDict[GlobalFuncs.GetSettingValue<string>(GlobalValues.SETTING_PARAMETER.GET_VALUE_ENUM.LANGUAGE)];
         txt.text = "";
         story = text;
-        // Earlier runs are not stopped, so a second call overlaps the first.
-        StartCoroutine(RunText());
+        // An earlier run is stopped, so a second call restarts the typing.
+        if (runTextRoutine != null)
+        {
+            StopCoroutine(runTextRoutine);
+        }
+        runTextRoutine = StartCoroutine(RunText());
     }
     public void AddFinishedFunc(UnityAction addFinishedAction)
     {
