@@ -37,7 +37,7 @@ public class BtnSaveUnit : BtnCtrlParent
         }
         else
         {
-            thisBtnIndex = CachedTransform().GetSiblingIndex();
+            thisBtnIndex = (onePageNumber * CachedTransform().parent.GetSiblingIndex()) + CachedTransform().GetSiblingIndex();
         }
         // Save() reads the target slot from this global.
         GlobalValues.GameValues.BtnSaveIndex = thisBtnIndex;
