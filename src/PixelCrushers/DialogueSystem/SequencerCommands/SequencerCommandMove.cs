@@ -79,7 +79,8 @@ namespace PixelCrushers.DialogueSystem.SequencerCommands
                 // The whole tag parameter is looked up as an element by GetSubject, not the text
                 // after '='.
                 if (argKey == "tag") {
-                    var theMarkObj = (GetSubject(j) != null) ? GetSubject(j).GetComponentInChildren<MarkToGetGroupObj>() : null;
+                    Transform tagSubject = GetSubject(j);
+                    var theMarkObj = (tagSubject != null) ? tagSubject.GetComponentInChildren<MarkToGetGroupObj>() : null;
                     if (theMarkObj != null) {
                         target = theMarkObj.transform;
                     } else {
