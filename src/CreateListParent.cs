@@ -803,9 +803,12 @@ public class CreateListParent : MyMonoBehaviour
                 }
                 else if (this.page_direct == GlobalValues.GeneralValues.Direct_ENUM.right)
                 {
-                    // For right-paged grids the row restarts on every page, because each page is
-                    // its own container that is shifted sideways.
-                    it_at_which_y = Mathf.FloorToInt((add_index % (this.one_row_nums * this.one_page_rows)) / per_nums);
+                    // For right-paged grids with a fixed page size the row restarts on every page,
+                    // because each page is its own container that is shifted sideways.
+                    if (total_unit_nums_in_one_page != 0)
+                    {
+                        it_at_which_y = Mathf.FloorToInt((add_index % total_unit_nums_in_one_page) / per_nums);
+                    }
                     // leaning_dis_x shifts each row sideways and leaning_dis_y shifts each column
                     // vertically, which gives a slanted grid.
                     unit_unit.transform.position = unit_unit.transform.TransformPoint(init_pos.x + this.grid_distance_x * it_at_which_x +
@@ -814,15 +817,18 @@ public class CreateListParent : MyMonoBehaviour
                                                                                  it_at_which_x * this.leaning_dis_y, 0f);
 
                     //傳入的順序是由左到右而不是由上到下
-                    RectTransform rt = this.page_obj_list[page].GetComponent<RectTransform>();
-                    rt.anchorMin = new Vector2(0f, 1f);
-                    rt.anchorMax = new Vector2(0f, 1f);
-                    rt.pivot = new Vector2(0f, 1f);
-                    rt.sizeDelta = new Vector2(0f, 0f);
-                    // The page container is pinned to the top-left and offset by whole page widths
-                    // plus page gaps. Example: 3 columns of width 100 with gap 10 and page gap 50
-                    // put page 2 at 2×320 + 100 = 740.
-                    rt.anchoredPosition = new Vector2(page * (unit_width * one_row_nums + this.grid_distance_x * (one_row_nums - 1)) + page_distance_x * page, 0f);
+                    if (total_unit_nums_in_one_page != 0)
+                    {
+                        RectTransform rt = this.page_obj_list[page].GetComponent<RectTransform>();
+                        rt.anchorMin = new Vector2(0f, 1f);
+                        rt.anchorMax = new Vector2(0f, 1f);
+                        rt.pivot = new Vector2(0f, 1f);
+                        rt.sizeDelta = new Vector2(0f, 0f);
+                        // The page container is pinned to the top-left and offset by whole page widths
+                        // plus page gaps. Example: 3 columns of width 100 with gap 10 and page gap 50
+                        // put page 2 at 2×320 + 100 = 740.
+                        rt.anchoredPosition = new Vector2(page * (unit_width * one_row_nums + this.grid_distance_x * (one_row_nums - 1)) + page_distance_x * page, 0f);
+                    }
 
                     //頁數已定為一直往右走
                 }

@@ -385,6 +385,8 @@ public class SystemTests : System.IDisposable
         int mark = Debug.history.Count;
         TestSystem.PressStartMenu("BtnAlbum");
         GameObjs.AlbumObjsDict[GameObjs.AlbumObjsDict_ENUM.PanelAlbum].SetActive(true);
+        // A grid paged to the right with no fixed row or page size lays its units out too.
+        GameObjs.AlbumObjsDict[GameObjs.AlbumObjsDict_ENUM.PanelMemory].GetComponent<AlbumMemoryPanel>().list_type = CreateListParent.ListType.Grid;
         Button[] memories = TestSystem.Units(TestSystem.Open(GameObjs.AlbumObjsDict[GameObjs.AlbumObjsDict_ENUM.PanelMemory]));
 
         memories[1].onClick.Invoke();
